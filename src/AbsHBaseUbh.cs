@@ -1,0 +1,24 @@
+using System.Collections;
+using UnityEngine;
+
+public abstract class AbsHBaseUbh : UbhBaseShot {
+
+	protected AbsBossHController boss;
+
+
+	public override void Shoot() {
+		if ( !isInit ) return;
+
+		StartCoroutine( ShotCoroutine() );
+	}
+
+
+	protected virtual IEnumerator ShotCoroutine() {
+		StartCoroutine (ShootHandle ());
+		boss.OnSkillInStateAttackDone ();
+		yield break;
+	}
+
+	protected abstract IEnumerator ShootHandle();
+
+}

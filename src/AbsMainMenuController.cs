@@ -1,0 +1,5 @@
+public class AbsMainMenuController : AbsController {
+
+    public virtual void UpdateState() {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AutoDisableAni : MonoBehaviour
+{
+	public void OnEndAni()
+	{
+		base.gameObject.SetActive(false);
+	}
+}

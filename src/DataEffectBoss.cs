@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "DataShop/DataBossEffect", fileName = "EffectBoss.asset")]
+public class DataEffectBoss : ScriptableObject
+{
+	public FxBossDictionary fxBoss;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "2_EnemyShooter",menuName = "Data/Enemy/DataEnemyShooter")]
+public class DataEnemyShooter : DataEnemy
+{
+
+}

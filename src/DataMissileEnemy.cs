@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "9_EnemyMissile",menuName = "Data/Enemy/DataMissile",order =1)]
+public class DataMissileEnemy : DataEnemy
+{
+
+}

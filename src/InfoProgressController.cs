@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class InfoProgressController : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class InfoProgressViewer : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

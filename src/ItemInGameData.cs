@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "DataShop/DataItemInGame", fileName = "Item.asset")]
+public class ItemInGameData : AbsItemShop
+{
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class PiggyUpgradeDoneController : AbsExtraScreenController
+{
+    private PiggyUpgradeDoneView view;
+    
+    private BackObj backObj;
+
+    #region Unity_Method
+    private void Awake()
+    {
+        backObj = GetComponent<BackObj>();
+        view = GetComponent<PiggyUpgradeDoneView>();
+        EventDispatcherExtension.RegisterListener(this, EventID.OPEN_SHOP, (sender) => {
+            backObj.delegateOnThisPopUpHide -= MoveDetail;
+        });
+    }
+    public override void InitConstant()
+    {
+        base.InitConstant();
+        InitState();
+        backObj.delegateOnThisPopUpHide += MoveDetail;
+    }
+    #endregion
+
+    #region Display
+    public override void InitState()
+    {
+        base.InitState();
+
+        int currentLevel = DataController.instance.PiggyProfile.CurrentlevelPiggy;
+        view.Show(currentLevel, PiggyController.Instance.dataPiggy[currentLevel].gemValue, PiggyController.Instance.dataPiggy[currentLevel].cooldown);
+    }
+    #endregion
+    #region Event
+    public void MoveDetail()
+    {
+        EventMainMenuManager.instance.OnClickOpenExtraPanel(18, false);
+    }
+    #endregion
+}

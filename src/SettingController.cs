@@ -1,0 +1,83 @@
+using UnityEngine;
+using Sirenix.OdinInspector;
+using MzUtils;
+
+public class SettingController : AbsExtraScreenController
+{
+	private SettingView settingView;
+
+	private bool isOpenPanelLanguage;
+
+	public override void InitConstant ()
+	{
+		settingView = GetComponent<SettingView>();
+		settingView.InitConstant(this);
+		base.InitConstant();
+		settingView.SetStateControllSensi(dataController.UserProfile.dataPlayer.sensitivity);
+		settingView.SetStateMusic(!dataController.audioAssitant.mute);
+		settingView.SetStateSound(!dataController.audioAssitant.quiet_mode);
+		settingView.SetVersionGame(Application.version);
+        isOpenPanelLanguage = false;
+    }
+
+    //Hàm Music change.
+    public void OnMusicChange()
+	{
+		dataController.audioAssitant.MuteButton();
+
+		bool isChoose = true;
+		isChoose = !dataController.audioAssitant.mute;
+		settingView.SetStateMusic(isChoose);
+	}
+
+    //Hàm Sound change.
+    public void OnSoundChange()
+	{
+		dataController.audioAssitant.QuietButton();
+
+		bool isChoose = true;
+		isChoose = !dataController.audioAssitant.quiet_mode;
+		settingView.SetStateSound(isChoose);
+	}
+
+    //Hàm Sensitivity change.
+    public void OnSensiChange(float value)
+	{
+		float realSensi = value + 1;
+		dataController.UserProfile.UpdateSensitivity(realSensi);
+	}
+
+    //Hàm Page.
+    public void OnClickPage()
+	{
+        AudioAssistant.Shot("UI_setting_profile");
+        Application.OpenURL("fb://page/100000000000001");
+	}
+
+    //Hàm Share.
+    public void OnClickShare()
+	{
+        AudioAssistant.Shot("UI_setting_profile");
+        Application.OpenURL("fb://group/100000000000002");
+	}
+
+    //Hàm open panel language.
+    public void OnPanelLanguageChange()
+    {
+        AudioAssistant.Shot("UI_setting_profile");
+        isOpenPanelLanguage = !(isOpenPanelLanguage);
+        settingView.SetStateLanguage(isOpenPanelLanguage);
+    }
+
+    public void ChangeLanguage(Language language)
+    {
+        Localization.language = language.ToString();
+        settingView.OnLanguageChange(language);
+        var lobjs = FindObjectsOfType<LocalizeBehaviour>();
+        for (int i = 0; i < lobjs.Length; i++)
+        {
+            lobjs[i].OnLocalize();
+        }
+		settingView.SetVersionGame(Application.version);
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Tut_Banner : AbsExtraScreenController
+{
+	public override void InitConstant()
+	{
+		this.btnClose.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickButton));
+		this.btnClose.interactable = true;
+		int num = MainMenuTutorialManager.TutorialProcess;
+		num++;
+		MainMenuTutorialManager.TutorialProcess = num;
+		DataController.instance.UserProfile.UpdateExp(30);
+		MainMenuTutorialManager.TutProcess = TUTORIAL_PROCESS.TUT_2;
+		AudioAssistant.Shot("BannerSound");
+	}
+
+	private void OnClickButton()
+	{
+		this.anim.Play("Banner_Hide");
+		this.btnClose.interactable = false;
+	}
+
+	public void DestroyGameObject()
+	{
+		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
+		base.gameObject.SetActive(false);
+	}
+
+	[SerializeField]
+	private Button btnClose;
+
+	[SerializeField]
+	private Animation anim;
+}

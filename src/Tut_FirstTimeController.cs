@@ -1,0 +1,63 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Tut_FirstTimeController : AbsTutorial
+{
+	public override void InitConstant()
+	{
+		base.InitConstant();
+		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		LobbyScreenView lobbyScreenView = UnityEngine.Object.FindObjectOfType<LobbyScreenView>();
+		if (lobbyScreenView != null)
+		{
+			lobbyScreenView.SetDisableCar();
+		}
+		CoroutineUtil.After(this, 0.5f, delegate
+		{
+			AudioAssistant.Shot("Sound_NPC_06");
+		});
+	}
+
+	protected override void ShowTalk()
+	{
+		if (this.indexTalk < this.listTalk.Length)
+		{
+			this.txtTalkContent.text = string.Empty;
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.btnNextTalk.interactable = false;
+			base.Invoke("ActiveButton", 1f);
+			base.ShowTalk();
+		}
+	}
+
+	private void ActiveButton()
+	{
+		this.btnNextTalk.interactable = true;
+	}
+
+	protected override void OnTalkToIndex(int index)
+	{
+		base.OnTalkToIndex(index);
+		if (index == this.listTalk.Length - 1)
+		{
+			UISceneMenuController.instance.SetStateMainScrollRect(false);
+			Button startButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetStartButton();
+            startButton.gameObject.AddComponent<GraphicRaycaster>();
+			Canvas component = startButton.GetComponent<Canvas>();
+			component.overrideSorting = true;
+			component.sortingLayerName = "UI";
+			component.sortingOrder = 7;
+			int num = MainMenuTutorialManager.TutorialProcess;
+			num++;
+			MainMenuTutorialManager.TutorialProcess = num;
+		}
+	}
+
+	[SerializeField]
+	private Text txtTalkContent;
+
+	[SerializeField]
+	private Button btnNextTalk;
+}

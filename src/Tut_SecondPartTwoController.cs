@@ -1,0 +1,79 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Tut_SecondPartTwoController : AbsTutorial
+{
+	public override void InitConstant()
+	{
+		base.InitConstant();
+		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+	}
+
+	protected override void ShowTalk()
+	{
+		if (this.indexTalk < this.listTalk.Length)
+		{
+			this.txtTalkContent.text = string.Empty;
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.btnNextTalk.interactable = false;
+			base.Invoke("ActiveButton", 1f);
+			base.ShowTalk();
+		}
+	}
+
+	private void ActiveButton()
+	{
+		this.btnNextTalk.interactable = true;
+	}
+
+	protected override void OnTalkToIndex(int index)
+	{
+		base.OnTalkToIndex(index);
+		if (index == this.listTalk.Length - 1)
+		{
+            Button mapButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetMapButton();
+            mapButton.onClick.RemoveAllListeners();
+            mapButton.onClick.AddListener(new UnityEngine.Events.UnityAction(OnClickMap));
+            UnityEngine.Object.FindObjectOfType<LobbyScreenView>().ReregisterMapEvent();
+            this.graphicRayCaster = mapButton.gameObject.AddComponent<GraphicRaycaster>();
+			this.canvas = mapButton.GetComponent<Canvas>();
+			this.canvas.overrideSorting = true;
+			this.canvas.sortingLayerName = "UI";
+			this.canvas.sortingOrder = 7;
+			int num = MainMenuTutorialManager.TutorialProcess;
+			num++;
+			MainMenuTutorialManager.TutorialProcess = num;
+			this.onClickFx.SetActive(true);
+			this.onClickFx.transform.position = mapButton.transform.position;
+			this.canvasGroup.alpha = 0f;
+			mapButton.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.25f).SetLoops(-1, LoopType.Yoyo);
+		}
+	}
+
+	private void OnClickMap()
+	{
+		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
+		UnityEngine.Object.Destroy(this.graphicRayCaster);
+		UnityEngine.Object.Destroy(this.canvas);
+		this.onClickFx.SetActive(false);
+		base.gameObject.SetActive(false);
+	}
+
+	[SerializeField]
+	private Text txtTalkContent;
+
+	[SerializeField]
+	private Button btnNextTalk;
+
+	[SerializeField]
+	private CanvasGroup canvasGroup;
+
+	[SerializeField]
+	private GameObject onClickFx;
+
+	private Canvas canvas;
+
+	private GraphicRaycaster graphicRayCaster;
+}

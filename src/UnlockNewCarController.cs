@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[RequireComponent(typeof(UnlockNewCarView))]
+public class UnlockNewCarController : AbsExtraScreenController
+{
+    private UnlockNewCarView unlockCarView;
+
+    public static Queue<int> queueIDFeverOpen = new Queue<int>();
+
+    public override void InitConstant()
+    {
+        base.InitConstant();
+        unlockCarView = GetComponent<UnlockNewCarView>();
+        unlockCarView.InitConstant(this);
+        InitState();
+    }
+    public override void InitState()
+    {
+        base.InitState();
+        AudioAssistant.Shot("unlock_new_car");
+        int ID = queueIDFeverOpen.Dequeue();
+        int HASH_ID = DataConfig.HASH_ID_VEHICLE[ID];
+        string nameCar = dataController.dataInput.listDataVehicle[HASH_ID].nameItem;
+        unlockCarView.InitState(nameCar,HASH_ID);
+    }
+
+    public void OnClickNext()
+    {
+        if (queueIDFeverOpen.Count == 0)
+        {
+            unlockCarView.CloseObject();
+            return;
+        }
+        InitState();
+    }
+}
