@@ -1,11 +1,8 @@
-using Enemy_Air;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using Game.Item;
-using BuildAssetBundles;
 
 public class AbsBossHController : AbsBossController
 {

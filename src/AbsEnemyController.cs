@@ -9,12 +9,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Firebase.Analytics;
-using Database;
 using Sirenix.OdinInspector;
-using Sirenix.Serialization;
-using DG.Tweening.Plugins.Core.PathCore;
-using Firebase;
 public class AbsEnemyController : MonoBehaviour, IHealth
 {
     [HideInInspector]

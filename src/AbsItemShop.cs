@@ -1,4 +1,3 @@
-using Skaillz.Localization;
 using UnityEngine;
 
 public class AbsItemShop : ScriptableObject

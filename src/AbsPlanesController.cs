@@ -4,9 +4,6 @@
  * water explosion and a different sound when it dies.
  */
 using UnityEngine;
-using Database;
-using Firebase.Analytics;
-using DG.Tweening.Plugins.Core.PathCore;
 using DG.Tweening;
 
 public class AbsPlanesController : AbsEnemyController

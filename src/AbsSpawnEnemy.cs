@@ -3,8 +3,6 @@
  * unless a subclass overrides it.
  */
 using UnityEngine;
-using Database;
-using DG.Tweening.Plugins.Core.PathCore;
 public class AbsSpawnEnemy
 {
     public ScenePlayController scenePlayController;

@@ -4,9 +4,7 @@
  * levelBoss.
  */
 using UnityEngine;
-using DG.Tweening.Plugins.Core.PathCore;
 using DG.Tweening;
-using Firebase.Analytics;
 
 public class BossSpawner : AbsSpawnEnemy
 {

@@ -4,7 +4,6 @@
  * every call clears, so callers must copy it before parsing again.
  */
 using System.Collections.Generic;
-using UnityEngine.U2D;
 using UnityEngine;
 using TMPro;
 

@@ -142,7 +142,7 @@ public class CounterRegen : MonoBehaviour
 		PlayerPrefs.SetString(this.stringNextKey, this.nextTime.ToBinary().ToString());
 	}
 
-	public static CounterRegen CreateACounter(string key, TimeSpan theTimeSpan, DelegateOnDoneCount onDone, Transform parent)
+	public static CounterRegen CreateACounter(string key, TimeSpan theTimeSpan, DelegateOnDoneCount onDone, Transform parent = null)
 	{
 		CounterRegen counter = DataController.instance.GetCounter();
 		counter.InitCounter(key, theTimeSpan, onDone);

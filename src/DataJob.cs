@@ -1,5 +1,4 @@
 using System;
-using Skaillz.Localization;
 using UnityEngine;
 
 [Serializable]

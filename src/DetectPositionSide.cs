@@ -2,7 +2,6 @@
  * Moves an object onto a map edge once, at Init: left and right mirror a zone transform's x, and
  * top and bottom use Camera.main's orthographic half-height, each plus an offset.
  */
-using MyCheckSum;
 using UnityEngine;
 
 public class DetectPositionSide : MonoBehaviour

@@ -2,7 +2,6 @@
  * A pooled effect that scrolls down with the road by stepRoadSpeed each frame and deactivates
  * itself once it is well below the camera view.
  */
-using MyCheckSum;
 using UnityEngine;
 
 public class FXFever2 : AbsObjectController

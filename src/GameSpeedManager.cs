@@ -8,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Audio;
 
 public class GameSpeedManager : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using _3DArsenal;
 using UnityEngine;
 using UnityEngine.Serialization;
 

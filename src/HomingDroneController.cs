@@ -1,5 +1,3 @@
-using _3DArsenal;
-using Facebook.Unity;
 using UnityEngine;
 
 public class HomingDroneController : BaseDroneController

@@ -4,7 +4,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using Database;
 public class InfoParameterEnemy
 {
     public float hpBase;

@@ -1,4 +1,3 @@
-using GameEnum;
 
 public class LabController : AbsMainMenuController
 {

@@ -2,7 +2,6 @@
  * Caches the enemy lane spawn points as 2D positions at Init, so later moves of those transforms
  * are not seen. Lanes index this array in enum order.
  */
-using MyCheckSum;
 using UnityEngine;
 
 public class LaneRacingController : MonoBehaviour

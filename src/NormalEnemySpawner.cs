@@ -6,7 +6,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using DG.Tweening.Plugins.Core.PathCore;
 using DG.Tweening;
 public class NormalEnemySpawner : AbsSpawnEnemy
 {

@@ -10,7 +10,6 @@
  */
 using System;
 using System.Collections.Generic;
-using Main;
 using UnityEngine;
 
 public class ObjectPoolManager : Singleton<ObjectPoolManager>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using _3DArsenal;
 public class PlasmaDroneController : BaseDroneController
 { 
     

@@ -1,8 +1,5 @@
 using System;
-using Beaver;
 using UnityEngine;
-using Frankfort.Threading;
-using Frankfort.Threading.Internal;
 public static class PlayerPrefManager
 {
     public delegate void SimpleMethod(USER_DATA_SIMPLE typeUpdate);

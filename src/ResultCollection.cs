@@ -2,7 +2,6 @@
  * A lazily created singleton that totals one run's rewards and stats. Coins and gems also build up
  * in private pending amounts, which UpdateData pushes into the user profile and then clears.
  */
-using MyCheckSum;
 
 public class ResultCollection
 {

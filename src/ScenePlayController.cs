@@ -6,7 +6,6 @@
  * AddBonus puts a pooled bonus controller in place whenever a bonus level starts.
  */
 using System.Collections.Generic;
-using MyCheckSum;
 using UnityEngine;
 
 public class ScenePlayController : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Sirenix.OdinInspector;
-using MzUtils;
 
 public class SettingController : AbsExtraScreenController
 {

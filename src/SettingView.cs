@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sirenix.OdinInspector;
 using System.Collections.Generic;
-using MzUtils;
 
 public class SettingView : SerializedMonoBehaviour
 {

@@ -1,4 +1,3 @@
-using Skaillz.Localization;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "DataShop/DataBigPack", fileName = "BigPackShop_1.asset")]

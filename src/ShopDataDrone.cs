@@ -1,5 +1,4 @@
 using UnityEngine;
-using Skaillz.Localization;
 
 [CreateAssetMenu(menuName = "DataShop/DataDrone", fileName = "Drone.asset")]
 public class ShopDataDrone : AbsItemShop

@@ -1,4 +1,3 @@
-using Skaillz.Localization;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "DataShop/DataPickUp", fileName = "PickUp.asset")]

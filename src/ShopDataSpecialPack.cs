@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Skaillz.Localization;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "DataShop/DataSpeacialPack", fileName = "Speacial_Pack_1.asset")]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Skaillz.Localization;
 
 [CreateAssetMenuAttribute(menuName = "DataShop/DataVehicle", fileName = "Vehicle.asset")]
 public class ShopDataVehicle : AbsItemShop

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Framework.Simulation.ItemObject;
 using Random = UnityEngine.Random;
 
 public class SpawnDroneAlgorithm1 : ISpawnDroneAlgorithm

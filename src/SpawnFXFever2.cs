@@ -1,7 +1,6 @@
 /*
  * Holds a two-second loop interval, a running timer and a middle spawn point.
  */
-using MyCheckSum;
 using UnityEngine;
 
 public class SpawnFXFever2 : AbsDecorateController

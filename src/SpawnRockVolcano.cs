@@ -6,7 +6,6 @@
  * every frame. Rocks hop between left, middle and right columns, so two rocks in a row never share
  * a column.
  */
-using MyCheckSum;
 using UnityEngine;
 
 public class SpawnRockVolcano : MonoBehaviour, ISpawnDecorate

@@ -91,7 +91,7 @@ public class SpecialOffUnlimitController : AbsSpecialOfferController
         view.InitState();
         string newStr = null;
         string oldStr = null;
-        if (gemPacks.consumType == EnumTypeConsumable.Consumable)
+        if (gemPacks.consumType == ConsumType.CONSUMABLE)
         {
             oldStr = dataController.inAppController.CheckPrice(StringHelper.listPackageIdConsumable[gemPacks.packageStringIndex]);
         }
@@ -105,7 +105,7 @@ public class SpecialOffUnlimitController : AbsSpecialOfferController
         }
         view.SetOldPrice(oldStr);
         int curIndex = GetIndexSpecialPackByLevel();
-        if (gemPacks.consumType == EnumTypeConsumable.Consumable)
+        if (gemPacks.consumType == ConsumType.CONSUMABLE)
         {
             newStr = dataController.inAppController.CheckPrice(StringHelper.listPackageIdConsumable[gemPacks.specialPackInfor[curIndex].packageStringIndex]);
         }

@@ -5,7 +5,6 @@
  * frame. Until the first UpdateFrame after registration, a value equals its own key.
  */
 using System.Collections.Generic;
-using MyCheckSum;
 using UnityEngine;
 
 public class StepMoveEnemyManager : MonoBehaviour

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 public class WatchVideoDailyView : MonoBehaviour
 {
-    [SerializeField] private RewardElement rewardElement;
-    [SerializeField] private RewardElement[] listRewardElementBox;
+    [SerializeField] private RewardAds.RewardElement rewardElement;
+    [SerializeField] private RewardAds.RewardElement[] listRewardElementBox;
     [SerializeField] private Transform transElementParent;
     [SerializeField] private Text txtDescription;
     [SerializeField] private Text txtTimeCounter;//time reset
@@ -42,12 +42,12 @@ public class WatchVideoDailyView : MonoBehaviour
     [SerializeField] private Transform fxHeartTransform;
 
     private WatchVideoDailyController controller;
-    private List<RewardElement> listRewardElements = new List<RewardElement>();
+    private List<RewardAds.RewardElement> listRewardElements = new List<RewardAds.RewardElement>();
     public void InitConstant(int numberEnement, WatchVideoDailyController controller)
     {
         for (int i = 0; i < numberEnement; i++)
         {
-            RewardElement newElement = Instantiate(rewardElement);
+            RewardAds.RewardElement newElement = Instantiate(rewardElement);
             newElement.InitConstant(i, null);
             newElement.transform.SetParent(transElementParent, false);
             listRewardElements.Add(newElement);

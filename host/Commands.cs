@@ -1,0 +1,98 @@
+// The typed commands that stand in for the touch screen and the back key (README.md).
+using System;
+using Object = UnityEngine.Object;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Commands
+{
+    readonly TextWriter output;
+    Vector3 finger;
+
+    public Commands(TextWriter output)
+    {
+        this.output = output;
+    }
+
+    // Runs one command line; false once the player quits.
+    public bool Run(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return true;
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "tap": Tap(rest); break;
+            case "touch": finger = Point(rest); Input.SetPointer(finger, true); Engine.Step(); break;
+            case "drag": finger = Point(rest); Input.SetPointer(finger, true); Engine.Step(); break;
+            case "release": Input.SetPointer(finger, false); Engine.Step(); break;
+            case "back": Input.PressKey(KeyCode.Escape); Engine.Step(); break;
+            case "wait": Engine.Run(rest.Length > 0 ? float.Parse(rest, CultureInfo.InvariantCulture) : 1f); break;
+            case "show": output.Write(Show()); break;
+            case "quit": return false;
+            default: output.WriteLine("unknown command: " + words[0]); break;
+        }
+        return !Engine.QuitRequested;
+    }
+
+    static Vector3 Point(string text)
+    {
+        string[] xy = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        return new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0);
+    }
+
+    void Tap(string path)
+    {
+        foreach (Selectable selectable in Object.FindObjectsOfType<Selectable>())
+        {
+            if (PathOf(selectable.transform) != path)
+                continue;
+            if (!selectable.interactable)
+                output.WriteLine("not interactable: " + path);
+            else if (selectable is Button button)
+                button.onClick.Invoke();
+            else if (selectable is Toggle toggle)
+                toggle.isOn = !toggle.isOn;
+            Engine.Step();
+            return;
+        }
+        output.WriteLine("no button at " + path);
+    }
+
+    public static string PathOf(Transform transform)
+    {
+        return transform.parent == null ? transform.name : PathOf(transform.parent) + "/" + transform.name;
+    }
+
+    // The active canvases' texts and buttons, by path.
+    public static string Show()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (Canvas canvas in Object.FindObjectsOfType<Canvas>())
+        {
+            if (canvas.enabled && canvas.transform.parent == null)
+                ShowTree(canvas.transform, text);
+        }
+        return text.ToString();
+    }
+
+    static void ShowTree(Transform transform, StringBuilder text)
+    {
+        if (!transform.gameObject.activeInHierarchy)
+            return;
+        Text label = transform.GetComponent<Text>();
+        TMPro.TextMeshProUGUI labelPro = transform.GetComponent<TMPro.TextMeshProUGUI>();
+        string shown = label != null ? label.text : labelPro != null ? labelPro.text : null;
+        if (!string.IsNullOrEmpty(shown))
+            text.AppendLine(PathOf(transform) + ": " + shown.Replace("\n", " "));
+        Selectable selectable = transform.GetComponent<Selectable>();
+        if (selectable != null)
+            text.AppendLine("[" + PathOf(transform) + "]" + (selectable.interactable ? "" : " (off)"));
+        for (int i = 0; i < transform.childCount; i++)
+            ShowTree(transform.GetChild(i), text);
+    }
+}

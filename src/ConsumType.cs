@@ -1,0 +1,5 @@
+public enum ConsumType
+{
+    CONSUMABLE,
+    NON_CONSUMABLE
+}

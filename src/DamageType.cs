@@ -1,0 +1,6 @@
+public enum DamageType
+{
+    NORMAL,
+    DEPENDENCE,
+    MAXIMUM
+}

@@ -1,0 +1,6 @@
+public enum EDGE_SPAWN
+{
+    EDGE_LEFT,
+    EDGE_RIGHT,
+    MID
+}

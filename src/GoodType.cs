@@ -1,0 +1,4 @@
+public enum GoodType
+{
+    NONE
+}

@@ -1,0 +1,5 @@
+public enum IdBonusLevel
+{
+    FEVER1,
+    FEVER2
+}

@@ -1,0 +1,4 @@
+public enum IdNotifyInGame
+{
+    JOB_AND_MISSION
+}

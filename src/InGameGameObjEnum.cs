@@ -1,0 +1,7 @@
+/*
+ * Index into DataResourceInGame.listObjInGame (ObjectPoolManager.SpawnGameObj).
+ */
+public enum InGameGameObjEnum
+{
+    fx_drone_freeze = 6
+}

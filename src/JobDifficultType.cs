@@ -1,0 +1,4 @@
+public enum JobDifficultType
+{
+    NONE
+}

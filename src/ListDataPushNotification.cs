@@ -1,0 +1,10 @@
+/*
+ * Value of NotifyDictionary: the notification texts of one notification type.
+ */
+using System;
+
+[Serializable]
+public class ListDataPushNotification
+{
+    public DataPushNotification[] notifies;
+}

@@ -1,0 +1,11 @@
+/*
+ * Element of DataResource.listCarIndexSprite: the skin icons of one car, by skin index.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ListSpriteSkin
+{
+    public Sprite[] listSprite;
+}

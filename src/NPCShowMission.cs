@@ -1,0 +1,7 @@
+/*
+ * Index of the NPC that TutMissionView shows.
+ */
+public enum NPCShowMission
+{
+    NPC_0
+}

@@ -1,0 +1,5 @@
+public enum NewCarState
+{
+    NewCarUnlock,
+    NewCarInactivate
+}

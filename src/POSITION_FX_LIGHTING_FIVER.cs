@@ -1,0 +1,4 @@
+public enum POSITION_FX_LIGHTING_FIVER
+{
+    RIGHT
+}

@@ -1,0 +1,5 @@
+public enum ParameterVehicle
+{
+    MAIN_GUN,
+    SUB_GUN
+}

@@ -1,0 +1,6 @@
+public enum RankingState
+{
+    STAY,
+    DOWN,
+    UP
+}

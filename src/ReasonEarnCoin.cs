@@ -1,0 +1,7 @@
+public enum ReasonEarnCoin
+{
+    ingame,
+    change_coin,
+    mission,
+    level_up
+}

@@ -1,0 +1,6 @@
+public enum ReasonEarnGear
+{
+    inapp,
+    mission,
+    level_up
+}

@@ -1,0 +1,6 @@
+public enum ReasonEarnGem
+{
+    ingame,
+    mission,
+    level_up
+}

@@ -1,0 +1,6 @@
+public enum ReasonSpentCoin
+{
+    upgrade_drone,
+    upgrade_car,
+    upgrade_lab
+}

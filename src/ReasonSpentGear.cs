@@ -1,0 +1,4 @@
+public enum ReasonSpentGear
+{
+    open_box
+}

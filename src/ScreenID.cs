@@ -1,0 +1,7 @@
+/*
+ * Index into UISceneMenuController.listMainScreenController.
+ */
+public enum ScreenID
+{
+    LOBBY_DETAIL = 2
+}

@@ -1,0 +1,4 @@
+public enum ShopPackId
+{
+    PACK_0
+}

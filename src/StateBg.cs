@@ -1,0 +1,5 @@
+public enum StateBg
+{
+    LOOP,
+    MOVE
+}

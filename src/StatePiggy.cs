@@ -1,0 +1,6 @@
+public enum StatePiggy
+{
+    PiggyLock,
+    PiggyCoolDowning,
+    PiggyCollectPercent
+}

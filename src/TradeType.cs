@@ -1,0 +1,5 @@
+public enum TradeType
+{
+    GEM,
+    REAL_MONEY
+}

@@ -1,0 +1,7 @@
+public enum TypeCollectPiggy
+{
+    Coin,
+    Diamod,
+    GoldCash,
+    Fuel
+}

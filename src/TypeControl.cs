@@ -1,0 +1,5 @@
+public enum TypeControl
+{
+    SWIPE,
+    TOUCH
+}

@@ -1,0 +1,5 @@
+public enum TypeMoveBossH
+{
+    MoveToPoint,
+    MoveElip
+}

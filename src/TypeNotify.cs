@@ -1,0 +1,7 @@
+public enum TypeNotify
+{
+    energy_full,
+    leaderboard_done,
+    leaderboard_1,
+    common
+}

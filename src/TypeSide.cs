@@ -1,0 +1,7 @@
+public enum TypeSide
+{
+    Left,
+    Right,
+    Bottom,
+    Top
+}

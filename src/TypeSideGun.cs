@@ -1,0 +1,5 @@
+public enum TypeSideGun
+{
+    LEFT,
+    RIGHT
+}

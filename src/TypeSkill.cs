@@ -1,0 +1,6 @@
+public enum TypeSkill
+{
+    MachineGunDFA,
+    RocketStraightDFA,
+    HeliosRocket
+}

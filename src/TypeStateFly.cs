@@ -1,0 +1,5 @@
+public enum TypeStateFly
+{
+    GO_UP,
+    GO_DOWN
+}

@@ -1,0 +1,5 @@
+public enum TypeUnlockVehicle
+{
+    DIAMOND,
+    IN_APP
+}

@@ -1,0 +1,9 @@
+public static class VSCFG
+{
+    public enum TypeRocketDFA
+    {
+        Red,
+        Green,
+        Yellow
+    }
+}

@@ -1,0 +1,6 @@
+public enum VideoReason
+{
+    BOOST,
+    RESPAWN,
+    GET_REWARD
+}

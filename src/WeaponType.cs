@@ -1,0 +1,5 @@
+public enum WeaponType
+{
+    MAIN,
+    SUB
+}
