@@ -23,6 +23,8 @@
 //                                      parent it before adding components. Object.Instantiate clones it into
 //                                      the active scene, where the clone gets Awake/OnEnable at once (if
 //                                      active) and Start before its first Update.
+//   Engine.RegisterResource(path, asset) an asset the host made (a prefab, say) that Resources.Load(path)
+//                                      returns, as if it lay in a Resources folder; Reset forgets them.
 //   Engine.SendApplicationPause(bool)  sends OnApplicationPause(paused) to the active scripts, as the
 //                                      player does when the app goes to or comes back from the background.
 //
@@ -58,6 +60,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Loop.Reset();
+            Resources.registered.Clear();
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Reset();
@@ -69,6 +72,11 @@ namespace UnityEngine
         public static GameObject CreatePrefab(string name)
         {
             return new GameObject(name, true);
+        }
+
+        public static void RegisterResource(string path, Object asset)
+        {
+            Resources.registered[path] = asset;
         }
 
         public static void SendApplicationPause(bool paused)

@@ -47,6 +47,7 @@ namespace UnityEngine
     {
         private static readonly string[] textExtensions = { ".txt", ".csv", ".json", ".bytes" };
         private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
 
         internal static string DataRoot
         {
@@ -77,6 +78,9 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
+            Object made;
+            if (registered.TryGetValue(path, out made))
+                return systemTypeInstance.IsInstanceOfType(made) ? made : null;
             string full = Path.Combine(DataRoot, path.Replace('\\', '/'));
             foreach (string ext in textExtensions)
             {
