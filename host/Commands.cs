@@ -74,7 +74,10 @@ public class Commands
         StringBuilder text = new StringBuilder();
         foreach (Canvas canvas in Object.FindObjectsOfType<Canvas>())
         {
-            if (canvas.enabled && canvas.transform.parent == null)
+            Transform parent = canvas.transform.parent;
+            while (parent != null && parent.GetComponent<Canvas>() == null)
+                parent = parent.parent;
+            if (canvas.enabled && parent == null)
                 ShowTree(canvas.transform, text);
         }
         return text.ToString();

@@ -9,7 +9,9 @@ public static class Player
     public static void Start()
     {
         Engine.Reset();
+        Assets.Clear();
         Engine.RegisterScene(StartScene, Scenes.BuildStart);
+        Engine.RegisterResource("DataController", Boot.DataControllerPrefab());
         SceneManager.LoadScene(StartScene);
         Engine.Step();
     }
