@@ -42,6 +42,11 @@ public static class Boot
         data.musicController.bossFightClip = Assets.Load<AudioClip>("boss_fight");
 
         Wiring.Fill(root);
+        foreach (Transform leaf in data.popUpManager.GetComponentsInChildren<Transform>(true))
+        {
+            if (leaf.parent == data.popUpManager.transform && leaf != popUp.transform)
+                leaf.SetParent(popUp.transform, false);
+        }
         return root;
     }
 
