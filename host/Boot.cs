@@ -28,6 +28,7 @@ public static class Boot
 
         // What reflection can't know: the data files, the prefabs, the popup's own root, the clips.
         data.dataInput = Assets.Load<DataInputController>("DataInputController");
+        Assets.Prefabs["FxReward"] = Engine.CreatePrefab("FxReward");
         data.dataResource = Assets.Load<DataResource>("DataResource");
         data.counterObject = Engine.CreatePrefab("Counter").AddComponent<CounterRegen>();
         GameObject popUp = Service<BackObj>(canvas).gameObject;

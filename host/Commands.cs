@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.UI.Extensions;
 
 public class Commands
 {
@@ -53,22 +54,48 @@ public class Commands
                 continue;
             if (!selectable.interactable)
                 output.WriteLine("not interactable: " + path);
-            else if (selectable is Button button)
-                button.onClick.Invoke();
-            else if (selectable is Toggle toggle)
-                toggle.isOn = !toggle.isOn;
+            else
+            {
+                // As the player does, a script's exception is logged and the game goes on.
+                try
+                {
+                    if (selectable is Button button)
+                        button.onClick.Invoke();
+                    else if (selectable is Toggle toggle)
+                        toggle.isOn = !toggle.isOn;
+                }
+                catch (Exception exception)
+                {
+                    Debug.LogException(exception);
+                }
+            }
             Engine.Step();
             return;
         }
         output.WriteLine("no button at " + path);
     }
 
+    // Siblings of one name (list elements) are told apart by their place among them: "Name[1]".
     public static string PathOf(Transform transform)
     {
-        return transform.parent == null ? transform.name : PathOf(transform.parent) + "/" + transform.name;
+        if (transform.parent == null)
+            return transform.name;
+        int same = 0, place = 0;
+        for (int i = 0; i < transform.parent.childCount; i++)
+        {
+            Transform sibling = transform.parent.GetChild(i);
+            if (sibling == transform)
+                place = same;
+            if (sibling.name == transform.name)
+                same++;
+        }
+        return PathOf(transform.parent) + "/" + transform.name + (same > 1 ? "[" + place + "]" : "");
     }
 
-    // The active canvases' texts and buttons, by path.
+    // The images a scene file makes "Filled" (hp, armor and boss bars): `show` prints their fill.
+    public static readonly System.Collections.Generic.HashSet<Image> Bars = new System.Collections.Generic.HashSet<Image>();
+
+    // The active canvases' texts, bars and buttons, by path.
     public static string Show()
     {
         StringBuilder text = new StringBuilder();
@@ -83,15 +110,32 @@ public class Commands
         return text.ToString();
     }
 
+    // What is on the screen: no inactive object, hidden canvas, transparent group, nor a page of a
+    // paged scroll view other than its current one.
     static void ShowTree(Transform transform, StringBuilder text)
     {
         if (!transform.gameObject.activeInHierarchy)
             return;
+        Canvas canvas = transform.GetComponent<Canvas>();
+        CanvasGroup group = transform.GetComponent<CanvasGroup>();
+        if ((canvas != null && !canvas.enabled) || (group != null && group.alpha <= 0))
+            return;
+        for (Transform up = transform.parent; up != null && (up == transform.parent || up == transform.parent.parent); up = up.parent)
+        {
+            HorizontalScrollSnap pages = up.GetComponent<HorizontalScrollSnap>();
+            ScrollRect scroll = up.GetComponent<ScrollRect>();
+            if (pages != null && (scroll != null && scroll.content != null ? scroll.content : up) == transform.parent
+                && transform.GetSiblingIndex() != pages.CurrentPage)
+                return;
+        }
         Text label = transform.GetComponent<Text>();
         TMPro.TextMeshProUGUI labelPro = transform.GetComponent<TMPro.TextMeshProUGUI>();
         string shown = label != null ? label.text : labelPro != null ? labelPro.text : null;
         if (!string.IsNullOrEmpty(shown))
             text.AppendLine(PathOf(transform) + ": " + shown.Replace("\n", " "));
+        Image bar = transform.GetComponent<Image>();
+        if (bar != null && Bars.Contains(bar))
+            text.AppendLine(PathOf(transform) + ": " + Mathf.RoundToInt(bar.fillAmount * 100f) + "%");
         Selectable selectable = transform.GetComponent<Selectable>();
         if (selectable != null)
             text.AppendLine("[" + PathOf(transform) + "]" + (selectable.interactable ? "" : " (off)"));

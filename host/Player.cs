@@ -11,6 +11,8 @@ public static class Player
         Engine.Reset();
         Assets.Clear();
         Engine.RegisterScene(StartScene, Scenes.BuildStart);
+        Engine.RegisterScene(MenuScene.Name, MenuScene.Build);
+        RunScene.Register();
         Engine.RegisterResource("DataController", Boot.DataControllerPrefab());
         SceneManager.LoadScene(StartScene);
         Engine.Step();

@@ -213,5 +213,6 @@ public class DataController : MonoBehaviour
         UserProfile.ApplicationPause();
         leaderboarderRegener.ApplicationPause();
         energyRegener.ApplicationPause();
+        pushNotifiManager.ApplicationPause();
     }
 }

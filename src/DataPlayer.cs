@@ -119,7 +119,7 @@ public class DataPlayer
 			PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.IS_UNLIMITED_ENERGY, 0) == 1 ? true : false;
 		numberTimeOpenChest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_TIME_OPEN_CHEST, 0);
 		dayPlayGame = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.DAY_PLAY_GAME, 0);
-		sessionTimeLatest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.DAY_PLAY_GAME, 0);
+		sessionTimeLatest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.TIME_SESSION_LATEST, 0);
 		timeWatchVideoDailyToday =
 			PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.TIME_WATCH_VIDEO_DAILY_TODAY, 0);
 		isActiveMission = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.IS_ACTIVE_MISSION, 0) == 1;

@@ -416,7 +416,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 			CreateNewPoolGameObj(id);
 		}
 
-		GameObject newObj = dicPoolGameObj[id].New();
+		GameObject newObj = dicPoolGameObj[id].Count > 0 ? dicPoolGameObj[id].New() : null;
 		if (newObj == null)
 		{
 			GameObject obj = dataResource.listObjInGame[id];

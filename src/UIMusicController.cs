@@ -12,7 +12,7 @@ public class UIMusicController : MonoBehaviour
     [SerializeField] private Text txtSongInfor;
     private bool isPause;
     private MusicController musicController;
-    public void Init()
+    public void Start()
     {
         btnNext.onClick.AddListener(GoNext);
         btnPrev.onClick.AddListener(GoPrev);

@@ -1,0 +1,282 @@
+// The main-menu jobs (shared/JOBS.md M1-M34) as a player runs them: taps on "00 MainMenu", the back key, waiting.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest, IDisposable
+{
+    const string Menu = "UISceneMenu(Clone)/";
+    const string Lobby = Menu + "Main/Tabs/Content/Lobby/";
+    const string Panels = Menu + "Extra/Panels/";
+    const string Garage = Panels + "Garage(Clone)/";
+    readonly StringWriter said = new StringWriter();
+    readonly StringWriter log = new StringWriter();
+    Commands commands;
+
+    public MenuTests()
+    {
+        Console.SetError(log);
+    }
+
+    public new void Dispose()
+    {
+        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+        base.Dispose();
+    }
+
+    // A player past the first-time tutorial, on the lobby.
+    UserProfileController Boot(bool tutorialDone = true)
+    {
+        if (tutorialDone)
+            PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
+        Player.Start();
+        commands = new Commands(said);
+        Engine.Run(1);
+        return DataController.instance.UserProfile;
+    }
+
+    // A command the player types; it must find its button and raise no script exception.
+    void Do(string line)
+    {
+        commands.Run(line);
+        Assert.Equal("", said.ToString());
+        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
+    }
+
+    static string Tab(int index)
+    {
+        return Menu + "Lower/TabView/tabParent/Tab(Clone)[" + index + "]/btnClicker";
+    }
+
+    [Fact]
+    public void M1_AFirstInstallBootsToTheLobbyWithTheDefaultProfileAndTheTutorial()
+    {
+        UserProfileController profile = Boot(false);
+        Assert.Equal(MenuScene.Name, ResultCollection.Instance.currentScene);
+        Assert.Equal(1, profile.dataPlayer.level);
+        Assert.Equal(6, profile.dataPlayer.fuel);
+        Assert.Equal("ROOKIE", profile.dataPlayer.nameUser);
+        Assert.True(profile.IsThisCarUnlock(10));
+        string screen = Commands.Show();
+        Assert.Contains(Menu + "Upper/NAME: ROOKIE", screen);
+        Assert.Contains("[" + Panels + "TutFirstTime(Clone)/btnNextTalk]", screen);
+    }
+
+    [Fact]
+    public void M3_TheTabsShowLabCrewLobbyRankingAndShopAndGoToShopOpensTheShop()
+    {
+        Boot();
+        Assert.Contains("[" + Lobby + "btnPlay]", Commands.Show());
+        Do("tap " + Tab(0));
+        Assert.Contains(Menu + "Main/Tabs/Content/Lab/", Commands.Show());
+        Assert.DoesNotContain(Lobby, Commands.Show());
+        Do("tap " + Tab(1));
+        Assert.Contains("[" + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest]", Commands.Show());
+        Do("tap " + Tab(3));
+        Assert.Contains(Menu + "Main/Tabs/Content/Ranking/PlayerRankingElement/txtName: ROOKIE", Commands.Show());
+        Do("tap " + Tab(2));
+        Do("tap " + Menu + "Upper/GoToShop/btnGotoShop");
+        string shop = Commands.Show();
+        Assert.Contains(Menu + "Main/Tabs/Content/Shop/", shop);
+        Assert.Contains("[" + Menu + "Upper/GoToShop/btnGotoShop] (off)", shop);
+    }
+
+    [Fact]
+    public void M4_TheBackKeyAsksToQuitStayClosesItLeaveQuits()
+    {
+        Boot();
+        Do("back");
+        Assert.Contains(Panels + "Quit(Clone)/txtContent: Do you want to leave the game?", Commands.Show());
+        Do("tap " + Panels + "Quit(Clone)/closeBtn");
+        Assert.DoesNotContain("Quit(Clone)", Commands.Show());
+        Assert.Contains("[" + Lobby + "btnPlay]", Commands.Show());
+        Do("back");
+        Do("tap " + Panels + "Quit(Clone)/btnLeave");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void M6_ShowingAnOwnedCarInTheGarageSelectsItAndTheLobbyRedrawsIt()
+    {
+        UserProfileController profile = Boot();
+        profile.UnlockACar(11);
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Assert.Contains(Garage + "txtCurrentCar: Rookie Racer", Commands.Show());
+        Do("tap " + Garage + "btnGoNext");
+        Assert.Contains(Garage + "txtCurrentCar: Desert Hawk", Commands.Show());
+        Assert.Equal(11, profile.dataPlayer.idVehicleSelect);
+        Assert.Equal(DataController.instance.dataResource.listCarUIAnim[DataConfig.HASH_ID_VEHICLE[11]],
+            UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetComponentInChildren<Spine.Unity.SkeletonGraphic>(true).skeletonDataAsset);
+        Do("tap " + Garage + "btnGoNext");
+        Assert.Contains("[" + Garage + "lockedPanel/btnUnlock] (off)", Commands.Show());
+        Assert.Equal(11, profile.dataPlayer.idVehicleSelect);
+    }
+
+    [Fact]
+    public void M8_ArmorUpgradesForCoinsAndTooFewCoinsOffersAnExchange()
+    {
+        UserProfileController profile = Boot();
+        int price = DataController.instance.dataInput.listDataVehicle[0].quantityCoinUpgradeArmor[profile.GetDataVehicle(10).levelAmor];
+        int level = profile.GetDataVehicle(10).levelAmor;
+        profile.UpdateCoin(price);
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "upgradePanel/objPanelUpgrade/upgradeParent/ARMOR/btnUpgrade");
+        Assert.Equal(level + 1, profile.GetDataVehicle(10).levelAmor);
+        Assert.Equal(0, profile.dataPlayer.coin);
+        Assert.Contains(Menu + "Upper/COIN: 0", Commands.Show());
+        Do("tap " + Garage + "upgradePanel/objPanelUpgrade/upgradeParent/ARMOR/btnUpgrade");
+        Assert.Equal(level + 1, profile.GetDataVehicle(10).levelAmor);
+        Assert.Contains("DataController(Clone)/CanvasGlobal/popUp/content: Not enough gold!", Commands.Show());
+    }
+
+    [Fact]
+    public void M7_ACarBuysWithGemsAndTooFewGemsAskToGoToTheShop()
+    {
+        UserProfileController profile = Boot();
+        ShopDataVehicle car = DataController.instance.dataInput.listDataVehicle[1];
+        profile.UpdateLevel(car.levelUnlock - profile.dataPlayer.level);
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "btnGoNext");
+        Do("tap " + Garage + "lockedPanel/btnUnlock");
+        Assert.False(profile.IsThisCarUnlock(car.id));
+        Do("tap DataController(Clone)/CanvasGlobal/popUp/yesBtn");
+        Assert.Contains(Menu + "Main/Tabs/Content/Shop/", Commands.Show());
+        profile.UpdateDiamond(car.PriceCarGem);
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "lockedPanel/btnUnlock");
+        Assert.True(profile.IsThisCarUnlock(car.id));
+        Assert.Equal(0, profile.dataPlayer.diamond);
+        Assert.Equal(car.id, profile.dataPlayer.idVehicleSelect);
+    }
+
+    [Fact]
+    public void M9_AGunSetBuysWithGemsAndIsChosen()
+    {
+        UserProfileController profile = Boot();
+        ShopDataGunSet gunSet = DataController.instance.dataInput.listDataGunSet[1];
+        profile.UpdateDiamond(gunSet.priceDiamond);
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "canvasTogglePanel/tglCustomize");
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentGunSet/GunSetElement(Clone)[1]/btnUpgrade");
+        Assert.True(profile.IsThisGunSetUnlocked(gunSet.id));
+        Assert.Equal(0, profile.dataPlayer.diamond);
+        Assert.Equal((IndexGunSet)1, profile.GetDataVehicle(10).indexGunAdvance);
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentGunSet/GunSetElement(Clone)[0]/btnChoose");
+        Assert.Equal((IndexGunSet)0, profile.GetDataVehicle(10).indexGunAdvance);
+    }
+
+    [Fact]
+    public void M10_ASkinBuysWithGemsAndAnOwnedOneIsChosen()
+    {
+        UserProfileController profile = Boot();
+        profile.UpdateDiamond(DataController.instance.dataInput.listDataVehicle[0].listQuantityGemUnlockSkin[1]);
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "canvasTogglePanel/tglCustomize");
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentSkinSet/SkinElement(Clone)[1]/btnUpgrade");
+        Assert.True(profile.GetDataVehicle(10).listStateUnlockSkin[1]);
+        Assert.Equal(1, profile.GetDataVehicle(10).currentSkin);
+        Assert.Equal(0, profile.dataPlayer.diamond);
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentSkinSet/SkinElement(Clone)[0]/btnChoose");
+        Assert.Equal(0, profile.GetDataVehicle(10).currentSkin);
+    }
+
+    [Fact]
+    public void M11_M12_FiftyGearsOpenADroneBoxAndCoinsUpgradeTheDrone()
+    {
+        UserProfileController profile = Boot();
+        profile.UpdateGoldCash(50);
+        Do("tap " + Tab(1));
+        Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
+        Assert.Equal(0, profile.dataPlayer.goldCash);
+        Assert.Single(profile.dataPlayer.listDroneInventory);
+        Assert.Contains(Panels + "OpenChest(Clone)/", Commands.Show());
+        Do("back");
+        Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
+        Assert.Contains("DataController(Clone)/CanvasGlobal/popUp/content: Not enough gears", Commands.Show());
+        Do("tap DataController(Clone)/CanvasGlobal/popUp/noBtn");
+
+        int id = ResultCollection.Instance.idDroneOpenned;
+        ShopDataDrone drone = DataController.instance.dataInput.listDataDrone.Find(d => d.id == id);
+        long price = drone.quantityCoinUpgrade[profile.GetDataDrone(id).level];
+        profile.UpdateCoin(price);
+        Do("tap " + Menu + "Main/Tabs/Content/Crew/transParentElement/CrewElement(Clone)[0]/btnSelection");
+        Do("tap " + Menu + "Main/Tabs/Content/Crew/transParentElement/CrewElement(Clone)[0]/btnUpgrade");
+        Assert.Equal(0, profile.dataPlayer.coin);
+        Assert.Equal(PlayerPrefs.GetInt("levelDrone" + id), profile.GetDataDrone(id).level);
+    }
+
+    [Fact]
+    public void M13_APickupUpgradesForCoinsInTheLab()
+    {
+        UserProfileController profile = Boot();
+        ShopDataPickUp pickUp = DataController.instance.dataInput.listDataPickUp[0];
+        int level = profile.GetDataPickUp(pickUp.id).level;
+        profile.UpdateCoin(pickUp.quanityCoinUpgrade[level]);
+        Do("tap " + Tab(0));
+        Do("tap " + Menu + "Main/Tabs/Content/Lab/transParentElement/LabElement(Clone)[0]/btnUpgrade");
+        Assert.Equal(level + 1, profile.GetDataPickUp(pickUp.id).level);
+        Assert.Equal(0, profile.dataPlayer.coin);
+    }
+
+    [Fact]
+    public void M14_AGemPackBuysItsRewardAndARealMoneyPackGoesToTheStoreWhichRefuses()
+    {
+        UserProfileController profile = Boot();
+        ShopDataBigPack tank = DataController.instance.dataInput.listBigPacks[0];
+        int maxFuel = profile.dataPlayer.fuelMax;
+        profile.UpdateDiamond((int)tank.GetPriceFloat());
+        Do("tap " + Tab(4));
+        Do("tap " + Menu + "Main/Tabs/Content/Shop/transParentBigPack/BigPack(Clone)[0]/btnBuy");
+        Assert.Equal(maxFuel + tank.GetAmount(), profile.dataPlayer.fuelMax);
+        Assert.Equal(0, profile.dataPlayer.diamond);
+        Do("tap " + Menu + "Main/Tabs/Content/Shop/transParentBigPack/BigPack(Clone)[1]/btnBuy");
+        Assert.Equal(0, profile.dataPlayer.diamond);
+    }
+
+    [Fact]
+    public void M5_TheTopBarFollowsTheProfile()
+    {
+        UserProfileController profile = Boot();
+        profile.UpdateCoin(1234);
+        profile.UpdateGoldCash(7);
+        profile.UpdateFuel(-2);
+        string bar = Commands.Show();
+        Assert.Contains(Menu + "Upper/COIN: " + Utils.RoundBigNumber(1234), bar);
+        Assert.Contains(Menu + "Upper/GOLD_CASH: 7", bar);
+        Assert.Contains(Menu + "Upper/FUEL: 4/5", bar);
+    }
+
+    [Fact]
+    public void M22_TheMusicPlayerGoesToTheNextSongAndBack()
+    {
+        Boot();
+        Do("tap " + Lobby + "MusicPlayer/btnNext");
+        string song = Song();
+        Do("tap " + Lobby + "MusicPlayer/btnNext");
+        Assert.NotEqual(song, Song());
+        Do("tap " + Lobby + "MusicPlayer/btnPrev");
+        Assert.Equal(song, Song());
+    }
+
+    static string Song()
+    {
+        foreach (string line in Commands.Show().Split('\n'))
+        {
+            if (line.StartsWith(Lobby + "MusicPlayer/txtSongInfor: "))
+                return line;
+        }
+        return null;
+    }
+
+    [Fact]
+    public void M34_PausingTheAppSavesTheDayAndSchedulesReminders()
+    {
+        Boot();
+        Engine.SendApplicationPause(true);
+        Engine.Step();
+        Assert.True(PlayerPrefs.HasKey(PlayerPrefManager.keyDayOutGame));
+        Assert.Contains("LocalNotification: #1234", log.ToString());
+        Assert.DoesNotContain("Exception:", log.ToString());
+    }
+}
