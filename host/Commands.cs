@@ -28,6 +28,7 @@ public class Commands
         switch (words[0])
         {
             case "tap": Tap(rest); break;
+            case "type": TypeText(rest); break;
             case "touch": finger = Point(rest); Input.SetPointer(finger, true); Engine.Step(); break;
             case "drag": finger = Point(rest); Input.SetPointer(finger, true); Engine.Step(); break;
             case "release": Input.SetPointer(finger, false); Engine.Step(); break;
@@ -73,6 +74,35 @@ public class Commands
             return;
         }
         output.WriteLine("no button at " + path);
+    }
+
+    // Types the text into the InputField at the path (or a number into the Slider there) and ends the edit.
+    void TypeText(string line)
+    {
+        string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        string path = words.Length > 0 ? words[0] : "", text = words.Length > 1 ? words[1] : "";
+        foreach (Selectable selectable in Object.FindObjectsOfType<Selectable>())
+        {
+            if (PathOf(selectable.transform) != path || !(selectable is InputField || selectable is Slider))
+                continue;
+            try
+            {
+                if (selectable is InputField field)
+                {
+                    field.text = text;
+                    field.onEndEdit.Invoke(field.text);
+                }
+                else
+                    ((Slider)selectable).value = float.Parse(text, CultureInfo.InvariantCulture);
+            }
+            catch (Exception exception)
+            {
+                Debug.LogException(exception);
+            }
+            Engine.Step();
+            return;
+        }
+        output.WriteLine("no input field at " + path);
     }
 
     // Siblings of one name (list elements) are told apart by their place among them: "Name[1]".

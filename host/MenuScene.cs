@@ -50,6 +50,15 @@ public static class MenuScene
         new object[] { "SpecialOffer", typeof(SpecialOffUnlimitController), typeof(SpecialOfferUnlimitView) },
     };
 
+    // The first-time tutorials' lines (their inspector lists), by panel index.
+    static readonly Dictionary<int, string[]> TutorialTalks = new Dictionary<int, string[]>
+    {
+        { 10, new[] { "Welcome, rookie! Rivals rule these roads.", "Tap Play and show them what your car can do!" } },
+        { 12, new[] { "What a first run!", "Your car needs more guns. Let's go to the garage." } },
+        { 13, new[] { "Side guns ready!", "Now open the map and take on the first boss." } },
+        { 14, new[] { "You made it through the boss road!", "Drones fight beside you. Go to the crew.", "Open a drone box with your gears." } },
+    };
+
     static readonly List<GameObject> prefabs = new List<GameObject>();
 
     public static void Build()
@@ -101,7 +110,9 @@ public static class MenuScene
         Wiring.Set(ui, "extraParentPanel", panels.transform);
         Wiring.Set(ui, "mainScrollRec", scroll);
         TabViewController tabView = Node(lower, "TabView").AddComponent<TabViewController>();
-        Wiring.Set(tabView, "btnElement", Prefab<TabViewButtonElement>("Tab"));
+        TabViewButtonElement tab = Prefab<TabViewButtonElement>("Tab");
+        Wiring.Set(tabView, "btnElement", tab);
+        Place(tab, tab.gameObject, "btnClicker")[0].AddComponent<Canvas>();
         Wiring.Set(tabView, "horizontalScroll", snap);
         Wiring.Set(tabView, "listSpriteMenu", Sprites("Tab", 5));
         Wiring.Set(tabView, "listSpriteMenuSelected", Sprites("TabSelected", 5));
@@ -148,6 +159,10 @@ public static class MenuScene
         Animation gate = Node(lobby.gameObject, "aimStart").AddComponent<Animation>();
         gate.AddClip(new AnimationClip(), "GateOpen");
         Wiring.Set(lobby, "aimStart", gate);
+        // The buttons the tutorials raise above their panels with a canvas of their own.
+        foreach (GameObject raised in Place(lobby, lobby.gameObject, "btnPlay", "btnGoToUpgrade", "btnGoToMap", "btnGoToMission"))
+            raised.AddComponent<Canvas>();
+        Place(crew, crew.gameObject, "objBoxAndOpenButton")[0].AddComponent<Canvas>();
         UILobbySlider slider = Node(tabs[2].gameObject, "Slider").AddComponent<UILobbySlider>();
         UILobbyElement[] slides =
         {
@@ -159,7 +174,14 @@ public static class MenuScene
         Wiring.Set(slider, "listElement", slides);
         Node(tabs[2].gameObject, "MusicPlayer").AddComponent<UIMusicController>();
         RankingView ranking = tabs[3].gameObject.AddComponent<RankingView>();
-        Wiring.Set(ranking, "rankingElement", Prefab<RankingElement>("RankingElement"));
+        RankingElement rival = Prefab<RankingElement>("RankingElement");
+        Wiring.Set(ranking, "rankingElement", rival);
+        // The player's element is one among the rivals' (its place is its rank); an element's and the cursor's RectTransform is their own.
+        RankingElement player = Place(ranking, Place(ranking, ranking.gameObject, "transfParentRanking")[0], "PlayerRankingElement")[0].GetComponent<RankingElement>();
+        Wiring.Set(rival, "rectransf", rival.GetComponent<RectTransform>());
+        Wiring.Set(player, "rectransf", player.GetComponent<RectTransform>());
+        Wiring.Set(ranking, "rankingCusorTransf", Place(ranking, ranking.gameObject, "rankingCusor")[0].GetComponent<RectTransform>());
+        Place(ranking, Place(ranking, ranking.gameObject, "objBossPanelInfor")[0], "imgAvatarBoss", "txtBossName", "txtBossRepPoint", "txtGemAmount", "txtCoinAmount");
         GemShopView shop = tabs[4].gameObject.AddComponent<GemShopView>();
         Wiring.Set(shop, "shopBigPackElement", Localized(Prefab<ShopElementBigPack>("BigPack"), "txtTittlePack", "txtDescription"));
         Wiring.Set(shop, "shopSmallPackElement", Prefab<ShopElementMiniPack>("MiniPack"));
@@ -191,31 +213,89 @@ public static class MenuScene
         Place(garage, Place(garage, garage.gameObject, "canvasTogglePanel")[0], "tglUpgrade", "tglCustomize")[0].GetComponent<Toggle>().isOn = true;
         foreach (string upgrade in Enum.GetNames(typeof(UpgradeType)))
             garage.listElement.Add(Node(upgrades, upgrade).AddComponent<GarageUpgradeElement>());
+        Place(garage.listElement[(int)UpgradeType.SIDE_GUN], garage.listElement[(int)UpgradeType.SIDE_GUN].gameObject, "btnUpgrade")[0].AddComponent<Canvas>();
+        foreach (KeyValuePair<int, string[]> talks in TutorialTalks)
+            Wiring.Set(panels[talks.Key], "listTalk", talks.Value);
+        for (int i = 9; i <= 14; i++)
+            panels[i].isHideUnderPanel = false; // the tutorials point at the lobby's buttons under them
+        // The banner's hide clip ends by calling DestroyGameObject (a clip event: the engine's Animation has none, so its close button calls it).
+        Tut_Banner banner = (Tut_Banner)panels[9];
+        Place(banner, banner.gameObject, "anim")[0].GetComponent<Animation>().AddClip(new AnimationClip(), "Banner_Hide");
+        Place(banner, banner.gameObject, "btnClose")[0].GetComponent<Button>().onClick.AddPersistentListener(banner, "DestroyGameObject");
         JobView jobs = panels[1].GetComponent<JobView>();
         JobElement job = Prefab<JobElement>("JobElement");
         Wiring.Set(jobs, "jobElement", job);
         Wiring.Set(job, "rewardUIShow", Prefab<RewardShower>("Reward"));
+        Place(job, Place(job, job.gameObject, "waitingPanel")[0], "txtWaitContent");
         MissionView mission = Node(panels[1].gameObject, "Mission").AddComponent<MissionView>();
         mission.gameObject.AddComponent<MissionController>();
         Wiring.Set(mission, "rewardUIShow", Prefab<RewardShower>("Reward"));
+        Wiring.Set(mission, "listGameObjectDependOnAvailableState", Place(mission, mission.gameObject, "btnClaim", "rewardPanel", "txtAmountCollection", "txtTittleEventProcesss", "txtCounterTimeRemain"));
+        TutMissionView npc = panels[11].GetComponent<TutMissionView>();
+        GameObject[] npcs = Objects(npc.gameObject, "NPC", Enum.GetValues(typeof(NPCShowMission)).Length);
+        Wiring.Set(npc, "objChatAndNPC", npcs);
+        Wiring.Set(npc, "txtChatBoxs", Array.ConvertAll(npcs, o => Node(o, "txtChat").AddComponent<Text>()));
         MapElement map = Prefab<MapElement>("MapElement");
         Wiring.Set(panels[4].GetComponent<MapViewer>(), "mapElement", map);
         map.gameObject.AddComponent<Animation>();
         Wiring.Set(map, "animationClipStageComplete", new AnimationClip());
         Wiring.Set(map, "animationClipUnlockNewStages", new AnimationClip());
         Wiring.Set(map, "skeletonMap", Many<Spine.Unity.SkeletonGraphic>(map.gameObject, "Zone", Enum.GetValues(typeof(TypeZone)).Length));
-        Wiring.Set(panels[5].GetComponent<SettingView>(), "languageElement", Prefab<LanguageElement>("LanguageElement"));
+        SettingView setting = panels[5].GetComponent<SettingView>();
+        Wiring.Set(setting, "languageElement", Prefab<LanguageElement>("LanguageElement"));
+        Wiring.Set(setting, "listLanguages", new List<Language> { Language.English, Language.Vietnamese });
+        GameObject languages = Place(setting, setting.gameObject, "pnLanguages")[0];
+        Place(setting, languages, "transElementParent");
+        languages.SetActive(false);
         AvatarChooseView avatars = panels[6].GetComponent<AvatarChooseView>();
         AvatarPanelAuto row = Prefab<AvatarPanelAuto>("AvatarRow");
         Wiring.Set(avatars, "recAvatarTrans", row);
-        Wiring.Set(avatars, "avatarElement", Prefab<AvatarButtonChoose>("AvatarButton"));
+        AvatarButtonChoose avatar = Prefab<AvatarButtonChoose>("AvatarButton");
+        Wiring.Set(avatars, "avatarElement", avatar);
+        Wiring.Set(avatar, "canvasGroup", avatar.gameObject.AddComponent<CanvasGroup>());
+        Wiring.Set(row, "horizonLayout", row.gameObject.AddComponent<HorizontalLayoutGroup>());
         Wiring.Set(row, "transfAvatar", Prefab("AvatarSlot").GetComponent<RectTransform>());
+        panels[6].GetComponent<BackObj>().closeBtn = Place(avatars, avatars.gameObject, "btnBackBtn")[0].GetComponent<Button>();
+        LevelUpView levelUp = panels[7].GetComponent<LevelUpView>();
+        Wiring.Set(levelUp, "listTextNumber", Many<Text>(levelUp.gameObject, "Level", 11));
+        Wiring.Set(levelUp, "listElements", Many<RewardElement>(levelUp.gameObject, "Reward", 10));
         Wiring.Set(panels[15].GetComponent<WatchVideoDailyView>(), "rewardElement", Prefab<RewardAds.RewardElement>("RewardElement"));
+        RateGameView rate = (RateGameView)panels[17];
+        Button[] stars = Many<Button>(rate.gameObject, "btnStar", 5);
+        rate.starsActive = new Image[stars.Length];
+        for (int i = 0; i < stars.Length; i++)
+        {
+            rate.starsActive[i] = Node(stars[i].gameObject, "starActive").AddComponent<Image>();
+            stars[i].onClick.AddPersistentListener(rate, "OnClickStar", i);
+        }
+        Node(rate.gameObject, "btnRate").AddComponent<Button>().onClick.AddPersistentListener(rate, "OnClickRate");
+        Node(rate.gameObject, "btnNoThank").AddComponent<Button>().onClick.AddPersistentListener(rate, "OnClickNoThank");
+        NameSkinPiggy[] pigs = new NameSkinPiggy[3];
+        for (int i = 0; i < pigs.Length; i++)
+            pigs[i] = new NameSkinPiggy { skinName = "pig_lv" + (i + 1) };
+        PiggyDetailView piggy = panels[18].GetComponent<PiggyDetailView>();
+        piggy.skinsPig = pigs;
+        piggy.fxPig_Lv = Objects(piggy.gameObject, "fxPig_Lv", pigs.Length);
+        piggy.PanelLock = Place(piggy, piggy.gameObject, "levelUnlock_Txt");
+        piggy.PanelUnlocked = Place(piggy, piggy.gameObject, "timeCoolDown_Txt", "valueReward_Txt");
+        Place(piggy, piggy.gameObject, "btnUpgrade")[0].AddComponent<Image>();
+        panels[19].GetComponent<PiggyUpgradeView>().skinsPig = pigs;
+        panels[20].GetComponent<PiggyUpgradeDoneView>().skinsPig = pigs;
         ((PopUpBuyCarController)panels[24]).indexPackageNonConsumeCar = Array.IndexOf(StringHelper.listPackageIdNonConsumable, "car11");
         ((PopUpBuyCarController)panels[25]).indexPackageNonConsumeCar = Array.IndexOf(StringHelper.listPackageIdNonConsumable, "crewpack01");
+        for (int i = 0; i < 4; i++)
+        {
+            ((UI_VideoRewardController)panels[26 + i]).adType = AdsType.offer1 + i;
+            Place(panels[26 + i], panels[26 + i].gameObject, "btn_WatchAds")[0].AddComponent<Image>();
+        }
+        ((UI_VideoRewardOffer2Controller)panels[27]).GEM_REWARD_FOLLOW_NUMBER_CLICK = new[] { 5, 10, 15 };
+        PiggyEndGameAnalyticView piggyPage = Node(panels[2].gameObject, "piggyPage").AddComponent<PiggyEndGameAnalyticView>();
+        piggyPage.gameObject.AddComponent<PiggyEndGameAnalyticController>();
+        piggyPage.skinsPig = Array.ConvertAll(new[] { "pig_1", "pig_2", "pig_3" }, skin => new NameSkinPiggy { skinName = skin });
         SpecialOffUnlimitController special = (SpecialOffUnlimitController)panels[30];
         special.indexUI = (IndexExtraUIObject)30;
         Wiring.Set(special, "gemPacks", Assets.Load<ShopDataSpecialPack>("SpecialPackUnlimitedFuel"));
+        special.GetComponent<BackObj>().closeBtn = Place(special.GetComponent<SpecialOfferUnlimitView>(), special.gameObject, "btnBack")[0].GetComponent<Button>();
     }
 
     // An extra panel's prefab: a popup root with its own canvas, its components, and a BackObj
@@ -225,7 +305,8 @@ public static class MenuScene
         GameObject panel = Prefab((string)row[0]);
         panel.AddComponent<Canvas>();
         for (int i = 1; i < row.Length; i++)
-            panel.AddComponent((Type)row[i]);
+            if (panel.GetComponent((Type)row[i]) == null) // a RequireComponent may have added it
+                panel.AddComponent((Type)row[i]);
         if (!(panel.GetComponent<AbsTutorial>() != null || panel.GetComponent<TutMissionController>() != null))
             panel.AddComponent<BackObj>();
         return panel.GetComponent<AbsController>();

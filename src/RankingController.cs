@@ -167,7 +167,7 @@ public class RankingController : AbsMainMenuController
     {
         int indexAvatar = DataController.instance.UserProfile.levelBossData.idSpriteBoss;
         Sprite avatar = dataController.dataResource.listAvatarBoss[indexAvatar];
-        rankingView.SetBossInfor(avatar, levelBoss.nameBoss, Utils.RoundBigNumber(levelBoss.coinReward), levelBoss.gemReward.ToString());
+        rankingView.SetBossInfor(avatar, levelBoss.nameBoss, levelBoss.gemReward.ToString(), Utils.RoundBigNumber(levelBoss.coinReward));
     }
 
     private void SetDataPlayer()

@@ -1,7 +1,11 @@
-// Each test starts the engine afresh with its own PlayerPrefs file; the engine is one static world,
-// so the tests run one at a time.
+// Each test starts the game as a fresh process with its own PlayerPrefs file; the engine is one
+// static world, so the tests run one at a time.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -9,18 +13,55 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
+    // The static fields of the game and its stand-ins as a new process has them.
+    static List<KeyValuePair<FieldInfo, object>> startValues;
     readonly string prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
-        Engine.Reset();
+        Restart();
     }
 
-    // As a restart of the game: the objects are gone and PlayerPrefs are read again from the file.
+    // As a restart of the app: the objects are gone, the static fields start over as in a new
+    // process (collections that started empty are emptied) and PlayerPrefs are read again.
     protected void Restart()
     {
         Engine.Reset();
+        if (startValues == null)
+            startValues = StaticFields();
+        foreach (KeyValuePair<FieldInfo, object> start in startValues)
+        {
+            if (!start.Key.IsInitOnly)
+                start.Key.SetValue(null, start.Value);
+            if (start.Value is ICollection collection && collection.Count == 0 && start.Value is IList list)
+                list.Clear();
+            else if (start.Value is ICollection empty && empty.Count == 0 && start.Value is IDictionary dictionary)
+                dictionary.Clear();
+        }
+        Engine.Reset();
+    }
+
+    static List<KeyValuePair<FieldInfo, object>> StaticFields()
+    {
+        List<KeyValuePair<FieldInfo, object>> fields = new List<KeyValuePair<FieldInfo, object>>();
+        foreach (Assembly assembly in new[] { typeof(DataController).Assembly, typeof(Engine).Assembly })
+        {
+            foreach (Type declared in assembly.GetTypes())
+            {
+                // Singleton<T> keeps its statics in each closed type that a class derives from.
+                Type type = declared.BaseType != null && declared.BaseType.IsConstructedGenericType ? declared.BaseType : declared;
+                if (type.ContainsGenericParameters)
+                    continue;
+                RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!field.IsLiteral)
+                        fields.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+                }
+            }
+        }
+        return fields;
     }
 
     public void Dispose()

@@ -74,7 +74,7 @@ public class MenuTests : GameTest, IDisposable
         Do("tap " + Tab(1));
         Assert.Contains("[" + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest]", Commands.Show());
         Do("tap " + Tab(3));
-        Assert.Contains(Menu + "Main/Tabs/Content/Ranking/PlayerRankingElement/txtName: ROOKIE", Commands.Show());
+        Assert.Contains(Menu + "Main/Tabs/Content/Ranking/transfParentRanking/PlayerRankingElement/txtName: ROOKIE", Commands.Show());
         Do("tap " + Tab(2));
         Do("tap " + Menu + "Upper/GoToShop/btnGotoShop");
         string shop = Commands.Show();

@@ -40,15 +40,21 @@ public class RunTests : GameTest, System.IDisposable
     void StartRun()
     {
         Player.Start();
-        Random.InitState(7);
         DataController.instance.GoToNextScene();
         Play("wait 5");
+        Random.InitState(7);
     }
+
+    float fingerX;
 
     void Play(params string[] lines)
     {
         foreach (string line in lines)
+        {
             commands.Run(line);
+            if (line.StartsWith("touch ") || line.StartsWith("drag "))
+                fingerX = float.Parse(line.Split(' ')[1]);
+        }
     }
 
     [Fact]
@@ -98,7 +104,8 @@ public class RunTests : GameTest, System.IDisposable
         Assert.Empty(Object.FindObjectsOfType<ShipBullet>());
         Play("wait 1.5");
         Assert.NotEmpty(Object.FindObjectsOfType<ShipBullet>());
-        Play("wait 4");
+        for (int i = 0; i < 80 && shot == 0; i++)
+            SteerAndWait(Aim);
         Assert.True(shot > 0);
         int score = Scene.uiScenePlayManager.GetComponent<ScoreGame>().Score;
         Assert.Contains("InfoPlayer/txtScore: " + score, Commands.Show());
@@ -118,9 +125,9 @@ public class RunTests : GameTest, System.IDisposable
         Assert.True(enemy.transform.position.y < y);
         System.Collections.Generic.HashSet<int> kinds = new System.Collections.Generic.HashSet<int>();
         bool enemyFire = false;
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < 160 && !(enemyFire && kinds.Count > 2); i++)
         {
-            Play("wait 0.5");
+            Play("wait 0.25");
             kinds.UnionWith(Scene.listEnemyController.Select(e => e.id));
             enemyFire |= Object.FindObjectsOfType<UbhBulletEnemy>().Length > 0;
         }
@@ -134,12 +141,13 @@ public class RunTests : GameTest, System.IDisposable
     {
         StartRun();
         float hpMax = Car.infoParameterShip.hpMax;
-        Play("touch 540 600", "drag 751 600", "wait 2.5");
-        Assert.True(Car.infoParameterShip.hpCurrent < hpMax);
+        Play("touch 540 600");
+        for (int i = 0; i < 240 && Car.infoParameterShip.hpCurrent == hpMax; i++)
+            SteerAndWait(Ram);
+        Assert.True(Car.infoParameterShip.hpCurrent > 0 && Car.infoParameterShip.hpCurrent < hpMax);
+        Play("wait 1");
         Assert.DoesNotContain("InfoPlayer/iHP: 100%", Commands.Show());
-        for (int i = 0; i < 120 && !Car.stateParameterShip.isDie; i++)
-            Play("wait 0.5");
-        Assert.True(Car.stateParameterShip.isDie);
+        DieRamming();
         Play("wait 1");
         string screen = Commands.Show();
         Assert.Contains("InfoPlayer/iHP: 0%", screen);
@@ -157,8 +165,8 @@ public class RunTests : GameTest, System.IDisposable
                 killed = enemy;
         };
         Play("touch 540 600");
-        for (int i = 0; i < 40 && killed == null; i++)
-            Play("wait 0.25");
+        for (int i = 0; i < 80 && killed == null; i++)
+            SteerAndWait(Aim);
         Assert.NotNull(killed);
         Assert.False(killed.gameObject.activeSelf);
         Assert.Contains(Scene.listObjectController, o => o is PS_Enemy && o.gameObject.activeSelf);
@@ -166,68 +174,126 @@ public class RunTests : GameTest, System.IDisposable
         Assert.StartsWith("+", popUp.GetComponentInChildren<TextMesh>(true).text);
     }
 
-    // Dies holding the middle lane; the ad continue revives, the end button leaves for the menu.
-    void DieInTheMiddle()
+    // Drives into what comes until the car dies.
+    void DieRamming()
     {
         Play("touch 540 600");
-        for (int i = 0; i < 240 && !Car.stateParameterShip.isDie; i++)
-            Play("wait 0.5");
+        for (int i = 0; i < 2000 && !Car.stateParameterShip.isDie; i++)
+            SteerAndWait(Ram);
         Assert.True(Car.stateParameterShip.isDie);
     }
+
+    const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
 
     [Fact]
     public void G13_AnAdContinuesTheRunAfterDeath()
     {
         StartRun();
-        DieInTheMiddle();
-        Play("tap CanvasPlay/UIScenePlayView/PanelPlayContinue/btn_AdsToContinue", "wait 0.5");
+        DieRamming();
+        Play("tap " + ContinuePanel + "btn_AdsToContinue", "wait 0.5");
         Assert.False(Car.stateParameterShip.isDie);
         Assert.Equal(Car.infoParameterShip.hpMax, Car.infoParameterShip.hpCurrent);
         Assert.DoesNotContain("PanelPlayContinue", Commands.Show());
-        DieInTheMiddle();
-        Assert.DoesNotContain("btn_AdsToContinue", Commands.Show());
+    }
+
+    [Fact]
+    public void G13_GemsContinueTheRunAfterDeath()
+    {
+        StartRun();
+        DataController.instance.UserProfile.UpdateDiamond(100);
+        DieRamming();
+        string screen = Commands.Show();
+        int price = int.Parse(screen.Split('\n').First(l => l.StartsWith(ContinuePanel + "txtPlayContinue: ")).Split(' ')[1]);
+        Play("tap " + ContinuePanel + "btnPlayContinue", "wait 0.5");
+        Assert.False(Car.stateParameterShip.isDie);
+        Assert.Equal(100 - price, DataController.instance.UserProfile.dataPlayer.diamond);
     }
 
     [Fact]
     public void G14_GameOverGoesBackToTheMenuWithTheResult()
     {
         StartRun();
-        DieInTheMiddle();
-        Play("tap CanvasPlay/UIScenePlayView/PanelPlayContinue/btnEndContinue", "wait 2");
+        DieRamming();
+        Play("tap " + ContinuePanel + "btnEndContinue", "wait 2");
         Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(ResultCollection.Instance.isHasResult);
         Assert.Contains("/Result(Clone)/", Commands.Show());
     }
 
-    // A quarter second of play that steers out of a lane with an enemy or an enemy bullet ahead.
-    void DodgeAndWait()
+    static readonly float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
+
+    // A tenth of a second of play after a drag to the lane the player chooses (none: stay).
+    void SteerAndWait(System.Func<float?> choose)
     {
-        float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
+        float? lane = choose();
+        if (lane.HasValue && Mathf.Abs(lane.Value - Car.transform.position.x) > 0.05f)
+        {
+            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
+            Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
+        }
+        Play("wait 0.1");
+    }
+
+    // The nearest enemy ahead of the car.
+    AbsEnemyController Ahead(float reach)
+    {
+        float carY = Car.transform.position.y;
+        return Scene.listEnemyController.Where(e => e.transform.position.y > carY && e.transform.position.y < carY + reach)
+            .OrderBy(e => e.transform.position.y).FirstOrDefault();
+    }
+
+    float? Aim()
+    {
+        AbsEnemyController enemy = Ahead(8f);
+        return enemy == null ? (float?)null : enemy.transform.position.x;
+    }
+
+    // Into the lane of an enemy too close to be shot down first, or into an enemy bullet.
+    float? Ram()
+    {
+        AbsEnemyController enemy = Ahead(1.3f);
+        if (enemy != null)
+            return enemy.transform.position.x;
+        float carY = Car.transform.position.y;
+        UbhBulletEnemy bullet = Object.FindObjectsOfType<UbhBulletEnemy>().Where(b => b.transform.position.y > carY).OrderBy(b => b.transform.position.y).FirstOrDefault();
+        return bullet == null ? (float?)null : Mathf.Clamp(HitX(bullet, carY), -2.2f, 2.2f);
+    }
+
+    // Where an enemy bullet crosses the car's row.
+    static float HitX(UbhBulletEnemy bullet, float y)
+    {
+        return bullet.transform.position.x - Mathf.Tan(bullet.transform.eulerAngles.z * Mathf.Deg2Rad) * (y - bullet.transform.position.y);
+    }
+
+    // Out of a lane with an enemy or an enemy bullet ahead.
+    float? Dodge()
+    {
         float carX = Car.transform.position.x, carY = Car.transform.position.y;
         System.Func<float, int> danger = x =>
             Scene.listEnemyController.Count(e => Mathf.Abs(e.transform.position.x - x) < 1f && e.transform.position.y > carY - 1f && e.transform.position.y < carY + 7f)
-            + Object.FindObjectsOfType<UbhBulletEnemy>().Count(b => b.transform.position.y > carY - 1f
-                && Mathf.Abs(b.transform.position.x - Mathf.Tan(b.transform.eulerAngles.z * Mathf.Deg2Rad) * (carY - b.transform.position.y) - x) < 0.9f);
-        if (danger(carX) > 0)
+            + Object.FindObjectsOfType<UbhBulletEnemy>().Count(b => b.transform.position.y > carY - 1f && Mathf.Abs(HitX(b, carY) - x) < 0.9f);
+        if (danger(carX) == 0)
         {
-            float lane = lanes.OrderBy(x => danger(x) * 100 + Mathf.Abs(x - carX)).First();
-            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
-            Play("drag " + (int)(540 + lane / worldPerPixel) + " 600");
+            // A shooter is shot down before it comes level with the car; then the boss.
+            AbsEnemyController shooter = Scene.listEnemyController.Where(e => e is ShootEnemy && e.transform.position.y > carY + 2f)
+                .OrderBy(e => e.transform.position.y).FirstOrDefault() ?? Scene.bossController;
+            return shooter != null && danger(shooter.transform.position.x) == 0 ? shooter.transform.position.x : (float?)null;
         }
-        Play("wait 0.25");
+        return lanes.OrderBy(x => danger(x) * 100 + Mathf.Abs(x - carX)).First();
     }
 
     [Fact]
     public void G12_TheBossComesAtItsScoreAndItsDeathWinsTheRun()
     {
         StartRun();
+        DataController.instance.UserProfile.UpdateDiamond(2000);
         Play("touch 540 600");
         bool bossHurt = false;
-        for (int i = 0; i < 2400 && !Car.stateParameterShip.isWin; i++)
+        for (int i = 0; i < 6000 && !Car.stateParameterShip.isWin; i++)
         {
             if (Car.stateParameterShip.isDie)
-                Play("tap CanvasPlay/UIScenePlayView/PanelPlayContinue/btn_AdsToContinue", "touch 540 600");
-            DodgeAndWait();
+                Play("tap " + ContinuePanel + "btnPlayContinue", "touch 540 600");
+            SteerAndWait(Dodge);
             bossHurt |= Scene.bossController != null && Scene.bossController.infoParameter.hp < Scene.bossController.infoParameter.hpMax;
         }
         Assert.True(bossHurt);

@@ -1,5 +1,6 @@
 // Stand-in for the app store (in-app purchases): it answers unpaid - every purchase fails unless
-// test code sets Paid. Prices are the ones the caller registered. Each request goes to the log.
+// test code sets Paid. Prices are the ones the caller registered, else the store's own price list
+// (data/store_prices.csv: "product,price" lines). Each request goes to the log.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -44,6 +45,13 @@ public static class AppStore
         string price;
         if (productId == null || !prices.TryGetValue(productId, out price))
             price = string.Empty;
+        TextAsset catalog = price.Length == 0 && productId != null ? Resources.Load<TextAsset>("store_prices") : null;
+        foreach (string line in catalog != null ? catalog.text.Split('\n') : new string[0])
+        {
+            string[] cells = line.Trim().Split(',');
+            if (cells.Length == 2 && cells[0] == productId)
+                price = cells[1];
+        }
         Debug.Log("AppStore: GetLocalizedPrice " + productId + " -> \"" + price + "\"");
         return price;
     }

@@ -13,6 +13,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate call in PrepareInvoke())
                 ((UnityAction)call)();
         }
