@@ -1231,7 +1231,7 @@ public class UserProfileController : MonoBehaviour
 
     private void Version1_8()
     {
-        int currentIndexUpdate = dataPlayer.avatarIndex;
+        int currentIndexUpdate = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.USER_AVATAR_INDEX, 0);
 
         switch (currentIndexUpdate)
         {

@@ -97,7 +97,9 @@ public class MenuJobsATests : GameTest, IDisposable
         PlayerPrefs.SetInt("keyDataSimpleUserCOIN", 777);
         PlayerPrefs.SetInt("keyDataSimpleUserPLAYER_LEVEL", 12);
         PlayerPrefs.SetInt("quantityVehicle10", 1);
+        PlayerPrefs.SetInt("keyDataSimpleUserUSER_AVATAR_INDEX", 1);
         UserProfileController profile = Boot();
+        Assert.Equal(8, profile.dataPlayer.avatarIndex);
         Assert.Equal(777, profile.dataPlayer.coin);
         Assert.Equal(12, profile.dataPlayer.level);
         Assert.True(profile.IsThisCarUnlock(10));
