@@ -4,27 +4,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunTests : GameTest, System.IDisposable
+public class RunTests : GameTest
 {
     readonly Commands commands = new Commands(System.IO.TextWriter.Null);
-
-    // A run's totals live in a static the game makes once a process: each test starts with none
-    // and leaves none, as a new start of the game would.
-    public RunTests()
-    {
-        ForgetRunTotals();
-    }
-
-    void System.IDisposable.Dispose()
-    {
-        ForgetRunTotals();
-        Dispose();
-    }
-
-    static void ForgetRunTotals()
-    {
-        typeof(ResultCollection).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-    }
 
     ScenePlayController Scene
     {
@@ -63,7 +45,7 @@ public class RunTests : GameTest, System.IDisposable
         Player.Start();
         Play("wait 1");
         int fuel = DataController.instance.UserProfile.dataPlayer.fuel;
-        Object.FindObjectOfType<LobbyScreenUIController>().OnClickButtonPlay();
+        Play("tap UISceneMenu(Clone)/Main/Tabs/Content/Lobby/btnPlay");
         Assert.Equal(fuel - 1, DataController.instance.UserProfile.dataPlayer.fuel);
         Play("wait 2");
         Assert.True(ScenePlayController.instance == null);
