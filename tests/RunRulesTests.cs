@@ -1,0 +1,161 @@
+// The rules the run's classes hold, checked through the game's own code once a run has started:
+// damage through the armor, the items' timed effects, a bullet's hit, the boss's death and a drone's life.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunRulesTests : GameTest
+{
+    ScenePlayController Scene
+    {
+        get { return ScenePlayController.instance; }
+    }
+
+    AbsVehicleController Car
+    {
+        get { return Scene.shipController; }
+    }
+
+    // From the start to a running road, as RunTests does.
+    void StartRun()
+    {
+        Player.Start();
+        DataController.instance.GoToNextScene();
+        Engine.Run(5f);
+        Random.InitState(7);
+    }
+
+    // An item dropped on the car, as ItemController drops one; the car's trigger collects it.
+    void DropOnCar(IdItemInGame id)
+    {
+        AbsItemInGame item = Scene.poolManager.SpawnItem((int)id);
+        Scene.listItem.Add(item);
+        item.Init(Scene, Car.transform.position);
+        item.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.False(item.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void DamageEmptiesTheArmorFirstThenTheHpAndKillsAtZero()
+    {
+        StartRun();
+        InfoParameterVehicle info = Car.infoParameterShip;
+        float hpMax = info.hpMax;
+        Car.itemVehicleController.ActiveAmor(50f, 8f);
+        Car.HP(30f);
+        Assert.Equal(20f, info.amor);
+        Assert.Equal(hpMax, info.hpCurrent);
+        Car.HP(80f);
+        Assert.Equal(0f, info.amor);
+        Assert.Equal(hpMax - 60f, info.hpCurrent);
+        Car.HP(-100f);
+        Assert.Equal(hpMax, info.hpCurrent);
+        Assert.False(Car.stateParameterShip.isDie);
+        Car.HP(hpMax);
+        Assert.Equal(0f, info.hpCurrent);
+        Assert.True(Car.stateParameterShip.isDie);
+    }
+
+    [Fact]
+    public void PickedUpItemsStartTheirEffectAndEndAfterTheirTime()
+    {
+        StartRun();
+        ItemVehicleController items = Car.itemVehicleController;
+        float speed = Scene.gameSpeed;
+
+        DropOnCar(IdItemInGame.ARMOR);
+        Assert.Equal(items.amorItem, Car.infoParameterShip.amor);
+        DropOnCar(IdItemInGame.BOOSTER);
+        Assert.True(Car.stateParameterShip.isBoosting);
+        DropOnCar(IdItemInGame.MAGNET);
+        Assert.True(items.isMagnetItem);
+        float hp = Car.infoParameterShip.hpCurrent;
+        Car.HP(10f);
+        Assert.Equal(hp, Car.infoParameterShip.hpCurrent);
+        Engine.Run(1f);
+        Assert.True(Scene.gameSpeed > speed);
+
+        Engine.Run(items.timeBoosterItem);
+        Assert.False(Car.stateParameterShip.isBoosting);
+        Engine.Run(2f);
+        Assert.Equal(speed, Scene.gameSpeed, 2);
+        Assert.Equal(items.amorItem, Car.infoParameterShip.amor);
+        Assert.True(items.isMagnetItem);
+        Engine.Run(items.timeAmorItem - items.timeBoosterItem);
+        Assert.Equal(0f, Car.infoParameterShip.amor);
+        Assert.False(items.isMagnetItem);
+    }
+
+    [Fact]
+    public void AShipBulletHitsAnEnemyAndGoesBackToThePool()
+    {
+        StartRun();
+        new Commands(System.IO.TextWriter.Null).Run("touch 540 600");
+        Engine.Run(1f);
+        AbsEnemyController enemy = Scene.listEnemyController.First();
+        float hp = enemy.infoParameter.hp;
+        UbhBullet bullet = Scene.poolManager.SpawnBullet(0);
+        Assert.IsType<ShipBullet>(bullet);
+        int stored = Scene.poolManager.dicPoolBullet[0].Count;
+        bullet.damage = 1f;
+        bullet.transform.position = enemy.transform.position;
+        bullet.gameObject.SetActive(true);
+        bullet.Init(Car);
+        bullet.Shot(0f, 0f, false, null, 0f, false, 0f, 0f);
+        Engine.Step();
+        Assert.Equal(hp - 1f, enemy.infoParameter.hp);
+        Assert.False(bullet.gameObject.activeSelf);
+        Assert.Equal(stored + 1, Scene.poolManager.dicPoolBullet[0].Count);
+    }
+
+    [Fact]
+    public void TheBossTakesNoDamageUntilItPlaysAndItsDeathWinsTheRun()
+    {
+        StartRun();
+        bool won = false;
+        Scene.evenGamePlayManager.OnWin += () => won = true;
+        Scene.spawnEnemyController.SpawnBoss();
+        for (int i = 0; i < 600 && Scene.bossController == null; i++)
+            Engine.Step();
+        AbsBossController boss = (AbsBossController)Scene.bossController;
+        float hpMax = boss.infoParameter.hpMax;
+        boss.HP(hpMax);
+        Assert.Equal(hpMax, boss.infoParameter.hp);
+        Assert.False(boss.stateParameter.isDie);
+        for (int i = 0; i < 1200 && boss.infoParameter.hp == hpMax; i++)
+        {
+            Engine.Step();
+            boss.HP(1f);
+        }
+        Assert.Equal(hpMax - 1f, boss.infoParameter.hp);
+        Assert.False(won);
+        boss.HP(hpMax);
+        Assert.True(boss.stateParameter.isDie);
+        Assert.True(ResultCollection.Instance.hasDefeatedBoss);
+        Assert.True(Car.stateParameterShip.isWin);
+        Assert.True(won);
+    }
+
+    [Fact]
+    public void ADroneLivesItsTimeThenFreesItsSlotAndGoesBackToThePool()
+    {
+        Player.Start();
+        DataController.instance.UserProfile.UnlockNewDrone(50);
+        DataController.instance.GoToNextScene();
+        Engine.Run(5f);
+        for (int i = 0; i < 600 && Scene.listDroneController.Count == 0; i++)
+            Engine.Step();
+        BaseDroneController drone = Scene.listDroneController.Single();
+        DronePosition slot = Car.publicInfo.listDronePosition[0];
+        Assert.True(slot.isBeUsing);
+        float lifetime = DataController.instance.dataInput.listDataDrone[DataConfig.HASH_ID_DRONE[50]].GetDuration(1);
+        Engine.Run(lifetime - 0.5f);
+        Assert.True(drone.gameObject.activeSelf);
+        Engine.Run(1f);
+        Assert.False(drone.gameObject.activeSelf);
+        Assert.DoesNotContain(drone, Scene.listDroneController);
+        Assert.False(slot.isBeUsing);
+        Assert.Same(drone, Scene.poolManager.SpawnDrone(50));
+    }
+}
