@@ -15,12 +15,39 @@ public abstract class GameTest : IDisposable
 {
     // The static fields of the game and its stand-ins as a new process has them.
     static List<KeyValuePair<FieldInfo, object>> startValues;
+    protected const string Menu = "UISceneMenu(Clone)/";
+    protected const string Lobby = Menu + "Main/Tabs/Content/Lobby/";
+    protected const string Panels = Menu + "Extra/Panels/";
     readonly string prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+    // What the commands answered, and the log (standard error), where script exceptions show.
+    protected readonly StringWriter said = new StringWriter();
+    protected readonly StringWriter log = new StringWriter();
+    protected Commands commands;
 
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
+        Console.SetError(log);
         Restart();
+    }
+
+    // A player past the first-time tutorial (unless told otherwise), on the lobby.
+    protected UserProfileController Boot(bool tutorialDone = true)
+    {
+        if (tutorialDone)
+            PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
+        Player.Start();
+        commands = new Commands(said);
+        Engine.Run(1);
+        return DataController.instance.UserProfile;
+    }
+
+    // A command the player types; it must find its button and raise no script exception.
+    protected void Do(string line)
+    {
+        commands.Run(line);
+        Assert.Equal("", said.ToString());
+        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
     }
 
     // As a restart of the app: the objects are gone, the static fields start over as in a new
@@ -66,6 +93,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
         Engine.Reset();
         File.Delete(prefsPath);
     }

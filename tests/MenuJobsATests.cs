@@ -8,38 +8,21 @@ using Xunit;
 
 public class MenuJobsATests : GameTest, IDisposable
 {
-    const string Menu = "UISceneMenu(Clone)/";
-    const string Lobby = Menu + "Main/Tabs/Content/Lobby/";
     const string Ranking = Menu + "Main/Tabs/Content/Ranking/";
     const string Jobs = Menu + "Extra/Panels/Jobs(Clone)/";
     const string Map = Menu + "Extra/Panels/Map(Clone)/";
     const string RankingTab = Menu + "Lower/TabView/tabParent/Tab(Clone)[3]/btnClicker";
-    readonly StringWriter said = new StringWriter();
-    readonly StringWriter log = new StringWriter();
-    Commands commands;
 
     public MenuJobsATests()
     {
-        Console.SetError(log);
         UnityEngine.Random.InitState(3);
         ResultCollection.Instance.Reset();
     }
 
     public new void Dispose()
     {
-        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
         ResultCollection.Instance.Reset();
         base.Dispose();
-    }
-
-    // A player past the first-time tutorial, on the lobby.
-    UserProfileController Boot()
-    {
-        PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
-        Player.Start();
-        commands = new Commands(said);
-        Engine.Run(1);
-        return DataController.instance.UserProfile;
     }
 
     // The game quit and started again.
@@ -47,14 +30,6 @@ public class MenuJobsATests : GameTest, IDisposable
     {
         Restart();
         return Boot();
-    }
-
-    // A command the player types; it must find its button and raise no script exception.
-    void Do(string line)
-    {
-        commands.Run(line);
-        Assert.Equal("", said.ToString());
-        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
     }
 
     static DataInputController Data

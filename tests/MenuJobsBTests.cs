@@ -6,11 +6,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobsBTests : GameTest, IDisposable
+public class MenuJobsBTests : GameTest
 {
-    const string Menu = "UISceneMenu(Clone)/";
-    const string Lobby = Menu + "Main/Tabs/Content/Lobby/";
-    const string Panels = Menu + "Extra/Panels/";
     const string Setting = Panels + "Setting(Clone)/";
     const string Avatar = Panels + "Avatar(Clone)/";
     const string Piggy = Panels + "PiggyDetail(Clone)/";
@@ -18,38 +15,12 @@ public class MenuJobsBTests : GameTest, IDisposable
     const string Video = Panels + "DailyVideo(Clone)/";
     const string Offer = Panels + "SpecialOffer(Clone)/";
     const string Rate = Panels + "RateGame(Clone)/";
-    readonly StringWriter said = new StringWriter();
-    readonly StringWriter log = new StringWriter();
-    Commands commands;
 
-    public MenuJobsBTests()
+    // A new start of the app shows the daily gift again.
+    new UserProfileController Boot(bool tutorialDone = true)
     {
-        Console.SetError(log);
-    }
-
-    public new void Dispose()
-    {
-        RewardedVideoAd.Ready = true;
-        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
-        base.Dispose();
-    }
-
-    // A player past the first-time tutorial, on the lobby; a new start of the app shows the daily gift again.
-    UserProfileController Boot()
-    {
-        PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
         typeof(UISceneMenuController).GetField("showedDailyLogin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Player.Start();
-        commands = new Commands(said);
-        Engine.Run(1);
-        return DataController.instance.UserProfile;
-    }
-
-    void Do(string line)
-    {
-        commands.Run(line);
-        Assert.Equal("", said.ToString());
-        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
+        return base.Boot(tutorialDone);
     }
 
     [Fact]

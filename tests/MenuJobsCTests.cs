@@ -9,17 +9,10 @@ using Xunit;
 
 public class MenuJobsCTests : GameTest, IDisposable
 {
-    const string Menu = "UISceneMenu(Clone)/";
-    const string Lobby = Menu + "Main/Tabs/Content/Lobby/";
-    const string Panels = Menu + "Extra/Panels/";
     const string PopUp = "DataController(Clone)/CanvasGlobal/popUp/";
-    readonly StringWriter said = new StringWriter();
-    readonly StringWriter log = new StringWriter();
-    Commands commands;
 
     public MenuJobsCTests()
     {
-        Console.SetError(log);
         ResultCollection.Instance.Reset();
     }
 
@@ -27,25 +20,7 @@ public class MenuJobsCTests : GameTest, IDisposable
     {
         ResultCollection.Instance.Reset();
         RivalSpawner.Instance.listRivalPass.Clear();
-        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
         base.Dispose();
-    }
-
-    UserProfileController Boot(bool tutorialDone = true)
-    {
-        if (tutorialDone)
-            PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
-        Player.Start();
-        commands = new Commands(said);
-        Engine.Run(1);
-        return DataController.instance.UserProfile;
-    }
-
-    void Do(string line)
-    {
-        commands.Run(line);
-        Assert.Equal("", said.ToString());
-        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
     }
 
     static string Shown()

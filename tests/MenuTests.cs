@@ -4,45 +4,9 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : GameTest, IDisposable
+public class MenuTests : GameTest
 {
-    const string Menu = "UISceneMenu(Clone)/";
-    const string Lobby = Menu + "Main/Tabs/Content/Lobby/";
-    const string Panels = Menu + "Extra/Panels/";
     const string Garage = Panels + "Garage(Clone)/";
-    readonly StringWriter said = new StringWriter();
-    readonly StringWriter log = new StringWriter();
-    Commands commands;
-
-    public MenuTests()
-    {
-        Console.SetError(log);
-    }
-
-    public new void Dispose()
-    {
-        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
-        base.Dispose();
-    }
-
-    // A player past the first-time tutorial, on the lobby.
-    UserProfileController Boot(bool tutorialDone = true)
-    {
-        if (tutorialDone)
-            PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
-        Player.Start();
-        commands = new Commands(said);
-        Engine.Run(1);
-        return DataController.instance.UserProfile;
-    }
-
-    // A command the player types; it must find its button and raise no script exception.
-    void Do(string line)
-    {
-        commands.Run(line);
-        Assert.Equal("", said.ToString());
-        Assert.False(log.ToString().Contains("Exception:"), log.ToString());
-    }
 
     static string Tab(int index)
     {
