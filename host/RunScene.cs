@@ -241,16 +241,16 @@ public static class RunScene
         Boss<BossHelios, StateBossHelios>("Boss_102");
 
         GunDrone<NormalDroneController, NormalDroneWeaponController, NormalDroneBulletWave>("Drone_50");
-        GunDrone<HomingDroneController, HomingDroneWeaponController, HomingDroneBulletWave>("Drone_51");
-        GunDrone<MissileDroneController, MissileDroneWeaponController, MissileDroneBulletWave>("Drone_52");
+        GunDrone<HomingDroneController, HomingDroneWeaponController, HomingDroneBulletWave>("Drone_57");
+        GunDrone<MissileDroneController, MissileDroneWeaponController, MissileDroneBulletWave>("Drone_56");
         Drone<RepairlDroneController>("Drone_53");
-        Drone<PlasmaDroneController>("Drone_54").AddComponent<LineRenderer>();
-        Drone<SawDroneController>("Drone_55").AddComponent<CircleCollider2D>().isTrigger = true;
-        Drone<ShieldDroneController>("Drone_56");
-        Drone<NitroDroneController>("Drone_57");
-        Drone<PowerUpDroneController>("Drone_58");
-        Drone<RepDroneController>("Drone_59");
-        Drone<FreezeDroneController>("Drone_60");
+        Drone<PlasmaDroneController>("Drone_51").AddComponent<LineRenderer>();
+        Spin(Drone<SawDroneController>("Drone_52")).AddComponent<CircleCollider2D>().isTrigger = true;
+        Spin(Drone<ShieldDroneController>("Drone_54"));
+        Drone<NitroDroneController>("Drone_58");
+        Drone<PowerUpDroneController>("Drone_59");
+        Drone<RepDroneController>("Drone_60");
+        Spin(Drone<FreezeDroneController>("Drone_55"));
 
         string[] items = { "Item_Gem", "Item_Mission", "Item_Booster", "Item_Armor", "Item_PowerUp", "Item_Magnet", null, null, "Item_Coin", "Item_Exp", "Item_Fever" };
         for (int i = 0; i < items.Length; i++)
@@ -452,6 +452,13 @@ public static class RunScene
         return drone;
     }
 
+    // The turning body (RotateItem) of the saw, shield and freeze drones.
+    static GameObject Spin(GameObject drone)
+    {
+        Node("Body", drone).AddComponent<RotateItem>();
+        return drone;
+    }
+
     static void GunDrone<T, TWeapon, TWave>(string name) where T : BaseDroneController where TWeapon : AbsWeaponController where TWave : UbhBaseShot
     {
         GameObject drone = Drone<T>(name);
@@ -460,6 +467,13 @@ public static class RunScene
         TWave wave = gunObj.AddComponent<TWave>();
         wave.idWeapon = (IdWeapon)12;
         wave.m_bulletSpeed = 10f;
+        // The normal drone lights one muzzle flash per bullet (up to 4).
+        if (wave is NormalDroneBulletWave normal)
+        {
+            for (int f = 0; f < 4; f++)
+                Node("effectGun" + f, gunObj).SetActive(false);
+            normal.effectGuns = Children(gunObj);
+        }
         Wiring.Set(weapon, "listWave", new List<UbhBaseShot> { wave });
         drone.GetComponent<T>().weaponController = weapon;
     }

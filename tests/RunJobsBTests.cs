@@ -1,0 +1,183 @@
+// The run's boss win back to the map, the drones and the first-run tutorial, played as RunTests plays.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunJobsBTests : GameTest
+{
+    ScenePlayController Scene
+    {
+        get { return ScenePlayController.instance; }
+    }
+
+    AbsVehicleController Car
+    {
+        get { return Scene.shipController; }
+    }
+
+    void StartRun()
+    {
+        Player.Start();
+        commands = new Commands(said);
+        DataController.instance.GoToNextScene();
+        Play("wait 5");
+        Random.InitState(7);
+    }
+
+    float fingerX;
+
+    void Play(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            commands.Run(line);
+            if (line.StartsWith("touch ") || line.StartsWith("drag "))
+                fingerX = float.Parse(line.Split(' ')[1]);
+        }
+    }
+
+    const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
+    static readonly float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
+
+    void SteerAndWait(System.Func<float?> choose)
+    {
+        float? lane = choose();
+        if (lane.HasValue && Mathf.Abs(lane.Value - Car.transform.position.x) > 0.05f)
+        {
+            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
+            Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
+        }
+        Play("wait 0.1");
+    }
+
+    static float HitX(UbhBulletEnemy bullet, float y)
+    {
+        return bullet.transform.position.x - Mathf.Tan(bullet.transform.eulerAngles.z * Mathf.Deg2Rad) * (y - bullet.transform.position.y);
+    }
+
+    float? Dodge()
+    {
+        float carX = Car.transform.position.x, carY = Car.transform.position.y;
+        System.Func<float, int> danger = x =>
+            Scene.listEnemyController.Count(e => Mathf.Abs(e.transform.position.x - x) < 1f && e.transform.position.y > carY - 1f && e.transform.position.y < carY + 7f)
+            + Object.FindObjectsOfType<UbhBulletEnemy>().Count(b => b.transform.position.y > carY - 1f && Mathf.Abs(HitX(b, carY) - x) < 0.9f);
+        if (danger(carX) == 0)
+        {
+            AbsEnemyController shooter = Scene.listEnemyController.Where(e => e is ShootEnemy && e.transform.position.y > carY + 2f)
+                .OrderBy(e => e.transform.position.y).FirstOrDefault() ?? Scene.bossController;
+            return shooter != null && danger(shooter.transform.position.x) == 0 ? shooter.transform.position.x : (float?)null;
+        }
+        return lanes.OrderBy(x => danger(x) * 100 + Mathf.Abs(x - carX)).First();
+    }
+
+    [Fact]
+    public void G12_ABossWinReturnsToTheMapWhichPaysTheBossReward()
+    {
+        StartRun();
+        DataController.instance.UserProfile.UpdateDiamond(2000);
+        Play("touch 540 600");
+        for (int i = 0; i < 6000 && !Car.stateParameterShip.isWin; i++)
+        {
+            if (Car.stateParameterShip.isDie)
+                Play("tap " + ContinuePanel + "btnPlayContinue", "touch 540 600");
+            SteerAndWait(Dodge);
+        }
+        Assert.True(Car.stateParameterShip.isWin);
+        DataPlayer player = DataController.instance.UserProfile.dataPlayer;
+        int levelBoss = player.levelBoss;
+        LevelBossData boss = DataController.instance.dataInput.listLevelBoss[levelBoss];
+        Do("wait 5");
+        Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Do("wait 10");
+        long coin = player.coin;
+        int gem = player.diamond;
+        Do("tap " + Panels + "Result(Clone)/closeBtn");
+        Do("wait 3");
+        Assert.Contains("[" + Panels + "Map(Clone)/closeBtn]", Commands.Show());
+        Assert.Equal(coin + boss.coinReward, player.coin);
+        Assert.Equal(gem + boss.gemReward, player.diamond);
+        Assert.Equal(levelBoss + 1, player.levelBoss);
+    }
+
+    [Fact]
+    public void G9_OwnedDronesComeToTheCarFireAndRepairThenLeave()
+    {
+        Boot();
+        DataController.instance.UserProfile.UnlockNewDrone(50);
+        DataController.instance.UserProfile.UnlockNewDrone(53);
+        DataController.instance.GoToNextScene();
+        Play("wait 5");
+        for (int i = 0; i < 100 && Scene.listDroneController.Count < 2; i++)
+            Play("wait 0.1");
+        BaseDroneController gun = Scene.listDroneController.Single(d => d is NormalDroneController);
+        BaseDroneController repair = Scene.listDroneController.Single(d => d is RepairlDroneController);
+        GameObject fxRepair = Car.itemVehicleController.fxDroneHp;
+        Assert.True(fxRepair.activeSelf);
+        Car.HP(30f);
+        float hp = Car.infoParameterShip.hpCurrent;
+        Play("wait 1");
+        Assert.True(Car.infoParameterShip.hpCurrent > hp);
+        Assert.Contains(Object.FindObjectsOfType<UbhBullet>(), b => b.name.StartsWith("Bullet_Drone"));
+        Assert.DoesNotContain("Exception:", log.ToString());
+        bool gunLeft = false;
+        for (float t = 1f; t < DataController.instance.dataInput.listDataDrone[DataConfig.HASH_ID_DRONE[53]].GetDuration(1); t += 0.1f)
+        {
+            Play("wait 0.1");
+            gunLeft |= !gun.gameObject.activeSelf;
+        }
+        Assert.True(gunLeft);
+        Assert.DoesNotContain(repair, Scene.listDroneController);
+        Assert.False(fxRepair.activeSelf);
+    }
+
+    [Fact]
+    public void G15_TheFirstRunIsTheTutorialLevelWithAFullyUpgradedCar()
+    {
+        Boot(false);
+        Do("wait 1");
+        Do("tap " + Panels + "TutFirstTime(Clone)/btnNextTalk");
+        Do("wait 1");
+        Do("tap " + Lobby + "btnPlay");
+        for (int i = 0; i < 20 && ScenePlayController.instance == null; i++)
+            Do("wait 1");
+        Do("wait 2");
+        Assert.True(Scene.isInit);
+        UserProfileController profile = DataController.instance.UserProfile;
+        DataInputController input = DataController.instance.dataInput;
+        Assert.Equal(18, profile.dataPlayer.idVehicleSelect);
+        VehicleInventory car = profile.dataPlayer.listVehicleInventory.Single();
+        Assert.Equal(input.listDataVehicle[DataConfig.HASH_ID_VEHICLE[18]].quantityCoinUpgradeMachineGun.Length, car.baseLevelMachineGun);
+        Assert.Equal(input.listDataDrone.Count, profile.dataPlayer.listDroneInventory.Count);
+        Assert.Equal(input.levelBossTut1.bossScore, profile.dataPlayer.listRivalData.Max(r => r.Score));
+        Play("touch 540 600");
+        System.Collections.Generic.HashSet<System.Type> drones = new System.Collections.Generic.HashSet<System.Type>();
+        for (int i = 0; i < 600 && !Car.stateParameterShip.isWin; i++)
+        {
+            SteerAndWait(Dodge);
+            drones.UnionWith(Scene.listDroneController.Select(d => d.GetType()));
+        }
+        Assert.True(Car.stateParameterShip.isWin);
+        Assert.Contains(typeof(NormalDroneController), drones);
+        Play("wait 5");
+        Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(10, profile.dataPlayer.idVehicleSelect);
+        Assert.Empty(profile.dataPlayer.listDroneInventory);
+        Assert.DoesNotContain("Exception:", log.ToString());
+    }
+
+    [Fact]
+    public void G9_EveryKindOfOwnedDroneComesInTurn()
+    {
+        Boot();
+        foreach (int id in DataConfig.HASH_ID_DRONE.Keys)
+            DataController.instance.UserProfile.UnlockNewDrone(id);
+        DataController.instance.GoToNextScene();
+        System.Collections.Generic.HashSet<int> drones = new System.Collections.Generic.HashSet<int>();
+        for (int i = 0; i < 900 && drones.Count < DataConfig.HASH_ID_DRONE.Count; i++)
+        {
+            Do("wait 0.1");
+            drones.UnionWith(ScenePlayController.instance == null ? new int[0] : Scene.listDroneController.Select(d => d.id));
+        }
+        Assert.Equal(DataConfig.HASH_ID_DRONE.Count, drones.Count);
+    }
+}
