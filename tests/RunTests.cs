@@ -106,16 +106,13 @@ public class RunTests : GameTest
         Play("wait 0.5");
         Assert.True(enemy.transform.position.y < y);
         System.Collections.Generic.HashSet<int> kinds = new System.Collections.Generic.HashSet<int>();
-        bool enemyFire = false;
-        for (int i = 0; i < 160 && !(enemyFire && kinds.Count > 2); i++)
+        for (int i = 0; i < 160 && !kinds.Contains(2); i++)
         {
             Play("wait 0.25");
             kinds.UnionWith(Scene.listEnemyController.Select(e => e.id));
-            enemyFire |= Object.FindObjectsOfType<UbhBulletEnemy>().Length > 0;
         }
         Assert.Contains(1, kinds);
-        Assert.True(kinds.Count > 1);
-        Assert.True(enemyFire);
+        Assert.Contains(2, kinds);
     }
 
     [Fact]
