@@ -3,52 +3,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunJobsBTests : GameTest
+public class RunJobsBTests : RunTest
 {
-    ScenePlayController Scene
-    {
-        get { return ScenePlayController.instance; }
-    }
-
-    AbsVehicleController Car
-    {
-        get { return Scene.shipController; }
-    }
-
-    void StartRun()
-    {
-        Player.Start();
-        commands = new Commands(said);
-        DataController.instance.GoToNextScene();
-        Play("wait 5");
-        Random.InitState(7);
-    }
-
-    float fingerX;
-
-    void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            commands.Run(line);
-            if (line.StartsWith("touch ") || line.StartsWith("drag "))
-                fingerX = float.Parse(line.Split(' ')[1]);
-        }
-    }
-
     const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
-    static readonly float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
-
-    void SteerAndWait(System.Func<float?> choose)
-    {
-        float? lane = choose();
-        if (lane.HasValue && Mathf.Abs(lane.Value - Car.transform.position.x) > 0.05f)
-        {
-            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
-            Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
-        }
-        Play("wait 0.1");
-    }
 
     static float HitX(UbhBulletEnemy bullet, float y)
     {

@@ -4,52 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunJobsTests : GameTest
+public class RunJobsTests : RunTest
 {
-    readonly Commands commands = new Commands(System.IO.TextWriter.Null);
-
-    static ScenePlayController Scene
-    {
-        get { return ScenePlayController.instance; }
-    }
-
-    static AbsVehicleController Car
-    {
-        get { return Scene.shipController; }
-    }
-
-    float fingerX;
-
-    void StartRun()
-    {
-        Player.Start();
-        DataController.instance.GoToNextScene();
-        Play("wait 5");
-        Random.InitState(7);
-    }
-
-    void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            commands.Run(line);
-            if (line.StartsWith("touch ") || line.StartsWith("drag "))
-                fingerX = float.Parse(line.Split(' ')[1]);
-        }
-    }
-
-    // A tenth of a second of play after a drag to the lane the player chooses (none: stay).
-    void SteerAndWait(System.Func<float?> choose)
-    {
-        float? lane = choose();
-        if (lane.HasValue && Mathf.Abs(lane.Value - Car.transform.position.x) > 0.05f)
-        {
-            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
-            Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
-        }
-        Play("wait 0.1");
-    }
-
     // To the nearest item ahead, else into the lane of the nearest enemy ahead to shoot it.
     static float? Hunt()
     {

@@ -4,26 +4,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunRulesTests : GameTest
+public class RunRulesTests : RunTest
 {
-    ScenePlayController Scene
-    {
-        get { return ScenePlayController.instance; }
-    }
-
-    AbsVehicleController Car
-    {
-        get { return Scene.shipController; }
-    }
-
     // From the start to a running road, as RunTests does.
-    void StartRun()
-    {
-        Player.Start();
-        DataController.instance.GoToNextScene();
-        Engine.Run(5f);
-        Random.InitState(7);
-    }
 
     // An item dropped on the car, as ItemController drops one; the car's trigger collects it.
     void DropOnCar(IdItemInGame id)
@@ -91,7 +74,7 @@ public class RunRulesTests : GameTest
     public void AShipBulletHitsAnEnemyAndGoesBackToThePool()
     {
         StartRun();
-        new Commands(System.IO.TextWriter.Null).Run("touch 540 600");
+        Play("touch 540 600");
         Engine.Run(1f);
         AbsEnemyController enemy = Scene.listEnemyController.First();
         float hp = enemy.infoParameter.hp;

@@ -4,41 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunTests : GameTest
+public class RunTests : RunTest
 {
-    readonly Commands commands = new Commands(System.IO.TextWriter.Null);
-
-    ScenePlayController Scene
-    {
-        get { return ScenePlayController.instance; }
-    }
-
-    AbsVehicleController Car
-    {
-        get { return Scene.shipController; }
-    }
-
-    // From the start to a running road, by the loader the lobby's Play calls.
-    void StartRun()
-    {
-        Player.Start();
-        DataController.instance.GoToNextScene();
-        Play("wait 5");
-        Random.InitState(7);
-    }
-
-    float fingerX;
-
-    void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            commands.Run(line);
-            if (line.StartsWith("touch ") || line.StartsWith("drag "))
-                fingerX = float.Parse(line.Split(' ')[1]);
-        }
-    }
-
     [Fact]
     public void G1_PlayCostsFuelAndLoadsTheRun()
     {
@@ -197,20 +164,6 @@ public class RunTests : GameTest
         Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(ResultCollection.Instance.isHasResult);
         Assert.Contains("/Result(Clone)/", Commands.Show());
-    }
-
-    static readonly float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
-
-    // A tenth of a second of play after a drag to the lane the player chooses (none: stay).
-    void SteerAndWait(System.Func<float?> choose)
-    {
-        float? lane = choose();
-        if (lane.HasValue && Mathf.Abs(lane.Value - Car.transform.position.x) > 0.05f)
-        {
-            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
-            Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
-        }
-        Play("wait 0.1");
     }
 
     // The nearest enemy ahead of the car.

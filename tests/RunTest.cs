@@ -1,0 +1,55 @@
+// A test that plays a run as RunTests does: from the start to a running road, then typed commands
+// and steering to a lane.
+using UnityEngine;
+
+public abstract class RunTest : GameTest
+{
+    protected static readonly float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
+    protected float fingerX;
+
+    protected RunTest()
+    {
+        commands = new Commands(said);
+    }
+
+    protected static ScenePlayController Scene
+    {
+        get { return ScenePlayController.instance; }
+    }
+
+    protected static AbsVehicleController Car
+    {
+        get { return Scene.shipController; }
+    }
+
+    // From the start to a running road, by the loader the lobby's Play calls.
+    protected void StartRun()
+    {
+        Player.Start();
+        DataController.instance.GoToNextScene();
+        Play("wait 5");
+        Random.InitState(7);
+    }
+
+    protected void Play(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            commands.Run(line);
+            if (line.StartsWith("touch ") || line.StartsWith("drag "))
+                fingerX = float.Parse(line.Split(' ')[1]);
+        }
+    }
+
+    // A tenth of a second of play after a drag to the lane the player chooses (none: stay).
+    protected void SteerAndWait(System.Func<float?> choose)
+    {
+        float? lane = choose();
+        if (lane.HasValue && Mathf.Abs(lane.Value - Car.transform.position.x) > 0.05f)
+        {
+            float worldPerPixel = Scene.cameraFollow.orthographicSize * 2f * Scene.cameraFollow.aspect / Screen.width * DataController.instance.UserProfile.dataPlayer.sensitivity;
+            Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
+        }
+        Play("wait 0.1");
+    }
+}
