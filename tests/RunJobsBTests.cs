@@ -7,26 +7,6 @@ public class RunJobsBTests : RunTest
 {
     const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
 
-    static float HitX(UbhBulletEnemy bullet, float y)
-    {
-        return bullet.transform.position.x - Mathf.Tan(bullet.transform.eulerAngles.z * Mathf.Deg2Rad) * (y - bullet.transform.position.y);
-    }
-
-    float? Dodge()
-    {
-        float carX = Car.transform.position.x, carY = Car.transform.position.y;
-        System.Func<float, int> danger = x =>
-            Scene.listEnemyController.Count(e => Mathf.Abs(e.transform.position.x - x) < 1f && e.transform.position.y > carY - 1f && e.transform.position.y < carY + 7f)
-            + Object.FindObjectsOfType<UbhBulletEnemy>().Count(b => b.transform.position.y > carY - 1f && Mathf.Abs(HitX(b, carY) - x) < 0.9f);
-        if (danger(carX) == 0)
-        {
-            AbsEnemyController shooter = Scene.listEnemyController.Where(e => e is ShootEnemy && e.transform.position.y > carY + 2f)
-                .OrderBy(e => e.transform.position.y).FirstOrDefault() ?? Scene.bossController;
-            return shooter != null && danger(shooter.transform.position.x) == 0 ? shooter.transform.position.x : (float?)null;
-        }
-        return lanes.OrderBy(x => danger(x) * 100 + Mathf.Abs(x - carX)).First();
-    }
-
     [Fact]
     public void G12_ABossWinReturnsToTheMapWhichPaysTheBossReward()
     {

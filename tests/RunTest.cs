@@ -1,5 +1,6 @@
 // A test that plays a run as RunTests does: from the start to a running road, then typed commands
 // and steering to a lane.
+using System.Linq;
 using UnityEngine;
 
 public abstract class RunTest : GameTest
@@ -51,5 +52,28 @@ public abstract class RunTest : GameTest
             Play("drag " + (int)(fingerX + (lane.Value - Car.transform.position.x) / worldPerPixel) + " 600");
         }
         Play("wait 0.1");
+    }
+
+    // Where an enemy bullet crosses the car's row.
+    protected static float HitX(UbhBulletEnemy bullet, float y)
+    {
+        return bullet.transform.position.x - Mathf.Tan(bullet.transform.eulerAngles.z * Mathf.Deg2Rad) * (y - bullet.transform.position.y);
+    }
+
+    // Out of a lane with an enemy or an enemy bullet ahead.
+    protected float? Dodge()
+    {
+        float carX = Car.transform.position.x, carY = Car.transform.position.y;
+        System.Func<float, int> danger = x =>
+            Scene.listEnemyController.Count(e => Mathf.Abs(e.transform.position.x - x) < 1f && e.transform.position.y > carY - 1f && e.transform.position.y < carY + 7f)
+            + Object.FindObjectsOfType<UbhBulletEnemy>().Count(b => b.transform.position.y > carY - 1f && Mathf.Abs(HitX(b, carY) - x) < 0.9f);
+        if (danger(carX) == 0)
+        {
+            // A shooter is shot down before it comes level with the car; then the boss.
+            AbsEnemyController shooter = Scene.listEnemyController.Where(e => e is ShootEnemy && e.transform.position.y > carY + 2f)
+                .OrderBy(e => e.transform.position.y).FirstOrDefault() ?? Scene.bossController;
+            return shooter != null && danger(shooter.transform.position.x) == 0 ? shooter.transform.position.x : (float?)null;
+        }
+        return lanes.OrderBy(x => danger(x) * 100 + Mathf.Abs(x - carX)).First();
     }
 }

@@ -191,29 +191,6 @@ public class RunTests : RunTest
         return bullet == null ? (float?)null : Mathf.Clamp(HitX(bullet, carY), -2.2f, 2.2f);
     }
 
-    // Where an enemy bullet crosses the car's row.
-    static float HitX(UbhBulletEnemy bullet, float y)
-    {
-        return bullet.transform.position.x - Mathf.Tan(bullet.transform.eulerAngles.z * Mathf.Deg2Rad) * (y - bullet.transform.position.y);
-    }
-
-    // Out of a lane with an enemy or an enemy bullet ahead.
-    float? Dodge()
-    {
-        float carX = Car.transform.position.x, carY = Car.transform.position.y;
-        System.Func<float, int> danger = x =>
-            Scene.listEnemyController.Count(e => Mathf.Abs(e.transform.position.x - x) < 1f && e.transform.position.y > carY - 1f && e.transform.position.y < carY + 7f)
-            + Object.FindObjectsOfType<UbhBulletEnemy>().Count(b => b.transform.position.y > carY - 1f && Mathf.Abs(HitX(b, carY) - x) < 0.9f);
-        if (danger(carX) == 0)
-        {
-            // A shooter is shot down before it comes level with the car; then the boss.
-            AbsEnemyController shooter = Scene.listEnemyController.Where(e => e is ShootEnemy && e.transform.position.y > carY + 2f)
-                .OrderBy(e => e.transform.position.y).FirstOrDefault() ?? Scene.bossController;
-            return shooter != null && danger(shooter.transform.position.x) == 0 ? shooter.transform.position.x : (float?)null;
-        }
-        return lanes.OrderBy(x => danger(x) * 100 + Mathf.Abs(x - carX)).First();
-    }
-
     [Fact]
     public void G12_TheBossComesAtItsScoreAndItsDeathWinsTheRun()
     {
