@@ -34,18 +34,6 @@ public class FastString
         return this;
     }
 
-    public FastString Append(float value)
-    {
-        builder.Append(value);
-        return this;
-    }
-
-    public FastString Append(char value)
-    {
-        builder.Append(value);
-        return this;
-    }
-
     public override string ToString()
     {
         return builder.ToString();
