@@ -41,6 +41,8 @@ public static class Boot
         for (int i = 0; i < data.musicController.songClips.Length; i++)
             data.musicController.songClips[i] = Assets.Load<AudioClip>(data.dataInput.listSongDatas[i].songName);
         data.musicController.bossFightClip = Assets.Load<AudioClip>("boss_fight");
+        foreach (string sound in new[] { "Dragonlaser_start", "Dragonlaser_loop", "Dragonlaser_end" })
+            data.audioAssitant.sounds.Add(new AudioAssistant.Sound { name = sound, clips = new[] { Assets.Load<AudioClip>(sound) } });
 
         Wiring.Fill(root);
         foreach (Transform leaf in data.popUpManager.GetComponentsInChildren<Transform>(true))

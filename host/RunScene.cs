@@ -211,8 +211,16 @@ public static class RunScene
         Fx("Fx_Head_Gun_Tempest", false);
         Fx("Fx_Body_Gun_Tempest", false).AddComponent<LightingFiver>();
         Ship("Ship_Red");
+        // A fever plane's path: its points, in order, from the right edge over the road and off to the left.
         for (int i = 1; i <= 3; i++)
-            Fx("Line_Plane_" + i, false).AddComponent<Spline>();
+        {
+            GameObject line = Fx("Line_Plane_" + i, false);
+            line.AddComponent<Spline>();
+            Node("Point_0", line, 6f, 9f - i);
+            Node("Point_1", line, 0f, 2f + i);
+            Node("Point_2", line, -6f, 9f - i);
+            Node("Point_3", line, -12f, 10f);
+        }
 
         string[] shipBullets = { "Bullet_Ship_Blue", "Bullet_Ship_Green", "Bullet_Ship_Pink", "Bullet_Ship_Purple", "Bullet_Ship_Yellow" };
         for (int i = 0; i < shipBullets.Length; i++)
@@ -244,7 +252,9 @@ public static class RunScene
         GunDrone<HomingDroneController, HomingDroneWeaponController, HomingDroneBulletWave>("Drone_57");
         GunDrone<MissileDroneController, MissileDroneWeaponController, MissileDroneBulletWave>("Drone_56");
         Drone<RepairlDroneController>("Drone_53");
-        Drone<PlasmaDroneController>("Drone_51").AddComponent<LineRenderer>();
+        GameObject plasma = Drone<PlasmaDroneController>("Drone_51");
+        plasma.AddComponent<LineRenderer>();
+        plasma.GetComponent<PlasmaDroneController>().plasaLayer = 1 << EnemyLayer;
         Spin(Drone<SawDroneController>("Drone_52")).AddComponent<CircleCollider2D>().isTrigger = true;
         Spin(Drone<ShieldDroneController>("Drone_54"));
         Drone<NitroDroneController>("Drone_58");
@@ -343,7 +353,11 @@ public static class RunScene
         anim.AddComponent<SkeletonAnimation>();
         anim.AddComponent<AbsVehicleAni>();
         SkeletonAnimation dragonSkeleton = dragon.AddComponent<SkeletonAnimation>();
-        dragon.AddComponent<Lazer>();
+        Lazer lazer = Node("Lazer", dragon).AddComponent<Lazer>();
+        lazer.m_Speed = 2f;
+        lazer.m_Damage = 100f;
+        lazer.m_FireRate = 0.1f;
+        Wiring.Set(lazer, "plasaLayer", (LayerMask)(1 << EnemyLayer));
         DragonFever2Controller dragonController = dragon.AddComponent<DragonFever2Controller>();
         gunObjs[3].AddComponent<Animation>();
 
@@ -352,6 +366,13 @@ public static class RunScene
         car.weaponAdvanceController = advance;
         car.dragonFever2Controller = dragonController;
         gun.listWave = new List<UbhBaseShot> { gunObjs[0].AddComponent<MainGunBulletWave>(), Side<SideGunBulletWave>(gunObjs[1], TypeSideGun.LEFT), Side<SideGunBulletWave>(gunObjs[2], TypeSideGun.RIGHT), gunObjs[3].AddComponent<TempestGunBullet>() };
+        // The tempest guns keep their inspector bullet (Bullet_Tempest), speed and clips.
+        TempestGunBullet tempest = (TempestGunBullet)gun.listWave[3];
+        tempest.idWeapon = (IdWeapon)5;
+        tempest.m_bulletSpeed = 8f;
+        tempest.aniClipIn = new AnimationClip { name = "In" };
+        tempest.aniClipOut = new AnimationClip { name = "Out" };
+        tempest.aniShoot = new AnimationClip { name = "Shoot", length = 0.2f };
         advance.listWave = new List<UbhBaseShot> { gunObjs[4].AddComponent<MainGunAdvanceWave>(), gunObjs[5].AddComponent<SideGunAdvanceWave>(), gunObjs[6].AddComponent<SideGunAdvanceWave>() };
         for (int g = 0; g < guns.Length; g++)
         {
@@ -508,11 +529,16 @@ public static class RunScene
 
     static readonly List<GameObject> made = new List<GameObject>();
 
+    // The layer of enemies and traps, which the beams (plasma drone, dragon) hit.
+    const int EnemyLayer = 8;
+
     static GameObject Prefab(string name, string tag)
     {
         GameObject prefab = Engine.CreatePrefab(name);
         if (tag != null)
             prefab.tag = tag;
+        if (tag == "Enemy" || tag == "Trap")
+            prefab.layer = EnemyLayer;
         Assets.Prefabs[name] = prefab;
         return prefab;
     }

@@ -1,4 +1,4 @@
-// The run's boss win back to the map, the drones and the first-run tutorial, played as RunTests plays.
+// The run's boss win back to the map, the drones, the fever stages and the first-run tutorial, played as RunTests plays.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -116,5 +116,62 @@ public class RunJobsBTests : RunTest
             drones.UnionWith(ScenePlayController.instance == null ? new int[0] : Scene.listDroneController.Select(d => d.id));
         }
         Assert.Equal(DataConfig.HASH_ID_DRONE.Count, drones.Count);
+    }
+
+    // A plane of the bonus stage on its path.
+    static AbsPlanesController Plane()
+    {
+        return Scene.listEnemyController.OfType<AbsPlanesController>().FirstOrDefault();
+    }
+
+    [Fact]
+    public void G10_FeverItemsStartTheDragonStageWhenFastAndTheTempestStageOtherwise()
+    {
+        StartRun();
+        DataController.instance.UserProfile.UnlockPickUp((int)IdPickUp.FEVER_2);
+        Play("touch 540 600", "wait 1");
+        DropOnCar(IdItemInGame.FEVER);
+        Assert.False(Car.stateParameterShip.isFever2);
+
+        DropOnCar(IdItemInGame.BOOSTER);
+        DropOnCar(IdItemInGame.FEVER);
+        Assert.True(Car.stateParameterShip.isFever2);
+        Assert.NotNull(Object.FindObjectOfType<CloudManager>());
+        Play("wait 3");
+        Assert.True(Car.dragonFever2Controller.gameObject.activeSelf);
+        for (int i = 0; i < 100 && Object.FindObjectOfType<RockDeco>() == null; i++)
+            Play("wait 0.1");
+        Assert.NotNull(Object.FindObjectOfType<RockDeco>());
+        Assert.Equal(IdEnemy.BOX_FEVER_2, (IdEnemy)Plane().id);
+        // The dragon's beam shoots planes down, and the magnet brings their coins.
+        int coin = ResultCollection.Instance.coin, coinInFever = coin;
+        for (int i = 0; i < 300 && Car.stateParameterShip.isFever2; i++)
+        {
+            coinInFever = ResultCollection.Instance.coin;
+            Play("wait 0.1");
+        }
+        Assert.True(coinInFever > coin);
+        Assert.False(Car.stateParameterShip.isFever2);
+        Play("wait 3");
+        Assert.False(Car.dragonFever2Controller.gameObject.activeSelf);
+        Assert.Null(Plane());
+
+        DataController.instance.UserProfile.UnlockPickUp((int)IdPickUp.FEVER_1);
+        for (int i = 0; i < 100 && Car.stateParameterShip.isBoosting; i++)
+            Play("wait 0.1");
+        DropOnCar(IdItemInGame.FEVER);
+        Assert.True(Car.stateParameterShip.isFever1);
+        for (int i = 0; i < 100 && Plane() == null; i++)
+            Play("wait 0.1");
+        AbsPlanesController plane = Plane();
+        Assert.Equal(IdEnemy.BOX_FEVER_1, (IdEnemy)plane.id);
+        Vector3 start = plane.transform.position;
+        Play("wait 0.5");
+        Assert.NotEqual(start, plane.transform.position);
+        Assert.NotEmpty(Object.FindObjectsOfType<TempestBullet>());
+        for (int i = 0; i < 300 && Car.stateParameterShip.isFever1; i++)
+            Play("wait 0.1");
+        Assert.False(Car.stateParameterShip.isFever1);
+        Assert.DoesNotContain("Exception:", log.ToString());
     }
 }

@@ -6,19 +6,6 @@ using Xunit;
 
 public class RunRulesTests : RunTest
 {
-    // From the start to a running road, as RunTests does.
-
-    // An item dropped on the car, as ItemController drops one; the car's trigger collects it.
-    void DropOnCar(IdItemInGame id)
-    {
-        AbsItemInGame item = Scene.poolManager.SpawnItem((int)id);
-        Scene.listItem.Add(item);
-        item.Init(Scene, Car.transform.position);
-        item.gameObject.SetActive(true);
-        Engine.Step();
-        Assert.False(item.gameObject.activeSelf);
-    }
-
     [Fact]
     public void DamageEmptiesTheArmorFirstThenTheHpAndKillsAtZero()
     {

@@ -54,6 +54,17 @@ public abstract class RunTest : GameTest
         Play("wait 0.1");
     }
 
+    // An item dropped on the car, as ItemController drops one; the car's trigger collects it.
+    protected static void DropOnCar(IdItemInGame id)
+    {
+        AbsItemInGame item = Scene.poolManager.SpawnItem((int)id);
+        Scene.listItem.Add(item);
+        item.Init(Scene, Car.transform.position);
+        item.gameObject.SetActive(true);
+        Engine.Step();
+        Xunit.Assert.False(item.gameObject.activeSelf);
+    }
+
     // Where an enemy bullet crosses the car's row.
     protected static float HitX(UbhBulletEnemy bullet, float y)
     {
