@@ -5,8 +5,6 @@ using Xunit;
 
 public class RunJobsBTests : RunTest
 {
-    const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
-
     [Fact]
     public void G12_ABossWinReturnsToTheMapWhichPaysTheBossReward()
     {
@@ -70,14 +68,7 @@ public class RunJobsBTests : RunTest
     [Fact]
     public void G15_TheFirstRunIsTheTutorialLevelWithAFullyUpgradedCar()
     {
-        Boot(false);
-        Do("wait 1");
-        Do("tap " + Panels + "TutFirstTime(Clone)/btnNextTalk");
-        Do("wait 1");
-        Do("tap " + Lobby + "btnPlay");
-        for (int i = 0; i < 20 && ScenePlayController.instance == null; i++)
-            Do("wait 1");
-        Do("wait 2");
+        StartTutorialRun();
         Assert.True(Scene.isInit);
         UserProfileController profile = DataController.instance.UserProfile;
         DataInputController input = DataController.instance.dataInput;

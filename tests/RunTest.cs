@@ -6,6 +6,7 @@ using UnityEngine;
 public abstract class RunTest : GameTest
 {
     protected static readonly float[] lanes = { -2.2f, -1.1f, 0f, 1.1f, 2.2f };
+    protected const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
     protected float fingerX;
 
     protected RunTest()
@@ -30,6 +31,19 @@ public abstract class RunTest : GameTest
         DataController.instance.GoToNextScene();
         Play("wait 5");
         Random.InitState(7);
+    }
+
+    // From a fresh install through the first talk and Play to the tutorial run.
+    protected void StartTutorialRun()
+    {
+        Boot(false);
+        Do("wait 1");
+        Do("tap " + Panels + "TutFirstTime(Clone)/btnNextTalk");
+        Do("wait 1");
+        Do("tap " + Lobby + "btnPlay");
+        for (int i = 0; i < 20 && ScenePlayController.instance == null; i++)
+            Do("wait 1");
+        Do("wait 2");
     }
 
     protected void Play(params string[] lines)

@@ -129,8 +129,6 @@ public class RunTests : RunTest
         Assert.True(Car.stateParameterShip.isDie);
     }
 
-    const string ContinuePanel = "CanvasPlay/UIScenePlayView/PanelPlayContinue/";
-
     [Fact]
     public void G13_AnAdContinuesTheRunAfterDeath()
     {
@@ -153,6 +151,41 @@ public class RunTests : RunTest
         Play("tap " + ContinuePanel + "btnPlayContinue", "wait 0.5");
         Assert.False(Car.stateParameterShip.isDie);
         Assert.Equal(100 - price, DataController.instance.UserProfile.dataPlayer.diamond);
+    }
+
+    [Fact]
+    public void G13_WithoutGemsTheStoreRefusesThemAndTheCountdownEndsTheRun()
+    {
+        MainMenuTutorialManager.IsFirstTimeTutorial = false;
+        StartRun();
+        DieRamming();
+        Play("tap " + ContinuePanel + "btnPlayContinue");
+        Assert.Contains(ContinuePanel + "BuyGemContinue/txtPrice: $ 0.99", Commands.Show());
+        Play("tap " + ContinuePanel + "BuyGemContinue/btnClickBuy", "wait 1");
+        Assert.Contains("Purchase gempack01 -> failed (unpaid)", log.ToString());
+        Assert.Equal(0, DataController.instance.UserProfile.dataPlayer.diamond);
+        Play("back", "wait 3");
+        Assert.DoesNotContain("BuyGemContinue", Commands.Show());
+        Assert.Equal(RunScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Play("wait 5");
+        Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void G13_TheTutorialRunContinuesForFree()
+    {
+        StartTutorialRun();
+        Play("touch 540 600");
+        for (int death = 0; death < 2; death++)
+        {
+            // The tutorial's car is too strong to die by crashing soon.
+            Car.HP(Car.infoParameterShip.hpMax * 10f);
+            Assert.Contains("[" + ContinuePanel + "btn_Free]", Commands.Show());
+            Play(death == 0 ? "tap " + ContinuePanel + "btn_Free" : "wait 6", "wait 0.5");
+            Assert.False(Car.stateParameterShip.isDie);
+            Play("wait 3");
+        }
+        Assert.Equal(0, DataController.instance.UserProfile.dataPlayer.diamond);
     }
 
     [Fact]
