@@ -4,6 +4,7 @@
 // registered in Assets.Prefabs under the names the run data uses (data/assets/DataResourceInGame.json).
 // Each builder sets what reflection can't know in a short block and leaves the rest to Wiring.Fill.
 using System.Collections.Generic;
+using DigitalRuby.LightningBolt;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -233,6 +234,8 @@ public static class RunScene
         Bullet<UbhBullet>("Bullet_Homing");
         Bullet<MissileBullet>("Bullet_Missile");
         Bullet<UbhBullet>("Bullet_Drone");
+        Bullet<RocketDFA>("Bullet_Rocket_DFA");
+        Bullet<UbhBulletEnemy>("Bullet_Drone_Boss");
 
         foreach (int id in new[] { 1, 5, 10, 14, 25, 26 })
             Enemy<AbsEnemyController>("Enemy_" + id, "Enemy");
@@ -244,9 +247,9 @@ public static class RunScene
         Enemy<AbsPlanesController>("Enemy_41", "Enemy");
         foreach (int id in new[] { 7, 8, 29, 39 })
             Enemy<AbsEnemyController>("Trap_" + id, "Trap");
-        Boss<BossJunkyJeep, StateBossJunkyJeppController>("Boss_100");
-        Boss<BossJunkyJeep, StateBossJunkyJeppController>("Boss_101");
-        Boss<BossHelios, StateBossHelios>("Boss_102");
+        JunkyJeep(Boss<BossJunkyJeep, StateBossJunkyJeppController>("Boss_100"));
+        JunkyJeep(Boss<BossJunkyJeep, StateBossJunkyJeppController>("Boss_101"));
+        Helios(Boss<BossHelios, StateBossHelios>("Boss_102"));
 
         GunDrone<NormalDroneController, NormalDroneWeaponController, NormalDroneBulletWave>("Drone_50");
         GunDrone<HomingDroneController, HomingDroneWeaponController, HomingDroneBulletWave>("Drone_57");
@@ -445,7 +448,7 @@ public static class RunScene
         Done(enemy, false);
     }
 
-    static void Boss<TBoss, TState>(string name) where TBoss : AbsBossController where TState : StateBossController
+    static GameObject Boss<TBoss, TState>(string name) where TBoss : AbsBossController where TState : StateBossController
     {
         GameObject boss = Prefab(name, "Enemy");
         Node("spEnemy", boss).AddComponent<SpriteRenderer>();
@@ -455,6 +458,54 @@ public static class RunScene
         boss.AddComponent<TBoss>();
         boss.AddComponent<TState>();
         Done(boss, false);
+        return boss;
+    }
+
+    // The Junky Jeep's Spine animation with its shot clip, and its twin guns firing enemy bullets.
+    static void JunkyJeep(GameObject boss)
+    {
+        AbsBossController jeep = boss.GetComponent<AbsBossController>();
+        jeep.aniController = boss.AddComponent<AniController>();
+        jeep.aniController.skeletonAnimation = boss.GetComponent<SkeletonAnimation>();
+        AnimationReferenceAsset shot = ScriptableObject.CreateInstance<AnimationReferenceAsset>();
+        shot.name = "shoot";
+        jeep.aniController.shoot = new[] { shot };
+        GameObject gunObj = Node("gun", boss, 0f, -1f);
+        JunkeyJeepBulletWave wave = gunObj.AddComponent<JunkeyJeepBulletWave>();
+        wave.idWeapon = (IdWeapon)6;
+        wave.listPosShot = new List<Transform> { Node("posShot0", gunObj, -0.5f).transform, Node("posShot1", gunObj, 0.5f).transform };
+        wave.effectGuns = new[] { Node("effectGun0", gunObj), Node("effectGun1", gunObj) };
+        GunWeaponController gun = boss.AddComponent<GunWeaponController>();
+        gun.listWave = new List<UbhBaseShot> { wave };
+        jeep.weaponController = gun;
+    }
+
+    // The Helios boss's two side drones, their places beside it and the bolts that tie them to it.
+    static void Helios(GameObject boss)
+    {
+        BossHelios helios = boss.GetComponent<BossHelios>();
+        helios.droneLeft = DroneBoss("Drone_Boss_Left");
+        helios.droneRight = DroneBoss("Drone_Boss_Right");
+        helios.lightningBolt = Fx("Lightning_Bolt", false).AddComponent<LightningBoltScript>();
+        helios.posDroneLeft = Node("posDroneLeft", boss, -1.6f, -0.4f).transform;
+        helios.posDroneRight = Node("posDroneRight", boss, 1.6f, -0.4f).transform;
+        helios.posConnectDrone1 = Node("posConnectDrone1", boss, -0.8f, 0f);
+        helios.posConnectDrone2 = Node("posConnectDrone2", boss, 0.8f, 0f);
+    }
+
+    // A boss drone firing its pattern's bullets (Bullet_Drone_Boss) down the road.
+    static GameObject DroneBoss(string name)
+    {
+        GameObject drone = Prefab(name, null);
+        GameObject gun = Node("gun", drone, 0f, -0.4f);
+        DroneBossWave wave = gun.AddComponent<DroneBossWave>();
+        wave.idWeapon = (IdWeapon)14;
+        wave.m_bulletSpeed = 6f;
+        wave.rotate = 180f;
+        wave.posShot = gun.transform;
+        drone.AddComponent<DroneBoss>().bulletEnemyWaves = wave;
+        Done(drone, false);
+        return drone;
     }
 
     // A drone (listObjDrone by DataConfig.HASH_ID_DRONE): gun drones fire their wave from the

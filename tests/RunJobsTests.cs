@@ -55,6 +55,7 @@ public class RunJobsTests : RunTest
     [Fact]
     public void G4_TheAdvanceGunFiresInWindowsAfterItsCoolDown()
     {
+        MainMenuTutorialManager.IsFirstTimeTutorial = false;
         Player.Start();
         UserProfileController profile = DataController.instance.UserProfile;
         int car = profile.dataPlayer.idVehicleSelect;

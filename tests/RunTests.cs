@@ -230,15 +230,17 @@ public class RunTests : RunTest
         StartRun();
         DataController.instance.UserProfile.UpdateDiamond(2000);
         Play("touch 540 600");
-        bool bossHurt = false;
+        bool bossHurt = false, bossFired = false;
         for (int i = 0; i < 6000 && !Car.stateParameterShip.isWin; i++)
         {
             if (Car.stateParameterShip.isDie)
                 Play("tap " + ContinuePanel + "btnPlayContinue", "touch 540 600");
             SteerAndWait(Dodge);
             bossHurt |= Scene.bossController != null && Scene.bossController.infoParameter.hp < Scene.bossController.infoParameter.hpMax;
+            bossFired |= Object.FindObjectsOfType<EnemyBullet>().Any(b => b.enemyController == Scene.bossController);
         }
         Assert.True(bossHurt);
+        Assert.True(bossFired);
         Assert.True(Car.stateParameterShip.isWin);
         Assert.True(ResultCollection.Instance.hasDefeatedBoss);
         Play("wait 5");
