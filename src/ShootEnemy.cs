@@ -1,8 +1,9 @@
 /*
- * An enemy car with a gun. It drives like a normal enemy and aims its gun at the player's car each
- * frame (HanderGunDirection sets m_AngleGun, which its waves fire along). While it is on screen and
- * above the car it fires a volley through its weaponController every timeReload seconds; the gun
- * holds its angle from the volley until half the reload has passed, then aims again.
+ * An enemy car with a gun. It drives like a normal enemy (the missile shooter by the missile state)
+ * and aims its gun at the player's car each frame (HanderGunDirection sets m_AngleGun, which its
+ * waves fire along). While it is on screen and above the car it fires a volley through its
+ * weaponController every timeReload seconds; the gun holds its angle from the volley until half
+ * the reload has passed, then aims again.
  */
 using UnityEngine;
 
@@ -12,6 +13,23 @@ public class ShootEnemy : AbsEnemyController
     public float timeReload = 2f;
 
     private float timeCountShoot;
+
+    /// <summary>
+    /// The missile shooter (its data is a DataMissileEnemy) moves by the missile state, which locks on
+    /// to the car's lane while it waits to come down.
+    /// </summary>
+    public override void InitConstant()
+    {
+        int idInArray = DataConfigInGame.HASH_ID_ENEMY_TO_FILE_CONFIG[id];
+        if (!(ScenePlayController.instance.dataResource.listDataEnemies[idInArray] is DataMissileEnemy))
+        {
+            base.InitConstant();
+            return;
+        }
+        stateController = mGameObj.AddComponent<StateMissileController>();
+        stateController.enemyController = this;
+        stateController.InitFisrt();
+    }
 
     /// <summary>
     /// The waves read sceneController and dataEnemy when they are set up, so this follows the base

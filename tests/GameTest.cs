@@ -67,6 +67,7 @@ public abstract class GameTest : IDisposable
                 dictionary.Clear();
         }
         Engine.Reset();
+        UnityEngine.Random.InitState(7);
     }
 
     static List<KeyValuePair<FieldInfo, object>> StaticFields()

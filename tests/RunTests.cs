@@ -73,13 +73,17 @@ public class RunTests : RunTest
         Play("wait 0.5");
         Assert.True(enemy.transform.position.y < y);
         System.Collections.Generic.HashSet<int> kinds = new System.Collections.Generic.HashSet<int>();
-        for (int i = 0; i < 160 && !kinds.Contains(2); i++)
+        for (int i = 0; i < 160 && !(kinds.Contains(2) && kinds.Contains(9)); i++)
         {
             Play("wait 0.25");
             kinds.UnionWith(Scene.listEnemyController.Select(e => e.id));
         }
         Assert.Contains(1, kinds);
         Assert.Contains(2, kinds);
+        // The missile shooter locks on to the car's lane before it comes down.
+        AbsEnemyController missile = Scene.listEnemyController.First(e => e.id == 9);
+        Play("wait 1.5");
+        Assert.Equal(Car.transform.position.x, missile.transform.position.x, 2);
     }
 
     [Fact]
