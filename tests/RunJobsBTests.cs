@@ -100,13 +100,17 @@ public class RunJobsBTests : RunTest
         foreach (int id in DataConfig.HASH_ID_DRONE.Keys)
             DataController.instance.UserProfile.UnlockNewDrone(id);
         DataController.instance.GoToNextScene();
+        Play("wait 5", "touch 540 600");
         System.Collections.Generic.HashSet<int> drones = new System.Collections.Generic.HashSet<int>();
+        bool beamHit = false;
         for (int i = 0; i < 900 && drones.Count < DataConfig.HASH_ID_DRONE.Count; i++)
         {
-            Do("wait 0.1");
-            drones.UnionWith(ScenePlayController.instance == null ? new int[0] : Scene.listDroneController.Select(d => d.id));
+            SteerAndWait(Dodge);
+            drones.UnionWith(Scene.listDroneController.Select(d => d.id));
+            beamHit |= Scene.listDroneController.OfType<PlasmaDroneController>().Any(d => d.effectHit.activeSelf);
         }
         Assert.Equal(DataConfig.HASH_ID_DRONE.Count, drones.Count);
+        Assert.True(beamHit);
     }
 
     // A plane of the bonus stage on its path.
