@@ -186,6 +186,10 @@ public static class RunScene
         Wiring.Set(infoViewer, "iHP", hp);
         Wiring.Set(infoViewer, "iAmor", armor);
         Wiring.Set(bossViewer, "iHP", bossHp);
+        // The boss panel fades in when the boss appears.
+        CanvasGroup bossGroup = boss.AddComponent<CanvasGroup>();
+        bossGroup.alpha = 0f;
+        Wiring.Set(bossViewer, "canvasGroup", bossGroup);
         armor.fillAmount = 0f;
         Commands.Bars.UnionWith(new[] { hp, armor, bossHp });
         Sprite[] digits = new Sprite[6];

@@ -16,13 +16,26 @@ public class MenuTests : GameTest
     [Fact]
     public void M1_AFirstInstallBootsToTheLobbyWithTheDefaultProfileAndTheTutorial()
     {
-        UserProfileController profile = Boot(false);
+        // The start as the player runs it: the first typed command sees the lobby.
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter output = new System.IO.StringWriter();
+        System.Console.SetIn(new System.IO.StringReader("show\n"));
+        System.Console.SetOut(output);
+        try
+        {
+            Program.Main(new string[0]);
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        UserProfileController profile = DataController.instance.UserProfile;
         Assert.Equal(MenuScene.Name, ResultCollection.Instance.currentScene);
         Assert.Equal(1, profile.dataPlayer.level);
         Assert.Equal(6, profile.dataPlayer.fuel);
         Assert.Equal("ROOKIE", profile.dataPlayer.nameUser);
         Assert.True(profile.IsThisCarUnlock(10));
-        string screen = Commands.Show();
+        string screen = output.ToString();
         Assert.Contains(Menu + "Upper/NAME: ROOKIE", screen);
         Assert.Contains("[" + Panels + "TutFirstTime(Clone)/btnNextTalk]", screen);
     }

@@ -150,6 +150,7 @@ public class RunJobsTests : RunTest
     public void G16_TheRoadScrollsAndTheHudFollowsTheRun()
     {
         StartRun();
+        Assert.DoesNotContain("UI_Boss/", Commands.Show());
         Renderer road = Object.FindObjectOfType<BackgroundManager>().scrollBackgroundMain.GetComponent<Renderer>();
         float offset = road.material.mainTextureOffset.y;
         Play("touch 540 600", "wait 1");
