@@ -254,6 +254,8 @@ public static class RunScene
         JunkyJeep(Boss<BossJunkyJeep, StateBossJunkyJeppController>("Boss_100"));
         JunkyJeep(Boss<BossJunkyJeep, StateBossJunkyJeppController>("Boss_101"));
         Helios(Boss<BossHelios, StateBossHelios>("Boss_102"));
+        Dfa(Boss<BossDFA, StateBossDFA>("Boss_103"));
+        HeliosH(Boss<BossHeliosH, StateBossHelios>("Boss_104"));
 
         GunDrone<NormalDroneController, NormalDroneWeaponController, NormalDroneBulletWave>("Drone_50");
         GunDrone<HomingDroneController, HomingDroneWeaponController, HomingDroneBulletWave>("Drone_57");
@@ -484,6 +486,28 @@ public static class RunScene
         jeep.weaponController = gun;
     }
 
+    // The DFA: its Spine driver, its attack states (infoAttack) and their mover, seven gun mounts
+    // (machine guns 0-4, rocket launchers 5-6 with their fake rockets) and its shield. Saved
+    // active: its Init starts coroutines before the pool shows it.
+    static void Dfa(GameObject boss)
+    {
+        BossDFA dfa = boss.GetComponent<BossDFA>();
+        dfa.aniController = boss.AddComponent<BossDFAAniController>();
+        dfa.aniController.skeletonAnimation = boss.GetComponent<SkeletonAnimation>();
+        boss.AddComponent<BossHMoveController>();
+        dfa.infoAttack = Assets.Load<DataInfoAttackBoss>("DataInfoAttack_DFA");
+        List<SlotAttack> slots = new List<SlotAttack>();
+        for (int i = 0; i < 7; i++)
+            slots.Add(new SlotAttack { weapon = Node("slot" + i, boss, (i - 3) * 0.25f, -1f).AddComponent<BossWeaponController>() });
+        Wiring.Set(dfa, "lstSlotAttack", slots);
+        Wiring.Set(dfa, "rocketsFake", new List<RocketDFAFake> { Node("rocket5", boss, -0.3f, -0.5f).AddComponent<RocketDFAFake>(), Node("rocket6", boss, 0.3f, -0.5f).AddComponent<RocketDFAFake>() });
+        CircleCollider2D shield = Node("shield", boss).AddComponent<CircleCollider2D>();
+        shield.radius = 1.5f;
+        shield.isTrigger = true;
+        dfa.mColliderShield = shield;
+        boss.SetActive(true);
+    }
+
     // The Helios boss's two side drones, their places beside it and the bolts that tie them to it.
     static void Helios(GameObject boss)
     {
@@ -510,6 +534,35 @@ public static class RunScene
         drone.AddComponent<DroneBoss>().bulletEnemyWaves = wave;
         Done(drone, false);
         return drone;
+    }
+
+    // The HeliosH: the Helios's drones and bolts, its rocket clips (start, loop, end), its attack
+    // states (infoAttack) and their mover, and two rocket slots that ride on the drones' guns.
+    static void HeliosH(GameObject boss)
+    {
+        BossHeliosH helios = boss.GetComponent<BossHeliosH>();
+        helios.droneLeft = Assets.Prefabs["Drone_Boss_Left"];
+        helios.droneRight = Assets.Prefabs["Drone_Boss_Right"];
+        helios.lightningBolt = Assets.Prefabs["Lightning_Bolt"].GetComponent<LightningBoltScript>();
+        helios.posDroneLeft = Node("posDroneLeft", boss, -1.6f, -0.4f).transform;
+        helios.posDroneRight = Node("posDroneRight", boss, 1.6f, -0.4f).transform;
+        helios.posConnectDrone1 = Node("posConnectDrone1", boss, -0.8f, 0f);
+        helios.posConnectDrone2 = Node("posConnectDrone2", boss, 0.8f, 0f);
+        helios.effectGuns = new[] { Node("effectGun0", helios.posDroneLeft.gameObject), Node("effectGun1", helios.posDroneRight.gameObject) };
+        foreach (GameObject fx in helios.effectGuns)
+            fx.SetActive(false);
+        helios.aniController = boss.AddComponent<BossHeliosAniController>();
+        helios.aniController.skeletonAnimation = boss.GetComponent<SkeletonAnimation>();
+        helios.aniController.shoot = new AnimationReferenceAsset[3];
+        string[] clips = { "shoot_start", "shoot", "shoot_end" };
+        for (int i = 0; i < clips.Length; i++)
+        {
+            helios.aniController.shoot[i] = ScriptableObject.CreateInstance<AnimationReferenceAsset>();
+            helios.aniController.shoot[i].name = clips[i];
+        }
+        boss.AddComponent<BossHMoveController>();
+        helios.infoAttack = Assets.Load<DataInfoAttackBoss>("DataInfoAttack_HeliosH");
+        Wiring.Set(helios, "lstSlotAttack", new List<SlotAttack> { new SlotAttack { weapon = Node("slotLeft", boss).AddComponent<BossWeaponController>() }, new SlotAttack { weapon = Node("slotRight", boss).AddComponent<BossWeaponController>() } });
     }
 
     // A drone (listObjDrone by DataConfig.HASH_ID_DRONE): gun drones fire their wave from the

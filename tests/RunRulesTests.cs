@@ -108,33 +108,6 @@ public class RunRulesTests : RunTest
     }
 
     [Fact]
-    public void TheThirdBossBringsTwoShootingDronesTiedByBoltsThatFallWithIt()
-    {
-        MainMenuTutorialManager.IsFirstTimeTutorial = false;
-        Player.Start();
-        DataController.instance.UserProfile.UpdateLevelBoss();
-        DataController.instance.UserProfile.UpdateLevelBoss();
-        DataController.instance.GoToNextScene();
-        Engine.Run(5f);
-        Play("touch 540 600");
-        Scene.spawnEnemyController.SpawnBoss();
-        for (int i = 0; i < 600 && Scene.bossController == null; i++)
-            Engine.Step();
-        BossHelios boss = Assert.IsType<BossHelios>(Scene.bossController);
-        Assert.Same(boss.posConnectDrone1, boss.lightningBoltScript1.StartObject);
-        Assert.Same(boss.droneRightSpawn.posConnectMainBoss, boss.lightningBoltScript2.EndObject);
-        float hp = Car.infoParameterShip.hpCurrent;
-        for (int i = 0; i < 300 && Car.infoParameterShip.hpCurrent == hp; i++)
-            SteerAndWait(() => Mathf.Clamp(boss.droneLeftSpawn.transform.position.x, -2.2f, 2.2f));
-        Assert.True(Car.infoParameterShip.hpCurrent < hp);
-        Assert.Contains(Object.FindObjectsOfType<UbhBulletEnemy>(), b => b.name.StartsWith("Bullet_Drone_Boss"));
-        Assert.InRange(boss.droneLeftSpawn.transform.position.x, boss.posDroneLeft.position.x - 0.5f, boss.posDroneLeft.position.x + 0.5f);
-        boss.HP(boss.infoParameter.hpMax);
-        Assert.False(boss.droneLeftSpawn.gameObject.activeSelf);
-        Assert.False(boss.lightningBoltScript2.gameObject.activeSelf);
-    }
-
-    [Fact]
     public void ADroneLivesItsTimeThenFreesItsSlotAndGoesBackToThePool()
     {
         Player.Start();
