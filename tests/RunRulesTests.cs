@@ -58,6 +58,24 @@ public class RunRulesTests : RunTest
     }
 
     [Fact]
+    public void GemsExpAndMissionItemsCountForTheResultAndMissionItemsStopAtTheTarget()
+    {
+        StartRun();
+        DataPlayer player = DataController.instance.UserProfile.dataPlayer;
+        player.currentIndexMission = 0;
+        DropOnCar(IdItemInGame.GEM);
+        DropOnCar(IdItemInGame.EXP);
+        DropOnCar(IdItemInGame.MISSION_ITEM);
+        Assert.Equal(1, ResultCollection.Instance.gem);
+        Assert.Equal(1, ResultCollection.Instance.exp);
+        Assert.Equal(1, ResultCollection.Instance.itemCollect);
+        Assert.Equal(1, player.currentMissionAmountCollection);
+        DataController.instance.UserProfile.UpdateCurrentMissionAmount(DataController.instance.GetAmountNeededMissionCollection() - 1);
+        DropOnCar(IdItemInGame.MISSION_ITEM);
+        Assert.Equal(1, ResultCollection.Instance.itemCollect);
+    }
+
+    [Fact]
     public void AShipBulletHitsAnEnemyAndGoesBackToThePool()
     {
         StartRun();

@@ -329,6 +329,9 @@ namespace UnityEngine
                     SendTrigger(pair.Key.gameObject, pair.Value);
                 if (pair.Key.IsLive && pair.Value.IsLive)
                     SendTrigger(pair.Value.gameObject, pair.Key);
+                // A collider switched off by the message loses the contact: on again, it enters anew.
+                if (!pair.Key.IsLive || !pair.Value.IsLive)
+                    touching.Remove(Key(pair.Key, pair.Value));
             }
         }
 
