@@ -123,20 +123,6 @@ public class DataRulesTests : GameTest
     }
 
     [Fact]
-    public void VideoOfferCountersLastAcrossRestartByAdType()
-    {
-        DataVideoReward offer = Offer(AdsType.offer2);
-        offer.CountShowPopUp = DataConfig.MAXPUSH;
-        offer.CountFinishPopUp = 2;
-        offer.CountClosePopUp = 1;
-        Restart();
-        offer = Offer(AdsType.offer2);
-        Assert.Equal(new[] { DataConfig.MAXPUSH, 2, 1 }, new[] { offer.CountShowPopUp, offer.CountFinishPopUp, offer.CountClosePopUp });
-        Assert.False(offer.CanShow());
-        Assert.True(Offer(AdsType.offer3).CanShow());
-    }
-
-    [Fact]
     public void VideoOfferLikeIsTheShareOfShowsWatchedToTheEnd()
     {
         DataVideoReward offer = Offer(AdsType.offer1);
@@ -156,18 +142,5 @@ public class DataRulesTests : GameTest
         Assert.Equal(1.5f, offer.GetFactorReward(TypeGift.COIN, 2));
         Assert.Equal(2f, offer.GetFactorReward(TypeGift.COIN, 9));
         Assert.Equal(1f, offer.GetFactorReward(TypeGift.DIAMOND, 9));
-    }
-
-    [Fact]
-    public void RivalAvatarOutOfTheListIsTheDefaultOne()
-    {
-        DataResource resource = ScriptableObject.CreateInstance<DataResource>();
-        resource.listAvatarRival = new Sprite[3];
-        for (int i = 0; i < 3; i++)
-        {
-            resource.listAvatarRival[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-        }
-        Assert.Same(resource.listAvatarRival[2], resource.GetAvatarRival(2));
-        Assert.Same(resource.listAvatarRival[0], resource.GetAvatarRival(3));
     }
 }

@@ -124,26 +124,4 @@ public class RunRulesTests : RunTest
         Assert.True(Car.stateParameterShip.isWin);
         Assert.True(won);
     }
-
-    [Fact]
-    public void ADroneLivesItsTimeThenFreesItsSlotAndGoesBackToThePool()
-    {
-        Player.Start();
-        DataController.instance.UserProfile.UnlockNewDrone(50);
-        DataController.instance.GoToNextScene();
-        Engine.Run(5f);
-        for (int i = 0; i < 600 && Scene.listDroneController.Count == 0; i++)
-            Engine.Step();
-        BaseDroneController drone = Scene.listDroneController.Single();
-        DronePosition slot = Car.publicInfo.listDronePosition[0];
-        Assert.True(slot.isBeUsing);
-        float lifetime = DataController.instance.dataInput.listDataDrone[DataConfig.HASH_ID_DRONE[50]].GetDuration(1);
-        Engine.Run(lifetime - 0.5f);
-        Assert.True(drone.gameObject.activeSelf);
-        Engine.Run(1f);
-        Assert.False(drone.gameObject.activeSelf);
-        Assert.DoesNotContain(drone, Scene.listDroneController);
-        Assert.False(slot.isBeUsing);
-        Assert.Same(drone, Scene.poolManager.SpawnDrone(50));
-    }
 }

@@ -1,13 +1,10 @@
 // Stand-in for the analytics services (Firebase Analytics, Facebook): each event and user property
-// is written to the log and kept in Events.
-using System.Collections.Generic;
+// is written to the log.
 using System.Text;
 using UnityEngine;
 
 public static class AnalyticsLog
 {
-    internal static readonly List<string> Events = new List<string>();
-
     // parameterNamesAndValues alternate name, value, name, value...
     public static void LogEvent(string name, params object[] parameterNamesAndValues)
     {
@@ -31,7 +28,6 @@ public static class AnalyticsLog
 
     private static void Record(string entry)
     {
-        Events.Add(entry);
         Debug.Log("Analytics: " + entry);
     }
 }

@@ -13,17 +13,6 @@ public static class AppStore
 
     public static bool IsInitialized { get; private set; }
 
-    public static void Initialize(IEnumerable<string> productIds, Action<bool> onInitialized)
-    {
-        List<string> ids = new List<string>(productIds ?? new string[0]);
-        foreach (string id in ids)
-        {
-            if (id != null && !prices.ContainsKey(id))
-                prices[id] = string.Empty;
-        }
-        Initialized("Initialize " + string.Join(", ", ids), onInitialized);
-    }
-
     // Registers each product with its price text.
     public static void Initialize(IDictionary<string, string> productPrices, Action<bool> onInitialized)
     {

@@ -46,7 +46,5 @@ namespace Com.LuisPedroFonseca.ProCamera2D
 
     public class ShakePreset : ScriptableObject
     {
-        public Vector2 Strength = new Vector2(10f, 10f);
-        public float Duration = 0.5f;
     }
 }

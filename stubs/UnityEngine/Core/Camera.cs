@@ -69,16 +69,5 @@ namespace UnityEngine
             float ny = Screen.height == 0 ? 0f : position.y / Screen.height * 2f - 1f;
             return new Vector3(cam.x + nx * halfW, cam.y + ny * halfH, cam.z + position.z);
         }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 cam = transform.position;
-            float distance = position.z - cam.z;
-            float halfH = HalfHeight(distance);
-            float halfW = halfH * aspect;
-            float nx = halfW == 0f ? 0f : (position.x - cam.x) / halfW;
-            float ny = halfH == 0f ? 0f : (position.y - cam.y) / halfH;
-            return new Vector3((nx + 1f) * 0.5f * Screen.width, (ny + 1f) * 0.5f * Screen.height, distance);
-        }
     }
 }

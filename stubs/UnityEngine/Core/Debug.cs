@@ -18,11 +18,6 @@ namespace UnityEngine
             Write(null, message, null);
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(null, string.Format(format, args), null);
-        }
-
         public static void LogWarning(object message)
         {
             Write("Warning", message, null);

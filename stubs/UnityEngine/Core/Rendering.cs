@@ -246,12 +246,6 @@ namespace UnityEngine
     {
         [SerializeField] private Vector3[] m_Positions = new Vector3[2];
 
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, Math.Max(0, value)); }
-        }
-
         public void SetPosition(int index, Vector3 position)
         {
             if (index < 0 || index >= m_Positions.Length)
