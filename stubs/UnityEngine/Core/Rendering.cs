@@ -255,11 +255,6 @@ namespace UnityEngine
             }
             m_Positions[index] = position;
         }
-
-        internal Vector3 GetPosition(int index)
-        {
-            return m_Positions[index];
-        }
     }
 
     public sealed class TrailRenderer : Renderer
