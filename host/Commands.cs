@@ -51,9 +51,10 @@ public class Commands
     {
         foreach (Selectable selectable in Object.FindObjectsOfType<Selectable>())
         {
-            if (PathOf(selectable.transform) != path)
+            bool answers;
+            if (PathOf(selectable.transform) != path || !Reached(selectable, out answers))
                 continue;
-            if (!selectable.interactable)
+            if (!answers)
                 output.WriteLine("not interactable: " + path);
             else
             {
@@ -76,6 +77,24 @@ public class Commands
         output.WriteLine("no button at " + path);
     }
 
+    // Whether a touch lands on it: it is on the screen (`show` prints it), its image takes raycasts
+    // and no CanvasGroup above lets touches through; `answers` if it and those groups are interactable.
+    static bool Reached(Selectable selectable, out bool answers)
+    {
+        Image image = selectable.GetComponent<Image>();
+        bool onCanvas = false;
+        answers = selectable.interactable;
+        for (Transform up = selectable.transform; up != null; up = up.parent)
+        {
+            CanvasGroup group = up.GetComponent<CanvasGroup>();
+            if (!OnScreen(up) || (group != null && !group.blocksRaycasts))
+                return false;
+            answers &= group == null || group.interactable;
+            onCanvas |= up.GetComponent<Canvas>() != null;
+        }
+        return onCanvas && (image == null || image.raycastTarget);
+    }
+
     // Types the text into the InputField at the path (or a number into the Slider there) and ends the edit.
     void TypeText(string line)
     {
@@ -83,7 +102,7 @@ public class Commands
         string path = words.Length > 0 ? words[0] : "", text = words.Length > 1 ? words[1] : "";
         foreach (Selectable selectable in Object.FindObjectsOfType<Selectable>())
         {
-            if (PathOf(selectable.transform) != path || !(selectable is InputField || selectable is Slider))
+            if (PathOf(selectable.transform) != path || !(selectable is InputField || selectable is Slider) || !Reached(selectable, out _))
                 continue;
             try
             {
@@ -122,10 +141,7 @@ public class Commands
         return PathOf(transform.parent) + "/" + transform.name + (same > 1 ? "[" + place + "]" : "");
     }
 
-    // The images a scene file makes "Filled" (hp, armor and boss bars): `show` prints their fill.
-    public static readonly System.Collections.Generic.HashSet<Image> Bars = new System.Collections.Generic.HashSet<Image>();
-
-    // The active canvases' texts, bars and buttons, by path.
+    // The active canvases' texts, bars, badges and buttons, by path.
     public static string Show()
     {
         StringBuilder text = new StringBuilder();
@@ -142,30 +158,41 @@ public class Commands
 
     // What is on the screen: no inactive object, hidden canvas, transparent group, nor a page of a
     // paged scroll view other than its current one.
-    static void ShowTree(Transform transform, StringBuilder text)
+    static bool OnScreen(Transform transform)
     {
         if (!transform.gameObject.activeInHierarchy)
-            return;
+            return false;
         Canvas canvas = transform.GetComponent<Canvas>();
         CanvasGroup group = transform.GetComponent<CanvasGroup>();
         if ((canvas != null && !canvas.enabled) || (group != null && group.alpha <= 0))
-            return;
+            return false;
         for (Transform up = transform.parent; up != null && (up == transform.parent || up == transform.parent.parent); up = up.parent)
         {
             HorizontalScrollSnap pages = up.GetComponent<HorizontalScrollSnap>();
             ScrollRect scroll = up.GetComponent<ScrollRect>();
             if (pages != null && (scroll != null && scroll.content != null ? scroll.content : up) == transform.parent
                 && transform.GetSiblingIndex() != pages.CurrentPage)
-                return;
+                return false;
         }
+        return true;
+    }
+
+    static void ShowTree(Transform transform, StringBuilder text)
+    {
+        if (!OnScreen(transform))
+            return;
         Text label = transform.GetComponent<Text>();
         TMPro.TextMeshProUGUI labelPro = transform.GetComponent<TMPro.TextMeshProUGUI>();
         string shown = label != null ? label.text : labelPro != null ? labelPro.text : null;
         if (!string.IsNullOrEmpty(shown))
             text.AppendLine(PathOf(transform) + ": " + shown.Replace("\n", " "));
+        // A bar (an image the scene makes "Filled") prints its fill; a badge, the number its sprite stands for.
         Image bar = transform.GetComponent<Image>();
-        if (bar != null && Bars.Contains(bar))
+        if (bar != null && bar.type == Image.Type.Filled)
             text.AppendLine(PathOf(transform) + ": " + Mathf.RoundToInt(bar.fillAmount * 100f) + "%");
+        int number = bar != null && bar.sprite != null ? Array.IndexOf(DataController.instance.dataResource.listSpriteNumberNofitication, bar.sprite) : -1;
+        if (number >= 0)
+            text.AppendLine(PathOf(transform) + ": " + number);
         Selectable selectable = transform.GetComponent<Selectable>();
         if (selectable != null)
             text.AppendLine("[" + PathOf(transform) + "]" + (selectable.interactable ? "" : " (off)"));

@@ -113,6 +113,7 @@ public static class MenuScene
         TabViewButtonElement tab = Prefab<TabViewButtonElement>("Tab");
         Wiring.Set(tabView, "btnElement", tab);
         Place(tab, tab.gameObject, "btnClicker")[0].AddComponent<Canvas>();
+        Place(tab, Place(tab, tab.gameObject, "canvasNotify")[0], "imgNumberNoti");
         Wiring.Set(tabView, "horizontalScroll", snap);
         Wiring.Set(tabView, "listSpriteMenu", Sprites("Tab", 5));
         Wiring.Set(tabView, "listSpriteMenuSelected", Sprites("TabSelected", 5));
@@ -163,6 +164,9 @@ public static class MenuScene
         foreach (GameObject raised in Place(lobby, lobby.gameObject, "btnPlay", "btnGoToUpgrade", "btnGoToMap", "btnGoToMission"))
             raised.AddComponent<Canvas>();
         Place(crew, crew.gameObject, "objBoxAndOpenButton")[0].AddComponent<Canvas>();
+        // The badges: a number image inside the group that hides it at 0.
+        Place(lobby, Place(lobby, lobby.gameObject, "canvasNotify")[0], "imgNumberNotify");
+        Place(lobby, Place(lobby, lobby.gameObject, "canvasMissionNotify")[0], "imgNumberMissionNotify");
         UILobbySlider slider = Node(tabs[2].gameObject, "Slider").AddComponent<UILobbySlider>();
         UILobbyElement[] slides =
         {
@@ -172,6 +176,7 @@ public static class MenuScene
             Slide(slider, lobby, "elementPopUpNew3Drone", "btn3Drone"),
         };
         Wiring.Set(slider, "listElement", slides);
+        Place(lobby, slides[1].gameObject, "txtSpecialCountDown");
         Node(tabs[2].gameObject, "MusicPlayer").AddComponent<UIMusicController>();
         RankingView ranking = tabs[3].gameObject.AddComponent<RankingView>();
         RankingElement rival = Prefab<RankingElement>("RankingElement");
@@ -183,7 +188,9 @@ public static class MenuScene
         Wiring.Set(ranking, "rankingCusorTransf", Place(ranking, ranking.gameObject, "rankingCusor")[0].GetComponent<RectTransform>());
         Place(ranking, Place(ranking, ranking.gameObject, "objBossPanelInfor")[0], "imgAvatarBoss", "txtBossName", "txtBossRepPoint", "txtGemAmount", "txtCoinAmount");
         GemShopView shop = tabs[4].gameObject.AddComponent<GemShopView>();
-        Wiring.Set(shop, "shopBigPackElement", Localized(Prefab<ShopElementBigPack>("BigPack"), "txtTittlePack", "txtDescription"));
+        ShopElementBigPack bigPack = Localized(Prefab<ShopElementBigPack>("BigPack"), "txtTittlePack", "txtDescription");
+        Wiring.Set(shop, "shopBigPackElement", bigPack);
+        Place(bigPack, Place(bigPack, bigPack.gameObject, "objLimitAmount")[0], "txtLimitAmount");
         Wiring.Set(shop, "shopSmallPackElement", Prefab<ShopElementMiniPack>("MiniPack"));
         Wiring.Set(shop, "shopSpeacialPackElement", Localized(Prefab<ShopElementSpecialPack>("SpecialPack"), "txtTittlePack", "txtDescription"));
         Wiring.Set(shop, "shopMiddlePackElement", Prefab<ShopElementMiddlePack>("MiddlePack"));
@@ -222,6 +229,11 @@ public static class MenuScene
         Tut_Banner banner = (Tut_Banner)panels[9];
         Place(banner, banner.gameObject, "anim")[0].GetComponent<Animation>().AddClip(new AnimationClip(), "Banner_Hide");
         Place(banner, banner.gameObject, "btnClose")[0].GetComponent<Button>().onClick.AddPersistentListener(banner, "DestroyGameObject");
+        // The drone box's opening stage and its result, which "next" shows.
+        OpenChestView chest = panels[3].GetComponent<OpenChestView>();
+        GameObject[] stages = Place(chest, chest.gameObject, "objectOpenning", "objectAfterOpenning");
+        Place(chest, stages[0], "txtNameDronerUnlock");
+        Place(chest, stages[1], "txtNameDronerAfterUnlock", "imgOpennedDronerAfterUnlock", "imgDroneRank");
         JobView jobs = panels[1].GetComponent<JobView>();
         JobElement job = Prefab<JobElement>("JobElement");
         Wiring.Set(jobs, "jobElement", job);
@@ -357,7 +369,7 @@ public static class MenuScene
     {
         GameObject node = Node(parent, type.ToString());
         if (typeof(T) == typeof(SimpleShowExpProgress))
-            node.AddComponent<Image>();
+            node.AddComponent<Image>().type = Image.Type.Filled;
         else
             node.AddComponent<Text>();
         T show = node.AddComponent<T>();

@@ -1,6 +1,6 @@
 // The start: does the Unity player's part. It loads the start scene and plays its first second,
-// then reads the typed commands (README.md) from standard input, one a line, until `quit` or the
-// end of input.
+// then reads the typed commands (README.md) from standard input, one a line, until `quit`, the
+// end of input or Application.Quit; leaving pauses the app first, as a phone does.
 using System;
 using UnityEngine;
 
@@ -16,5 +16,6 @@ public static class Program
         while ((line = Console.ReadLine()) != null && commands.Run(line))
         {
         }
+        Engine.SendApplicationPause(true);
     }
 }

@@ -191,7 +191,7 @@ public static class RunScene
         bossGroup.alpha = 0f;
         Wiring.Set(bossViewer, "canvasGroup", bossGroup);
         armor.fillAmount = 0f;
-        Commands.Bars.UnionWith(new[] { hp, armor, bossHp });
+        hp.type = armor.type = bossHp.type = Image.Type.Filled;
         Sprite[] digits = new Sprite[6];
         for (int i = 0; i < digits.Length; i++)
             digits[i] = Assets.Load<Sprite>("count_" + i);
@@ -199,7 +199,8 @@ public static class RunScene
         foreach (string button in new[] { "btnPlayContinue", "btn_AdsToContinue", "btn_Free", "btnEndContinue" })
         {
             GameObject b = UI(button, cont);
-            b.AddComponent<Image>();
+            // The end button takes touches 0.8 s after the panel opens (I_IgnoreBuyGem turns it on).
+            b.AddComponent<Image>().raycastTarget = button != "btnEndContinue";
             b.AddComponent<ButtonTouchHandler>();
             Wiring.Set(panel, button, b.AddComponent<Button>());
         }

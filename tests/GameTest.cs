@@ -42,6 +42,24 @@ public abstract class GameTest : IDisposable
         return DataController.instance.UserProfile;
     }
 
+    // The start as the player runs it, with these typed lines as its input; what it printed.
+    protected static string RunMain(string input)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetIn(new StringReader(input));
+        Console.SetOut(output);
+        try
+        {
+            Program.Main(new string[0]);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     // A command the player types; it must find its button and raise no script exception.
     protected void Do(string line)
     {

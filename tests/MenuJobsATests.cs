@@ -165,6 +165,8 @@ public class MenuJobsATests : GameTest, IDisposable
         Do("tap " + Jobs + "closeBtn");
 
         profile.UpdateCurrentMissionAmount(mission.listData[0].amountCollection);
+        profile = StartAgain();
+        Assert.Contains(Lobby + "canvasMissionNotify/imgNumberMissionNotify: 1", Commands.Show()); // the done mission's badge
         Do("tap " + Lobby + "btnGoToMission");
         Do("tap " + Jobs + "Mission/btnClaim");
         Assert.Equal(mission.listData[0].listRewards[0].quantity, profile.dataPlayer.coin);

@@ -130,6 +130,20 @@ public class MenuJobsBTests : GameTest
     }
 
     [Fact]
+    public void M27_TheEndedOfferLeavesTheLobbyWithItsCountdown()
+    {
+        Boot().UpdateFuel(-6);
+        Restart();
+        Boot();
+        // Back an hour after the offer's end.
+        PlayerPrefs.SetString("KEY_COUNTER_SPECIAL_OFFER", DateTime.Now.AddHours(-1).ToBinary().ToString());
+        Restart();
+        Boot();
+        Do("wait 2");
+        Assert.DoesNotContain("txtSpecialCountDown", Commands.Show());
+    }
+
+    [Fact]
     public void M29_ASecondDroneAsksForARatingAndFiveStarsRateTheGame()
     {
         Boot().UpdateGoldCash(100);

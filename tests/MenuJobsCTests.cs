@@ -304,6 +304,10 @@ public class MenuJobsCTests : GameTest, IDisposable
         Do("tap " + Panels + "VideoOffer4(Clone)/btn_WatchAds");
         Assert.Equal(10, profile.dataPlayer.diamond);
         Assert.Equal(10, profile.dataPlayer.goldCash);
+        // The watched button takes no more touches.
+        commands.Run("tap " + Panels + "VideoOffer4(Clone)/btn_WatchAds");
+        Assert.Contains("no button at", said.ToString());
+        Assert.Equal(10, profile.dataPlayer.diamond);
     }
 
     [Fact]

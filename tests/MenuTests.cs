@@ -16,26 +16,14 @@ public class MenuTests : GameTest
     [Fact]
     public void M1_AFirstInstallBootsToTheLobbyWithTheDefaultProfileAndTheTutorial()
     {
-        // The start as the player runs it: the first typed command sees the lobby.
-        System.IO.TextWriter console = System.Console.Out;
-        System.IO.StringWriter output = new System.IO.StringWriter();
-        System.Console.SetIn(new System.IO.StringReader("show\n"));
-        System.Console.SetOut(output);
-        try
-        {
-            Program.Main(new string[0]);
-        }
-        finally
-        {
-            System.Console.SetOut(console);
-        }
+        // The first typed command sees the lobby.
+        string screen = RunMain("show\n");
         UserProfileController profile = DataController.instance.UserProfile;
         Assert.Equal(MenuScene.Name, ResultCollection.Instance.currentScene);
         Assert.Equal(1, profile.dataPlayer.level);
         Assert.Equal(6, profile.dataPlayer.fuel);
         Assert.Equal("ROOKIE", profile.dataPlayer.nameUser);
         Assert.True(profile.IsThisCarUnlock(10));
-        string screen = output.ToString();
         Assert.Contains(Menu + "Upper/NAME: ROOKIE", screen);
         Assert.Contains("[" + Panels + "TutFirstTime(Clone)/btnNextTalk]", screen);
     }
@@ -57,6 +45,10 @@ public class MenuTests : GameTest
         string shop = Commands.Show();
         Assert.Contains(Menu + "Main/Tabs/Content/Shop/", shop);
         Assert.Contains("[" + Menu + "Upper/GoToShop/btnGotoShop] (off)", shop);
+        // No finger reaches the lobby's page while the shop's shows.
+        commands.Run("tap " + Lobby + "btnGoToUpgrade");
+        Assert.Contains("no button at", said.ToString());
+        Assert.DoesNotContain("Garage(Clone)", Commands.Show());
     }
 
     [Fact]
@@ -120,6 +112,7 @@ public class MenuTests : GameTest
         Do("tap DataController(Clone)/CanvasGlobal/popUp/yesBtn");
         Assert.Contains(Menu + "Main/Tabs/Content/Shop/", Commands.Show());
         profile.UpdateDiamond(car.PriceCarGem);
+        Do("tap " + Tab(2));
         Do("tap " + Lobby + "btnGoToUpgrade");
         Do("tap " + Garage + "lockedPanel/btnUnlock");
         Assert.True(profile.IsThisCarUnlock(car.id));
@@ -167,7 +160,12 @@ public class MenuTests : GameTest
         Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
         Assert.Equal(0, profile.dataPlayer.goldCash);
         Assert.Single(profile.dataPlayer.listDroneInventory);
-        Assert.Contains(Panels + "OpenChest(Clone)/", Commands.Show());
+        // The drone's name shows once the box is open and "next" is tapped.
+        Assert.DoesNotContain("txtNameDronerAfterUnlock", Commands.Show());
+        Do("tap " + Panels + "OpenChest(Clone)/btnOpenChest");
+        Do("wait 3");
+        Do("tap " + Panels + "OpenChest(Clone)/btnGoNextScreen");
+        Assert.Contains(Panels + "OpenChest(Clone)/objectAfterOpenning/txtNameDronerAfterUnlock: ", Commands.Show());
         Do("back");
         Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
         Assert.Contains("DataController(Clone)/CanvasGlobal/popUp/content: Not enough gears", Commands.Show());
@@ -204,6 +202,7 @@ public class MenuTests : GameTest
         int maxFuel = profile.dataPlayer.fuelMax;
         profile.UpdateDiamond((int)tank.GetPriceFloat());
         Do("tap " + Tab(4));
+        Assert.DoesNotContain("txtLimitAmount: -1/-1", Commands.Show()); // the unlimited pack shows no count
         Do("tap " + Menu + "Main/Tabs/Content/Shop/transParentBigPack/BigPack(Clone)[0]/btnBuy");
         Assert.Equal(maxFuel + tank.GetAmount(), profile.dataPlayer.fuelMax);
         Assert.Equal(0, profile.dataPlayer.diamond);
@@ -218,10 +217,12 @@ public class MenuTests : GameTest
         profile.UpdateCoin(1234);
         profile.UpdateGoldCash(7);
         profile.UpdateFuel(-2);
+        profile.UpdateExp(DataController.instance.GetExpRequireToLevelUp() / 2);
         string bar = Commands.Show();
         Assert.Contains(Menu + "Upper/COIN: " + Utils.RoundBigNumber(1234), bar);
         Assert.Contains(Menu + "Upper/GOLD_CASH: 7", bar);
         Assert.Contains(Menu + "Upper/FUEL: 4/5", bar);
+        Assert.Contains(Menu + "Upper/EXP: 50%", bar);
     }
 
     [Fact]
@@ -247,13 +248,16 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M34_PausingTheAppSavesTheDayAndSchedulesReminders()
+    public void M34_QuittingPausesTheAppSoTheDayIsSavedAndRemindersAreScheduled()
     {
-        Boot();
-        Engine.SendApplicationPause(true);
-        Engine.Step();
-        Assert.True(PlayerPrefs.HasKey(PlayerPrefManager.keyDayOutGame));
+        PlayerPrefManager.DayNearestOutGame = DateTime.Now.AddDays(-1);
+        PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", 0);
+        // The check-in shows (the last day out was yesterday); the player leaves without claiming.
+        Assert.Contains(Panels + "DailyCheckIn(Clone)/", RunMain("show\nquit\n"));
         Assert.Contains("LocalNotification: #1234", log.ToString());
         Assert.DoesNotContain("Exception:", log.ToString());
+        Restart();
+        Boot();
+        Assert.DoesNotContain("DailyCheckIn(Clone)", Commands.Show());
     }
 }

@@ -197,7 +197,9 @@ public class RunTests : RunTest
     {
         StartRun();
         DieRamming();
-        Play("tap " + ContinuePanel + "btnEndContinue", "wait 2");
+        Play("tap " + ContinuePanel + "btnEndContinue");
+        Assert.Contains("no button at", said.ToString());
+        Play("wait 1", "tap " + ContinuePanel + "btnEndContinue", "wait 2");
         Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(ResultCollection.Instance.isHasResult);
         Assert.Contains("/Result(Clone)/", Commands.Show());

@@ -1,16 +1,25 @@
-// Stand-in for Unity's UnityEngine.UI.Image: holds the sprite and fill amount and sizes itself to
-// the sprite on SetNativeSize; nothing is drawn.
+// Stand-in for Unity's UnityEngine.UI.Image: holds the sprite, image type and fill amount and sizes
+// itself to the sprite on SetNativeSize; nothing is drawn.
 namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic
     {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+
         [SerializeField] private Sprite m_Sprite;
+        [SerializeField] private Type m_Type;
         [SerializeField] private float m_FillAmount = 1f;
 
         public Sprite sprite
         {
             get { return m_Sprite; }
             set { m_Sprite = value; }
+        }
+
+        public Type type
+        {
+            get { return m_Type; }
+            set { m_Type = value; }
         }
 
         public float fillAmount
