@@ -88,12 +88,13 @@ public static class Assets
     }
 
     // The serialized fields of a type, as Unity sees them: public or [SerializeField], not static,
-    // not [NonSerialized], base classes included.
+    // not [NonSerialized], base classes included up to the engine's own (a plugin's stand-in, as
+    // Spine's SkeletonDataAsset, has its fields read).
     public static IEnumerable<FieldInfo> SerializedFields(Type type)
     {
         for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
         {
-            if (t.Assembly == typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t))
+            if (t.Assembly == typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t) && (t.Namespace ?? "").StartsWith("UnityEngine"))
                 break;
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {

@@ -98,7 +98,6 @@ public static class MenuScene
 
         // What reflection can't know: the tabs and their views, the canvases, the top bar, the panels.
         ui.listMainScreenController = tabs;
-        Tabs(tabs);
         Wiring.Set(ui, "rootCanvas", rootCanvas);
         Wiring.Set(ui, "mainPanelCanvas", main);
         Wiring.Set(ui, "mainMenuCanvas", main);
@@ -110,6 +109,7 @@ public static class MenuScene
         Wiring.Set(ui, "extraParentPanel", panels.transform);
         Wiring.Set(ui, "mainScrollRec", scroll);
         TabViewController tabView = Node(lower, "TabView").AddComponent<TabViewController>();
+        Tabs(tabs, tabView);
         TabViewButtonElement tab = Prefab<TabViewButtonElement>("Tab");
         Wiring.Set(tabView, "btnElement", tab);
         Place(tab, tab.gameObject, "btnClicker")[0].AddComponent<Canvas>();
@@ -147,7 +147,7 @@ public static class MenuScene
     }
 
     // The main tabs' views and the prefabs their lists instantiate.
-    static void Tabs(AbsMainMenuController[] tabs)
+    static void Tabs(AbsMainMenuController[] tabs, TabViewController tabView)
     {
         LabView lab = tabs[0].gameObject.AddComponent<LabView>();
         Wiring.Set(lab, "labElement", Prefab<LabUpgradeElement>("LabElement"));
@@ -163,6 +163,14 @@ public static class MenuScene
         foreach (GameObject raised in Place(lobby, lobby.gameObject, "btnPlay", "btnGoToUpgrade", "btnGoToMap", "btnGoToMission"))
             raised.AddComponent<Canvas>();
         Place(crew, crew.gameObject, "objBoxAndOpenButton")[0].AddComponent<Canvas>();
+        // The badges: each notifier's inspector list names the values it counts from.
+        Notify<GarageNotify>(lobby, "garageNotify", USER_DATA_SIMPLE.GOLD_COIN, USER_DATA_SIMPLE.DIAMOND);
+        Notify<JobNotify>(lobby, "missionNotify", USER_DATA_SIMPLE.INDEX_JOB_ONE, USER_DATA_SIMPLE.INDEX_JOB_TWO, USER_DATA_SIMPLE.INDEX_JOB_THREE).typeMissionShow = USER_DATA_SIMPLE.CURRENT_MISSION_LEVEL_AMOUNT_COLLECTED;
+        Notify<CrewNotify>(tabView, "crewNotify", USER_DATA_SIMPLE.GOLD_CASH, USER_DATA_SIMPLE.GOLD_COIN);
+        Notify<LabNotify>(tabView, "labNotify", USER_DATA_SIMPLE.GOLD_COIN);
+        // The piggy button's badge (shown when the bank is full) and its lock text.
+        PiggyNotifyMainMenu piggy = Place(lobby, lobby.gameObject, "btnPiggy")[0].AddComponent<PiggyNotifyMainMenu>();
+        Place(piggy, piggy.gameObject, "notifyFullPercent", "txtUnlock")[0].SetActive(false);
         UILobbySlider slider = Node(tabs[2].gameObject, "Slider").AddComponent<UILobbySlider>();
         UILobbyElement[] slides =
         {
@@ -187,7 +195,13 @@ public static class MenuScene
         Wiring.Set(shop, "shopSmallPackElement", Prefab<ShopElementMiniPack>("MiniPack"));
         Wiring.Set(shop, "shopSpeacialPackElement", Localized(Prefab<ShopElementSpecialPack>("SpecialPack"), "txtTittlePack", "txtDescription"));
         Wiring.Set(shop, "shopMiddlePackElement", Prefab<ShopElementMiddlePack>("MiddlePack"));
-        Wiring.Set(shop, "prefabFreezePackController", Prefab<FreezerPackController>("FreezerPack"));
+        // The freezer pack's tile keeps its own texts (the Freezer drone, three ranks), localized by key.
+        FreezerPackController freezer = Localized(Prefab<FreezerPackController>("FreezerPack"), "txtTittlePack", "txtAmount", "txtDescription");
+        Wiring.Set(shop, "prefabFreezePackController", freezer);
+        string[] keys = { "shop_freezer_pack", "shop_freezer_pack_amount", "1455" };
+        UILocalize[] texts = freezer.GetComponentsInChildren<UILocalize>(true);
+        for (int i = 0; i < keys.Length; i++)
+            texts[i].key = keys[i];
     }
 
     // The extra panels' prefab fields, lists and data.
@@ -204,6 +218,13 @@ public static class MenuScene
             Wiring.Set(gunSet, "objRightSideGun", Objects(gunSet.gameObject, "RightSideGun", 5));
         }
         Wiring.Set(garage, "gunSetUpgradeElement", Prefab<GunSetUpgradeElement>("GunSetElement"));
+        // The gun demo: the run's pool data, a demo car with the guns (RunScene), its camera and background.
+        ShowGunDemo demo = Place(garage, garage.gameObject, "showGunDemo")[0].GetComponent<ShowGunDemo>();
+        demo.gameObject.SetActive(false);
+        demo.dataResource = Assets.Load<DataResourceInGame>("DataResourceInGame");
+        Wiring.Set(demo, "goPrefabShip", Assets.Prefabs["Ship_Demo"].GetComponent<AbsVehicleDemoController>());
+        Wiring.Set(demo, "goPrefabCamShip", Prefab<Camera>("CamShip").gameObject);
+        Wiring.Set(demo, "goPrefabBgDemo", Prefab<SpriteRenderer>("BgDemo").gameObject);
         Wiring.Set(garage, "skinSetUpgradeElement", Prefab<SkinChooseElement>("SkinElement"));
         Place(garage, Place(garage, garage.gameObject, "lockedPanel")[0], "btnUnlock", "txtUnlockPrice", "canvasNotify");
         GameObject[] customize = Place(garage, Place(garage, garage.gameObject, "upgradePanel")[0], "objPanelUpgrade", "objPanelCustomize");
@@ -222,6 +243,9 @@ public static class MenuScene
         Tut_Banner banner = (Tut_Banner)panels[9];
         Place(banner, banner.gameObject, "anim")[0].GetComponent<Animation>().AddClip(new AnimationClip(), "Banner_Hide");
         Place(banner, banner.gameObject, "btnClose")[0].GetComponent<Button>().onClick.AddPersistentListener(banner, "DestroyGameObject");
+        // The drone chest's Spine data: its open_chest animation raises the "open" event.
+        OpenChestView chest = panels[3].GetComponent<OpenChestView>();
+        Place(chest, chest.gameObject, "openChestGraphic")[0].GetComponent<Spine.Unity.SkeletonGraphic>().skeletonDataAsset = Assets.Load<Spine.Unity.SkeletonDataAsset>("OpenChest");
         JobView jobs = panels[1].GetComponent<JobView>();
         JobElement job = Prefab<JobElement>("JobElement");
         Wiring.Set(jobs, "jobElement", job);
@@ -310,6 +334,14 @@ public static class MenuScene
         if (!(panel.GetComponent<AbsTutorial>() != null || panel.GetComponent<TutMissionController>() != null))
             panel.AddComponent<BackObj>();
         return panel.GetComponent<AbsController>();
+    }
+
+    // A badge's notifier in the owner's field, with the values its inspector list counts from.
+    static T Notify<T>(Component owner, string field, params USER_DATA_SIMPLE[] typeShows) where T : BaseNotify
+    {
+        T notify = Place(owner, owner.gameObject, field)[0].GetComponent<T>();
+        Wiring.Set(notify, "typeShows", typeShows);
+        return notify;
     }
 
     static UILobbyElement Slide(UILobbySlider slider, LobbyScreenView lobby, string element, string button)

@@ -4,6 +4,7 @@
 // registered in Assets.Prefabs under the names the run data uses (data/assets/DataResourceInGame.json).
 // Each builder sets what reflection can't know in a short block and leaves the rest to Wiring.Fill.
 using System.Collections.Generic;
+using System.Linq;
 using DigitalRuby.LightningBolt;
 using Spine.Unity;
 using UnityEngine;
@@ -216,6 +217,7 @@ public static class RunScene
         Fx("Fx_Head_Gun_Tempest", false);
         Fx("Fx_Body_Gun_Tempest", false).AddComponent<LightingFiver>();
         Ship("Ship_Red");
+        DemoShip("Ship_Demo");
         // A fever plane's path: its points, in order, from the right edge over the road and off to the left.
         for (int i = 1; i <= 3; i++)
         {
@@ -319,46 +321,23 @@ public static class RunScene
             Wiring.Fill(prefab);
     }
 
-    // The car: collider, guns (main wave 0, side waves 1-2 and the tempest wave 3, each firing from
-    // the muzzles under its point in listPointWave), the advance gun, the drone slots, the dragon.
+    // The car: collider, guns (Guns, with the tempest wave 3), the drone slots, the dragon.
     static void Ship(string name)
     {
         GameObject ship = Prefab(name, "Player");
         GameObject anim = Node("Anim", ship);
-        List<Transform> points = new List<Transform>();
-        for (int w = 0; w < 4; w++)
-        {
-            float x = w == 1 ? -0.35f : w == 2 ? 0.35f : 0f;
-            GameObject point = Node("PointWave" + w, ship, x, 0.8f);
-            int muzzles = w < 3 ? 11 : 2;
-            for (int m = 0; m < muzzles; m++)
-                Node("Muzzle" + m, point, m < 6 ? (m - 2.5f) * 0.12f : (m % 2 == 0 ? 1 : -1) * ((m - 5) / 2) * 0.12f, 0f);
-            points.Add(point.transform);
-        }
-        string[] guns = { "MainGun", "SideGunLeft", "SideGunRight", "TempestGun", "AdvanceMainGun", "AdvanceSideGunLeft", "AdvanceSideGunRight" };
-        GameObject[] gunObjs = new GameObject[guns.Length];
-        for (int g = 0; g < guns.Length; g++)
-        {
-            gunObjs[g] = Node(guns[g], ship);
-            for (int f = 0; f < 6 && g != 3; f++)
-                Node("effectGun" + f, gunObjs[g]).SetActive(false);
-        }
+        BoxCollider2D box = ship.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(0.9f, 1.6f);
+        box.isTrigger = true;
+        ship.AddComponent<Rigidbody2D>();
+        RedVehicleController car = Guns<RedVehicleController>(ship, 4);
         List<DronePosition> slots = new List<DronePosition>();
         for (int s = 0; s < 2; s++)
             slots.Add(new DronePosition { transPosition = Node("DroneSlot" + s, ship, s == 0 ? -1f : 1f, -0.3f).transform });
         GameObject dragon = Node("Dragon", ship);
 
-        BoxCollider2D box = ship.AddComponent<BoxCollider2D>();
-        box.size = new Vector2(0.9f, 1.6f);
-        box.isTrigger = true;
-        ship.AddComponent<Rigidbody2D>();
-        RedVehicleController car = ship.AddComponent<RedVehicleController>();
-        PublicInfoVehicle info = ship.AddComponent<PublicInfoVehicle>();
         ItemVehicleController items = ship.AddComponent<ItemVehicleController>();
         ship.AddComponent<DetectWhereLane>();
-        ship.AddComponent<VehicleUI>();
-        GunWeaponController gun = ship.AddComponent<GunWeaponController>();
-        AdvanceWeaponController advance = ship.AddComponent<AdvanceWeaponController>();
         anim.AddComponent<SkeletonAnimation>();
         anim.AddComponent<AbsVehicleAni>();
         SkeletonAnimation dragonSkeleton = dragon.AddComponent<SkeletonAnimation>();
@@ -368,29 +347,20 @@ public static class RunScene
         lazer.m_FireRate = 0.1f;
         Wiring.Set(lazer, "plasaLayer", (LayerMask)(1 << EnemyLayer));
         DragonFever2Controller dragonController = dragon.AddComponent<DragonFever2Controller>();
-        gunObjs[3].AddComponent<Animation>();
+        GameObject tempestGun = Node("TempestGun", ship);
+        tempestGun.AddComponent<Animation>();
 
-        // What reflection can't know: the abstract gun fields and the waves in order, the sides.
-        car.weaponController = gun;
-        car.weaponAdvanceController = advance;
+        // What reflection can't know: the tempest wave after the side guns, the drone slots, the dragon.
         car.dragonFever2Controller = dragonController;
-        gun.listWave = new List<UbhBaseShot> { gunObjs[0].AddComponent<MainGunBulletWave>(), Side<SideGunBulletWave>(gunObjs[1], TypeSideGun.LEFT), Side<SideGunBulletWave>(gunObjs[2], TypeSideGun.RIGHT), gunObjs[3].AddComponent<TempestGunBullet>() };
         // The tempest guns keep their inspector bullet (Bullet_Tempest), speed and clips.
-        TempestGunBullet tempest = (TempestGunBullet)gun.listWave[3];
+        TempestGunBullet tempest = tempestGun.AddComponent<TempestGunBullet>();
+        ((GunWeaponController)car.weaponController).listWave.Add(tempest);
         tempest.idWeapon = (IdWeapon)5;
         tempest.m_bulletSpeed = 8f;
         tempest.aniClipIn = new AnimationClip { name = "In" };
         tempest.aniClipOut = new AnimationClip { name = "Out" };
         tempest.aniShoot = new AnimationClip { name = "Shoot", length = 0.2f };
-        advance.listWave = new List<UbhBaseShot> { gunObjs[4].AddComponent<MainGunAdvanceWave>(), gunObjs[5].AddComponent<SideGunAdvanceWave>(), gunObjs[6].AddComponent<SideGunAdvanceWave>() };
-        for (int g = 0; g < guns.Length; g++)
-        {
-            MainGunBulletWave wave = gunObjs[g].GetComponent<MainGunBulletWave>();
-            if (g != 3)
-                wave.effectGuns = Children(gunObjs[g]);
-        }
-        info.listPointWave = points;
-        info.listDronePosition = slots;
+        ship.GetComponent<PublicInfoVehicle>().listDronePosition = slots;
         items.effectVehicle = Assets.Load<DataEffectVehicle>("DataEffectVehicle");
         dragonController.skeletonAnimation = dragonSkeleton;
         dragonController.appearAnimationName = "appear";
@@ -398,6 +368,53 @@ public static class RunScene
         dragonController.disappearAnimationName = "disappear";
         dragon.SetActive(false);
         Done(ship, true);
+    }
+
+    // The garage's gun demo car (ShowGunDemo): the guns alone, which fire as it drives in place.
+    static void DemoShip(string name)
+    {
+        Guns<AbsVehicleDemoController>(Prefab(name, "Player"), 3);
+        Done(Assets.Prefabs[name], true);
+    }
+
+    // A car's guns: the main wave 0 and side waves 1-2, each firing from the muzzles under its point in
+    // listPointWave (the run's car has a fourth, the tempest's), and the advance gun's waves on the same points.
+    static T Guns<T>(GameObject ship, int waves) where T : AbsVehicleController
+    {
+        List<Transform> points = new List<Transform>();
+        for (int w = 0; w < waves; w++)
+        {
+            float x = w == 1 ? -0.35f : w == 2 ? 0.35f : 0f;
+            GameObject point = Node("PointWave" + w, ship, x, 0.8f);
+            int muzzles = w < 3 ? 11 : 2;
+            for (int m = 0; m < muzzles; m++)
+                Node("Muzzle" + m, point, m < 6 ? (m - 2.5f) * 0.12f : (m % 2 == 0 ? 1 : -1) * ((m - 5) / 2) * 0.12f, 0f);
+            points.Add(point.transform);
+        }
+        string[] guns = { "MainGun", "SideGunLeft", "SideGunRight", "AdvanceMainGun", "AdvanceSideGunLeft", "AdvanceSideGunRight" };
+        GameObject[] gunObjs = new GameObject[guns.Length];
+        for (int g = 0; g < guns.Length; g++)
+        {
+            gunObjs[g] = Node(guns[g], ship);
+            for (int f = 0; f < 6; f++)
+                Node("effectGun" + f, gunObjs[g]).SetActive(false);
+        }
+
+        T car = ship.AddComponent<T>();
+        PublicInfoVehicle info = ship.AddComponent<PublicInfoVehicle>();
+        ship.AddComponent<VehicleUI>();
+        GunWeaponController gun = ship.AddComponent<GunWeaponController>();
+        AdvanceWeaponController advance = ship.AddComponent<AdvanceWeaponController>();
+
+        // What reflection can't know: the abstract gun fields and the waves in order, the sides.
+        car.weaponController = gun;
+        car.weaponAdvanceController = advance;
+        gun.listWave = new List<UbhBaseShot> { gunObjs[0].AddComponent<MainGunBulletWave>(), Side<SideGunBulletWave>(gunObjs[1], TypeSideGun.LEFT), Side<SideGunBulletWave>(gunObjs[2], TypeSideGun.RIGHT) };
+        advance.listWave = new List<UbhBaseShot> { gunObjs[3].AddComponent<MainGunAdvanceWave>(), gunObjs[4].AddComponent<SideGunAdvanceWave>(), gunObjs[5].AddComponent<SideGunAdvanceWave>() };
+        foreach (UbhBaseShot wave in gun.listWave.Concat(advance.listWave))
+            ((MainGunBulletWave)wave).effectGuns = Children(wave.gameObject);
+        info.listPointWave = points;
+        return car;
     }
 
     static T Side<T>(GameObject obj, TypeSideGun side) where T : SideGunBulletWave

@@ -265,7 +265,7 @@ public class RankingView : MonoBehaviour
         FocusToIndex(toIndex, true);
 
         listRankingElement.RemoveAt(fromIndex);
-        listRankingElement.Insert(toIndex, rivalElement);        
+        listRankingElement.Insert(PlayerRankingElement.RecTransf.GetSiblingIndex() < toIndex ? toIndex - 1 : toIndex, rivalElement);        
 
         yield return Yielders.Get(defaultTimeAnim * 2);
         rivalElement.SetRankingState(rankingState);

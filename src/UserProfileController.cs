@@ -292,6 +292,7 @@ public class UserProfileController : MonoBehaviour
         switch (id)
         {
             case USER_DATA_SIMPLE.COIN:
+            case USER_DATA_SIMPLE.GOLD_COIN:
                 result = dataPlayer.coin;
                 break;
             case USER_DATA_SIMPLE.DIAMOND:

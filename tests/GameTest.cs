@@ -50,6 +50,12 @@ public abstract class GameTest : IDisposable
         Assert.False(log.ToString().Contains("Exception:"), log.ToString());
     }
 
+    // The active object at a path (as `show` names it), null when none is.
+    protected static GameObject Find(string path)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<Transform>(), t => Commands.PathOf(t) == path)?.gameObject;
+    }
+
     // As a restart of the app: the objects are gone, the static fields start over as in a new
     // process (collections that started empty are emptied) and PlayerPrefs are read again.
     protected void Restart()

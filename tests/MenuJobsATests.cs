@@ -119,6 +119,25 @@ public class MenuJobsATests : GameTest, IDisposable
     }
 
     [Fact]
+    public void M15_RivalsThatMoveBelowThePlayerKeepTheirNamesAndScoresOnTheBoard()
+    {
+        UserProfileController profile = Boot();
+        profile.UpdateRepMax(profile.dataPlayer.listRivalData[2].Score + 1);
+        PlayerPrefs.SetString("KEY_REGEN_LEADERBOARD", DateTime.Now.AddSeconds(-1).ToBinary().ToString());
+        profile = StartAgain();
+        Assert.Contains(profile.dataPlayer.listRivalData, r => r.ScoreChange > 0 && r.Score < profile.dataPlayer.RepMax);
+        Do("tap " + RankingTab);
+        Do("wait 14");
+        string board = Commands.Show();
+        for (int i = 0; i < profile.dataPlayer.listRivalData.Count; i++)
+        {
+            RivalData rival = profile.dataPlayer.listRivalData[i];
+            Assert.Contains(Ranking + "transfParentRanking/RankingElement(Clone)[" + i + "]/txtName: " + rival.Name, board);
+            Assert.Contains(Ranking + "transfParentRanking/RankingElement(Clone)[" + i + "]/txtRepPoint: " + rival.Score, board);
+        }
+    }
+
+    [Fact]
     public void M16_AFinishedJobPaysItsSlotWaitsAndTheNextJobComes()
     {
         UserProfileController profile = Boot();

@@ -67,10 +67,12 @@ public class MenuJobsBTests : GameTest
         profile.UpdateDiamond(100);
         profile.UpdateDiamond(-100);
         Assert.Equal(100f, DataController.instance.PiggyProfile.CurrentPercentToReward);
+        Assert.NotNull(Find(Lobby + "btnPiggy/notifyFullPercent"));
         Do("tap " + Lobby + "btnPiggy");
         Assert.Contains(Piggy + "btnUpgrade_Txt: Claim", Commands.Show());
         Do("tap " + Piggy + "btnUpgrade");
         Assert.Equal(50, profile.dataPlayer.diamond);
+        Assert.Null(Find(Lobby + "btnPiggy/notifyFullPercent"));
         Assert.Equal(StatePiggy.PiggyCoolDowning, PiggyController.Instance.GetStatePiggy());
         Do("wait 2");
         Assert.Contains(Piggy + "timeCoolDown_Txt: 23:59:5", Commands.Show());

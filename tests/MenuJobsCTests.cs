@@ -207,7 +207,7 @@ public class MenuJobsCTests : GameTest, IDisposable
         Do("wait 3");
         Do("tap " + Panels + "Result(Clone)/analyticPanel/analyticViewer/btnProcess");
         Do("back");
-        Assert.Contains("[" + Panels + "PopUpBuyCar(Clone)/btnBuy]", Shown());
+        Assert.Contains(Panels + "PopUpBuyCar(Clone)/txtPrice: $ 4.99", Shown());
         Do("tap " + Panels + "PopUpBuyCar(Clone)/btnBuy");
         Assert.False(profile.IsThisCarUnlock((int)ShopItemId.CAR_BOSS_GUN));
         Assert.Contains("[" + Panels + "PopUpBuyCar(Clone)/btnBuy]", Shown());
@@ -227,6 +227,7 @@ public class MenuJobsCTests : GameTest, IDisposable
         Assert.Equal(2, profile.dataPlayer.listDroneInventory.Count);
         Do("tap " + Panels + "OpenChest(Clone)/closeBtn");
         Do("tap " + Panels + "RateGame(Clone)/closeBtn");
+        Assert.Contains(Panels + "PopUp3Drone(Clone)/txtPrice: $ 4.99", Shown());
         Do("tap " + Panels + "PopUp3Drone(Clone)/btnBuy");
         Assert.False(profile.dataPlayer.isBought3DronePack);
         Assert.Contains("[" + Panels + "PopUp3Drone(Clone)/btnBuy]", Shown());
@@ -310,12 +311,27 @@ public class MenuJobsCTests : GameTest, IDisposable
     public void AnOfferShownItsTimesGivesWayToTheNext()
     {
         UserProfileController profile = Boot();
+        profile.UpdateLevel(VideoRewardOffer3.LEVEL_EXP_CAN_SHOW);
         DataController.instance.dataInput.listDataReward[1].CountShowPopUp = DataConfig.MAXPUSH;
         BackFromARun(10, 0, 1);
         Do("wait 3");
         Do("tap " + Panels + "Result(Clone)/analyticPanel/analyticViewer/btnProcess");
+        Do("wait 1");
+        Do("tap " + Panels + "Result(Clone)/analyticPanel/analyticViewer/btnProcess");
         Assert.Contains(Panels + "VideoOffer3(Clone)/txtDescription: Watch a video to refuel", Shown());
         Do("tap " + Panels + "VideoOffer3(Clone)/btn_WatchAds");
         Assert.Equal(10 + 200, profile.dataPlayer.coin);
+    }
+
+    [Fact]
+    public void TheRefuelOfferWaitsForPlayersAboveLevel15()
+    {
+        Boot().UpdateLevel(1);
+        DataController.instance.dataInput.listDataReward[1].CountShowPopUp = DataConfig.MAXPUSH;
+        BackFromARun(10, 0, 1);
+        Do("wait 3");
+        Do("tap " + Panels + "Result(Clone)/analyticPanel/analyticViewer/btnProcess");
+        Assert.DoesNotContain("Result(Clone)", Shown());
+        Assert.DoesNotContain("VideoOffer3(Clone)", Shown());
     }
 }

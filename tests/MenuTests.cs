@@ -84,7 +84,7 @@ public class MenuTests : GameTest
         Assert.Contains(Garage + "txtCurrentCar: Desert Hawk", Commands.Show());
         Assert.Equal(11, profile.dataPlayer.idVehicleSelect);
         Assert.Equal(DataController.instance.dataResource.listCarUIAnim[DataConfig.HASH_ID_VEHICLE[11]],
-            UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetComponentInChildren<Spine.Unity.SkeletonGraphic>(true).skeletonDataAsset);
+            Find(Lobby + "skeletonCarUI").GetComponent<Spine.Unity.SkeletonGraphic>().skeletonDataAsset);
         Do("tap " + Garage + "btnGoNext");
         Assert.Contains("[" + Garage + "lockedPanel/btnUnlock] (off)", Commands.Show());
         Assert.Equal(11, profile.dataPlayer.idVehicleSelect);
@@ -144,6 +144,26 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void M9_ALockedStoreGunSetShowsItsDemoCarFiringItAndItsPriceAndTheStoreRefuses()
+    {
+        UserProfileController profile = Boot();
+        ShopDataGunSet gunSet = DataController.instance.dataInput.listDataGunSet[(int)IndexGunSet.AOE];
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "canvasTogglePanel/tglCustomize");
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentGunSet/GunSetElement(Clone)[2]/btnChoose");
+        Assert.Contains(Garage + "showGunDemo/txtPrice: $ 2.99", Commands.Show());
+        Do("wait 10");
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<ShipBullet>());
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<AoeBullet>());
+        Do("tap " + Garage + "showGunDemo/btnBuy");
+        Assert.Contains("AppStore: Purchase gunpack02 -> failed (unpaid)", log.ToString());
+        Assert.False(profile.IsThisGunSetUnlocked(gunSet.id));
+        Do("tap " + Garage + "showGunDemo/btnExit");
+        Assert.DoesNotContain("showGunDemo", Commands.Show());
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<AbsVehicleDemoController>());
+    }
+
+    [Fact]
     public void M10_ASkinBuysWithGemsAndAnOwnedOneIsChosen()
     {
         UserProfileController profile = Boot();
@@ -167,7 +187,14 @@ public class MenuTests : GameTest
         Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
         Assert.Equal(0, profile.dataPlayer.goldCash);
         Assert.Single(profile.dataPlayer.listDroneInventory);
-        Assert.Contains(Panels + "OpenChest(Clone)/", Commands.Show());
+        Assert.Contains(Panels + "OpenChest(Clone)/txtNameDronerUnlock: New drone!", Commands.Show());
+        Do("tap " + Panels + "OpenChest(Clone)/btnOpenChest");
+        Do("wait 3");
+        string name = DataController.instance.dataInput.listDataDrone.Find(d => d.id == ResultCollection.Instance.idDroneOpenned).nameItem;
+        Assert.Contains(Panels + "OpenChest(Clone)/txtNameDronerUnlock: " + name, Commands.Show());
+        Assert.NotNull(Find(Panels + "OpenChest(Clone)/objCloser"));
+        Assert.NotNull(Find(Panels + "OpenChest(Clone)/objectOpenDroneFx"));
+        Do("tap " + Panels + "OpenChest(Clone)/btnGoNextScreen");
         Do("back");
         Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
         Assert.Contains("DataController(Clone)/CanvasGlobal/popUp/content: Not enough gears", Commands.Show());
@@ -204,6 +231,12 @@ public class MenuTests : GameTest
         int maxFuel = profile.dataPlayer.fuelMax;
         profile.UpdateDiamond((int)tank.GetPriceFloat());
         Do("tap " + Tab(4));
+        string freezer = Menu + "Main/Tabs/Content/Shop/transParentSpecialPack/FreezerPack(Clone)/";
+        string shop = Commands.Show();
+        Assert.Contains(freezer + "txtTittlePack: Freezer Pack", shop);
+        Assert.Contains(freezer + "txtAmount: Freezer drone +3 ranks", shop);
+        Assert.Contains(freezer + "txtDescription: The Freezer drone helps your car in a run.", shop);
+        Assert.Contains(freezer + "txtPriceTMP: $ 2.99", shop);
         Do("tap " + Menu + "Main/Tabs/Content/Shop/transParentBigPack/BigPack(Clone)[0]/btnBuy");
         Assert.Equal(maxFuel + tank.GetAmount(), profile.dataPlayer.fuelMax);
         Assert.Equal(0, profile.dataPlayer.diamond);
@@ -222,6 +255,29 @@ public class MenuTests : GameTest
         Assert.Contains(Menu + "Upper/COIN: " + Utils.RoundBigNumber(1234), bar);
         Assert.Contains(Menu + "Upper/GOLD_CASH: 7", bar);
         Assert.Contains(Menu + "Upper/FUEL: 4/5", bar);
+    }
+
+    [Fact]
+    public void M5_TheBadgesCountWhatTheCoinsGearsAndGemsAffordAndTheJobsDone()
+    {
+        UserProfileController profile = Boot();
+        profile.UpdateGoldCash(60);
+        profile.UpdateDiamond(500);
+        profile.UpdateCoin(1000);
+        DataJob job = DataController.instance.dataInput.listJobs[profile.dataPlayer.listCurrentIndexJob[0]];
+        profile.UpdateQuantityJob((int)job.targetJob, job.request);
+        Restart();
+        Boot();
+        // The coins buy the car's three upgrades and five pickups' upgrades; the gears a drone box.
+        Assert.Equal("Number3", Badge(Lobby + "imgNumberNotify"));
+        Assert.Equal("Number1", Badge(Lobby + "imgNumberMissionNotify"));
+        Assert.Equal("Number1", Badge(Menu + "Lower/TabView/tabParent/Tab(Clone)[1]/imgNumberNoti"));
+        Assert.Equal("Number5", Badge(Menu + "Lower/TabView/tabParent/Tab(Clone)[0]/imgNumberNoti"));
+    }
+
+    static string Badge(string path)
+    {
+        return Find(path).GetComponent<UnityEngine.UI.Image>().sprite.name;
     }
 
     [Fact]
