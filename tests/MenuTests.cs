@@ -76,7 +76,7 @@ public class MenuTests : GameTest
         Assert.Contains(Garage + "txtCurrentCar: Desert Hawk", Commands.Show());
         Assert.Equal(11, profile.dataPlayer.idVehicleSelect);
         Assert.Equal(DataController.instance.dataResource.listCarUIAnim[DataConfig.HASH_ID_VEHICLE[11]],
-            UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetComponentInChildren<Spine.Unity.SkeletonGraphic>(true).skeletonDataAsset);
+            Find(Lobby + "skeletonCarUI").GetComponent<Spine.Unity.SkeletonGraphic>().skeletonDataAsset);
         Do("tap " + Garage + "btnGoNext");
         Assert.Contains("[" + Garage + "lockedPanel/btnUnlock] (off)", Commands.Show());
         Assert.Equal(11, profile.dataPlayer.idVehicleSelect);
@@ -137,6 +137,26 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void M9_ALockedStoreGunSetShowsItsDemoCarFiringItAndItsPriceAndTheStoreRefuses()
+    {
+        UserProfileController profile = Boot();
+        ShopDataGunSet gunSet = DataController.instance.dataInput.listDataGunSet[(int)IndexGunSet.AOE];
+        Do("tap " + Lobby + "btnGoToUpgrade");
+        Do("tap " + Garage + "canvasTogglePanel/tglCustomize");
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentGunSet/GunSetElement(Clone)[2]/btnChoose");
+        Assert.Contains(Garage + "showGunDemo/txtPrice: $ 2.99", Commands.Show());
+        Do("wait 10");
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<ShipBullet>());
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<AoeBullet>());
+        Do("tap " + Garage + "showGunDemo/btnBuy");
+        Assert.Contains("AppStore: Purchase gunpack02 -> failed (unpaid)", log.ToString());
+        Assert.False(profile.IsThisGunSetUnlocked(gunSet.id));
+        Do("tap " + Garage + "showGunDemo/btnExit");
+        Assert.DoesNotContain("showGunDemo", Commands.Show());
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<AbsVehicleDemoController>());
+    }
+
+    [Fact]
     public void M10_ASkinBuysWithGemsAndAnOwnedOneIsChosen()
     {
         UserProfileController profile = Boot();
@@ -160,10 +180,15 @@ public class MenuTests : GameTest
         Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
         Assert.Equal(0, profile.dataPlayer.goldCash);
         Assert.Single(profile.dataPlayer.listDroneInventory);
-        // The drone's name shows once the box is open and "next" is tapped.
+        // The box opens on its animation's event and names the drone; "next" shows its card.
+        Assert.Contains(Panels + "OpenChest(Clone)/objectOpenning/txtNameDronerUnlock: New drone!", Commands.Show());
         Assert.DoesNotContain("txtNameDronerAfterUnlock", Commands.Show());
         Do("tap " + Panels + "OpenChest(Clone)/btnOpenChest");
         Do("wait 3");
+        string name = DataController.instance.dataInput.listDataDrone.Find(d => d.id == ResultCollection.Instance.idDroneOpenned).nameItem;
+        Assert.Contains(Panels + "OpenChest(Clone)/objectOpenning/txtNameDronerUnlock: " + name, Commands.Show());
+        Assert.NotNull(Find(Panels + "OpenChest(Clone)/objCloser"));
+        Assert.NotNull(Find(Panels + "OpenChest(Clone)/objectOpenDroneFx"));
         Do("tap " + Panels + "OpenChest(Clone)/btnGoNextScreen");
         Assert.Contains(Panels + "OpenChest(Clone)/objectAfterOpenning/txtNameDronerAfterUnlock: ", Commands.Show());
         Do("back");
@@ -202,7 +227,13 @@ public class MenuTests : GameTest
         int maxFuel = profile.dataPlayer.fuelMax;
         profile.UpdateDiamond((int)tank.GetPriceFloat());
         Do("tap " + Tab(4));
-        Assert.DoesNotContain("txtLimitAmount: -1/-1", Commands.Show()); // the unlimited pack shows no count
+        string freezer = Menu + "Main/Tabs/Content/Shop/transParentSpecialPack/FreezerPack(Clone)/";
+        string shop = Commands.Show();
+        Assert.DoesNotContain("txtLimitAmount: -1/-1", shop); // the unlimited pack shows no count
+        Assert.Contains(freezer + "txtTittlePack: Freezer Pack", shop);
+        Assert.Contains(freezer + "txtAmount: Freezer drone +3 ranks", shop);
+        Assert.Contains(freezer + "txtDescription: The Freezer drone helps your car in a run.", shop);
+        Assert.Contains(freezer + "txtPriceTMP: $ 2.99", shop);
         Do("tap " + Menu + "Main/Tabs/Content/Shop/transParentBigPack/BigPack(Clone)[0]/btnBuy");
         Assert.Equal(maxFuel + tank.GetAmount(), profile.dataPlayer.fuelMax);
         Assert.Equal(0, profile.dataPlayer.diamond);
@@ -223,6 +254,25 @@ public class MenuTests : GameTest
         Assert.Contains(Menu + "Upper/GOLD_CASH: 7", bar);
         Assert.Contains(Menu + "Upper/FUEL: 4/5", bar);
         Assert.Contains(Menu + "Upper/EXP: 50%", bar);
+    }
+
+    [Fact]
+    public void M5_TheBadgesCountWhatTheCoinsGearsAndGemsAffordAndTheJobsDone()
+    {
+        UserProfileController profile = Boot();
+        profile.UpdateGoldCash(60);
+        profile.UpdateDiamond(500);
+        profile.UpdateCoin(1000);
+        DataJob job = DataController.instance.dataInput.listJobs[profile.dataPlayer.listCurrentIndexJob[0]];
+        profile.UpdateQuantityJob((int)job.targetJob, job.request);
+        Restart();
+        Boot();
+        // The coins buy the car's three upgrades and five pickups' upgrades; the gears a drone box.
+        string badges = Commands.Show();
+        Assert.Contains(Lobby + "canvasNotify/imgNumberNotify: 3", badges);
+        Assert.Contains(Lobby + "canvasMissionNotify/imgNumberMissionNotify: 1", badges);
+        Assert.Contains(Menu + "Lower/TabView/tabParent/Tab(Clone)[1]/canvasNotify/imgNumberNoti: 1", badges);
+        Assert.Contains(Menu + "Lower/TabView/tabParent/Tab(Clone)[0]/canvasNotify/imgNumberNoti: 5", badges);
     }
 
     [Fact]
