@@ -1,7 +1,8 @@
 // "01 GamePlay": the run. The scene holds the ScenePlayController (with the drone and fever spawners
 // it reads by GetComponent), its camera, input, pool, lanes, side markers, background, decoration
-// spawners and the play canvas; the prefabs the pools instantiate are made once per start and
-// registered in Assets.Prefabs under the names the run data uses (data/assets/DataResourceInGame.json).
+// spawners, the weapons' zone and the play canvas; the prefabs the pools instantiate are made once
+// per start and registered in Assets.Prefabs under the names the run data uses
+// (data/assets/DataResourceInGame.json).
 // Each builder sets what reflection can't know in a short block and leaves the rest to Wiring.Fill.
 using System.Collections.Generic;
 using DigitalRuby.LightningBolt;
@@ -99,6 +100,19 @@ public static class RunScene
         SpawnLight spawnLight = lightSpawn.AddComponent<SpawnLight>();
         SpawnRockVolcano spawnRock = rockSpawn.AddComponent<SpawnRockVolcano>();
 
+        // The weapons' zone: trigger boxes that ChangeSizeZoneBoxColliderWeapon keeps past the view's edges; bullets end in them.
+        GameObject zoneWeapon = new GameObject("ZoneWeapon");
+        ChangeSizeZoneBoxColliderWeapon zone = zoneWeapon.AddComponent<ChangeSizeZoneBoxColliderWeapon>();
+        Wiring.Set(zone, "cam", cam);
+        string[] zoneSides = { "tranZoneUp", "tranZoneDown", "tranZoneLeft", "tranZoneRight" };
+        for (int i = 0; i < zoneSides.Length; i++)
+        {
+            GameObject box = Node(zoneSides[i], zoneWeapon);
+            box.tag = StringHelper.TAG_ZONE_WEAPON;
+            Collider(box, i < 2 ? 40f : 2f, i < 2 ? 2f : 40f);
+            Wiring.Set(zone, zoneSides[i], box.transform);
+        }
+
         GameObject canvas = PlayCanvas();
 
         // What reflection can't know: the data, the lists and markers, the child positions above.
@@ -126,7 +140,7 @@ public static class RunScene
         Wiring.Set(spawnEnemy, "offsetSpawnMin", -1f);
         Wiring.Set(spawnEnemy, "offsetSpawnMax", 1f);
 
-        GameObject[] roots = { play, camObj, road, pool, bg, deco, canvas };
+        GameObject[] roots = { play, camObj, road, pool, bg, deco, zoneWeapon, canvas };
         foreach (GameObject root in roots)
             Wiring.Fill(root, roots);
     }
@@ -216,15 +230,16 @@ public static class RunScene
         Fx("Fx_Head_Gun_Tempest", false);
         Fx("Fx_Body_Gun_Tempest", false).AddComponent<LightingFiver>();
         Ship("Ship_Red");
-        // A fever plane's path: its points, in order, from the right edge over the road and off to the left.
+        // A fever plane's path: its points, in order, from the right edge over the road and off to the left,
+        // within the road's view (±sizeCamZoomOut), where a kill pays.
         for (int i = 1; i <= 3; i++)
         {
             GameObject line = Fx("Line_Plane_" + i, false);
             line.AddComponent<Spline>();
-            Node("Point_0", line, 6f, 9f - i);
-            Node("Point_1", line, 0f, 2f + i);
-            Node("Point_2", line, -6f, 9f - i);
-            Node("Point_3", line, -12f, 10f);
+            Node("Point_0", line, 6f, 5f - i);
+            Node("Point_1", line, 0f, i - 1f);
+            Node("Point_2", line, -6f, 5f - i);
+            Node("Point_3", line, -12f, 4f);
         }
 
         string[] shipBullets = { "Bullet_Ship_Blue", "Bullet_Ship_Green", "Bullet_Ship_Pink", "Bullet_Ship_Purple", "Bullet_Ship_Yellow" };
@@ -383,6 +398,12 @@ public static class RunScene
         tempest.aniClipOut = new AnimationClip { name = "Out" };
         tempest.aniShoot = new AnimationClip { name = "Shoot", length = 0.2f };
         advance.listWave = new List<UbhBaseShot> { gunObjs[4].AddComponent<MainGunAdvanceWave>(), gunObjs[5].AddComponent<SideGunAdvanceWave>(), gunObjs[6].AddComponent<SideGunAdvanceWave>() };
+        // The side advance waves fire their inspector count and damage: a bullet each, at the advance gun's first-level damage.
+        for (int w = 1; w < 3; w++)
+        {
+            advance.listWave[w].m_bulletNum = 1;
+            ((SideGunAdvanceWave)advance.listWave[w]).m_damage = 28f;
+        }
         for (int g = 0; g < guns.Length; g++)
         {
             MainGunBulletWave wave = gunObjs[g].GetComponent<MainGunBulletWave>();

@@ -2,8 +2,8 @@
  * An enemy car with a gun. It drives like a normal enemy (the missile shooter by the missile state)
  * and aims its gun at the player's car each frame (HanderGunDirection sets m_AngleGun, which its
  * waves fire along). While it is on screen and above the car it fires a volley through its
- * weaponController every timeReload seconds; the gun holds its angle from the volley until half
- * the reload has passed, then aims again.
+ * weaponController as it comes on screen and then every timeReload seconds; the gun holds its
+ * angle from the volley until half the reload has passed, then aims again.
  */
 using UnityEngine;
 
@@ -39,7 +39,7 @@ public class ShootEnemy : AbsEnemyController
     {
         base.Init(sceneController, posStart);
         weaponController.InitBullet(this);
-        timeCountShoot = 0;
+        timeCountShoot = timeReload;
         stateParameter.isShooting = false;
     }
 

@@ -8,6 +8,7 @@ public class RunJobsBTests : RunTest
     [Fact]
     public void G12_ABossWinReturnsToTheMapWhichPaysTheBossReward()
     {
+        MainMenuTutorialManager.IsFirstTimeTutorial = false;
         StartRun();
         DataController.instance.UserProfile.UpdateDiamond(2000);
         Play("touch 540 600");
@@ -66,7 +67,7 @@ public class RunJobsBTests : RunTest
     }
 
     [Fact]
-    public void G15_TheFirstRunIsTheTutorialLevelWithAFullyUpgradedCar()
+    public void G15_TheFirstRunIsTheTutorialLevelWithAFullyUpgradedCarThatTheBossOutlasts()
     {
         StartTutorialRun();
         Assert.True(Scene.isInit);
@@ -79,15 +80,21 @@ public class RunJobsBTests : RunTest
         Assert.Equal(input.levelBossTut1.bossScore, profile.dataPlayer.listRivalData.Max(r => r.Score));
         Play("touch 540 600");
         System.Collections.Generic.HashSet<System.Type> drones = new System.Collections.Generic.HashSet<System.Type>();
-        for (int i = 0; i < 600 && !Car.stateParameterShip.isWin; i++)
+        // Out of the way until the boss comes, then at it head on: the tutorial's boss outlasts the car.
+        for (int i = 0; i < 600 && !Car.stateParameterShip.isWin && !Car.stateParameterShip.isDie; i++)
         {
-            SteerAndWait(Dodge);
+            SteerAndWait(Scene.bossController == null ? (System.Func<float?>)Dodge : () => Mathf.Clamp(Scene.bossController.transform.position.x, -2.2f, 2.2f));
             drones.UnionWith(Scene.listDroneController.Select(d => d.GetType()));
         }
-        Assert.True(Car.stateParameterShip.isWin);
+        Assert.True(Car.stateParameterShip.isDie);
+        Assert.True(ResultCollection.Instance.meetBoss);
         Assert.Contains(typeof(NormalDroneController), drones);
+        // Dying after meeting the boss ends the tutorial run: no continue, back to the menu, the first boss still ahead.
+        Assert.DoesNotContain("PanelPlayContinue", Commands.Show());
         Play("wait 5");
         Assert.Equal(MenuScene.Name, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.False(ResultCollection.Instance.hasDefeatedBoss);
+        Assert.Equal(0, profile.dataPlayer.levelBoss);
         Assert.Equal(10, profile.dataPlayer.idVehicleSelect);
         Assert.Empty(profile.dataPlayer.listDroneInventory);
         Assert.DoesNotContain("Exception:", log.ToString());
@@ -111,6 +118,11 @@ public class RunJobsBTests : RunTest
         }
         Assert.Equal(DataConfig.HASH_ID_DRONE.Count, drones.Count);
         Assert.True(beamHit);
+    }
+
+    static int HudCoin()
+    {
+        return int.Parse(Commands.Show().Split('\n').First(l => l.StartsWith("CanvasPlay/UIScenePlayView/InfoPlayer/txtCoin: ")).Split(' ')[1]);
     }
 
     // A plane of the bonus stage on its path.
@@ -164,8 +176,14 @@ public class RunJobsBTests : RunTest
         Play("wait 0.5");
         Assert.NotEqual(start, plane.transform.position);
         Assert.NotEmpty(Object.FindObjectsOfType<TempestBullet>());
+        // The tempest guns shoot planes down, and the HUD's coins rise with theirs.
+        int hudCoin = HudCoin(), hudCoinInFever = hudCoin;
         for (int i = 0; i < 300 && Car.stateParameterShip.isFever1; i++)
+        {
+            hudCoinInFever = HudCoin();
             Play("wait 0.1");
+        }
+        Assert.True(hudCoinInFever > hudCoin);
         Assert.False(Car.stateParameterShip.isFever1);
         Assert.DoesNotContain("Exception:", log.ToString());
     }

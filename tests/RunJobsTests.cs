@@ -52,27 +52,41 @@ public class RunJobsTests : RunTest
         return Scene != null && Car != null && !Car.stateParameterShip.isDie && !Car.stateParameterShip.isWin;
     }
 
-    [Fact]
-    public void G4_TheAdvanceGunFiresInWindowsAfterItsCoolDown()
+    // A volley of the advance gun with its side waves: advance bullets side by side.
+    static bool SideAdvanceFiring()
+    {
+        return Object.FindObjectsOfType<PiercingBullet>().GroupBy(b => b.transform.position.y).Any(row => row.Count() > 1);
+    }
+
+    // A run on the piercing gun set, with the advance gun at that level, holding the finger down.
+    void StartAdvanceRun(int level)
     {
         MainMenuTutorialManager.IsFirstTimeTutorial = false;
         Player.Start();
         UserProfileController profile = DataController.instance.UserProfile;
         int car = profile.dataPlayer.idVehicleSelect;
-        profile.UpdateLevelAdvanceGunVehicle(car, 1);
+        profile.UpdateLevelAdvanceGunVehicle(car, level);
         profile.UpdateIndexGunSet(car, IndexGunSet.PIERCING);
         profile.UpdateLevelArmorVehicle(car, 4);
         DataController.instance.GoToNextScene();
         Play("wait 5");
         Random.InitState(7);
-        InfoParameterVehicle info = Car.infoParameterShip;
         Play("touch 540 600");
+    }
+
+    [Fact]
+    public void G4_TheAdvanceGunFiresInWindowsAfterItsCoolDown()
+    {
+        StartAdvanceRun(1);
+        InfoParameterVehicle info = Car.infoParameterShip;
         float time = 0f, firstShot = -1f, lastShot = -1f, windowEnd = -1f, secondWindow = -1f;
+        bool sideFired = false;
         for (int i = 0; i < 400 && secondWindow < 0f && Running(); i++)
         {
             SteerAndWait(Shoot);
             Assert.False(Car.stateParameterShip.isBoosting);
             time += 0.1f;
+            sideFired |= SideAdvanceFiring();
             if (!AdvanceFiring())
                 continue;
             if (firstShot < 0f)
@@ -87,6 +101,19 @@ public class RunJobsTests : RunTest
         Assert.InRange(firstShot, info.advanceCoolDown, info.advanceCoolDown + 3f);
         Assert.InRange(windowEnd - firstShot, info.advanceDuration - 1f, info.advanceDuration + 1f);
         Assert.InRange(secondWindow - windowEnd, info.advanceCoolDown - 1.5f, info.advanceCoolDown + 1.5f);
+        Assert.True(sideFired);
+    }
+
+    [Fact]
+    public void G4_ALockedAdvanceGunNeverFires()
+    {
+        StartAdvanceRun(0);
+        for (int i = 0; i < 150 && Running(); i++)
+        {
+            SteerAndWait(Shoot);
+            Assert.False(AdvanceFiring());
+        }
+        Assert.True(Running());
     }
 
     // The timed effect running on the car, if any.
@@ -149,7 +176,9 @@ public class RunJobsTests : RunTest
     [Fact]
     public void G16_TheRoadScrollsAndTheHudFollowsTheRun()
     {
+        MainMenuTutorialManager.IsFirstTimeTutorial = false;
         StartRun();
+        DataController.instance.UserProfile.UpdateDiamond(2000);
         Assert.DoesNotContain("UI_Boss/", Commands.Show());
         Renderer road = Object.FindObjectOfType<BackgroundManager>().scrollBackgroundMain.GetComponent<Renderer>();
         float offset = road.material.mainTextureOffset.y;
@@ -161,12 +190,14 @@ public class RunJobsTests : RunTest
         bool bossHurt = false, decoMoved = false;
         for (int i = 0; i < 1200 && !(bossHurt && decoMoved); i++)
         {
+            if (Car.stateParameterShip.isDie)
+                Play("tap " + ContinuePanel + "btnPlayContinue", "touch 540 600");
             SteerAndWait(Hunt);
             decoMoved |= deco != null && deco.transform.position.y < decoY;
             if (deco == null && (deco = Object.FindObjectOfType<AbsDecorateController>()) != null)
                 decoY = deco.transform.position.y;
             bossHurt |= Scene.bossController != null && Scene.bossController.infoParameter.hp < Scene.bossController.infoParameter.hpMax;
-            if (!Running())
+            if (Car.stateParameterShip.isWin)
                 break;
         }
         Assert.True(decoMoved);

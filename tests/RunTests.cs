@@ -56,6 +56,14 @@ public class RunTests : RunTest
         for (int i = 0; i < 80 && shot == 0; i++)
             SteerAndWait(Aim);
         Assert.True(shot > 0);
+        // Bullets end in the weapons' zone, which starts 0.2 units past the top of the view.
+        float highest = float.MinValue;
+        for (int frame = 0; frame < 60; frame++)
+        {
+            Engine.Step();
+            highest = Object.FindObjectsOfType<ShipBullet>().Select(b => b.transform.position.y).Append(highest).Max();
+        }
+        Assert.InRange(highest, Scene.cameraFollow.orthographicSize - 0.3f, Scene.cameraFollow.orthographicSize + 0.2f);
         int score = Scene.uiScenePlayManager.GetComponent<ScoreGame>().Score;
         Assert.Contains("InfoPlayer/txtScore: " + score, Commands.Show());
     }
@@ -84,6 +92,14 @@ public class RunTests : RunTest
         AbsEnemyController missile = Scene.listEnemyController.First(e => e.id == 9);
         Play("wait 1.5");
         Assert.Equal(Car.transform.position.x, missile.transform.position.x, 2);
+        // A shooter fires at the car as it comes down the road.
+        bool shooterFired = false;
+        for (int i = 0; i < 80 && !shooterFired; i++)
+        {
+            Play("wait 0.25");
+            shooterFired |= Object.FindObjectsOfType<EnemyBullet>().Any(b => b.enemyController.id == 2);
+        }
+        Assert.True(shooterFired);
     }
 
     [Fact]
@@ -231,6 +247,7 @@ public class RunTests : RunTest
     [Fact]
     public void G12_TheBossComesAtItsScoreAndItsDeathWinsTheRun()
     {
+        MainMenuTutorialManager.IsFirstTimeTutorial = false;
         StartRun();
         DataController.instance.UserProfile.UpdateDiamond(2000);
         Play("touch 540 600");

@@ -2,20 +2,12 @@
 // (damage, InitFisrt, the pool). A bullet belongs to the game's ObjectPoolManager: InitFisrt keeps
 // its pool id and leaves it inactive, and disabling it stores it back in dicPoolBullet. Once shot,
 // it moves every frame along its angle (turning toward a homing target, swaying on a wave), hits
-// what it touches through OnTriggerEnter2D, and leaves when it is out of Camera.main's view.
+// what it touches through OnTriggerEnter2D, and leaves when it enters the weapons' zone (the
+// ZoneWeapon boxes that ChangeSizeZoneBoxColliderWeapon keeps past the view's edges).
 using UnityEngine;
 
 public class UbhBullet : MonoBehaviour
 {
-    /// <summary>
-    /// How far past the edge of the view a bullet may fly before it is taken back.
-    /// </summary>
-    private const float OUT_SCREEN_MARGIN = 1f;
-    /// <summary>
-    /// The camera's distance to the road in a perspective view (as ChangeSizeZoneBoxColliderWeapon).
-    /// </summary>
-    private const float DISTANCE_CAM_TO_ROAD = 12f;
-
     public float damage;
 
     protected Object m_character;
@@ -80,10 +72,6 @@ public class UbhBullet : MonoBehaviour
             return;
         }
         UpdateMove();
-        if (m_shooting && IsOutOfScreen())
-        {
-            gameObject.SetActive(false);
-        }
     }
 
     /// <summary>
@@ -125,25 +113,6 @@ public class UbhBullet : MonoBehaviour
         mTrans.eulerAngles = euler;
     }
 
-    private bool IsOutOfScreen()
-    {
-        Camera cam = Camera.main;
-        if (cam == null)
-        {
-            return false;
-        }
-        float halfHeight = cam.orthographic
-            ? cam.orthographicSize
-            : DISTANCE_CAM_TO_ROAD * Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad);
-        float halfWidth = halfHeight * cam.aspect;
-        Vector3 center = cam.transform.position;
-        Vector3 position = mTrans.position;
-        return position.x < center.x - halfWidth - OUT_SCREEN_MARGIN
-            || position.x > center.x + halfWidth + OUT_SCREEN_MARGIN
-            || position.y < center.y - halfHeight - OUT_SCREEN_MARGIN
-            || position.y > center.y + halfHeight + OUT_SCREEN_MARGIN;
-    }
-
     public virtual void OnDisable()
     {
         m_shooting = false;
@@ -160,7 +129,11 @@ public class UbhBullet : MonoBehaviour
         {
             return;
         }
-        if (IsTarget(other))
+        if (other.CompareTag(StringHelper.TAG_ZONE_WEAPON))
+        {
+            gameObject.SetActive(false);
+        }
+        else if (IsTarget(other))
         {
             OnColliderShipEnemy(other);
         }
