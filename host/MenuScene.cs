@@ -231,7 +231,9 @@ public static class MenuScene
         demo.dataResource = Assets.Load<DataResourceInGame>("DataResourceInGame");
         Wiring.Set(demo, "goPrefabShip", Assets.Prefabs["Ship_Demo"].GetComponent<AbsVehicleDemoController>());
         Wiring.Set(demo, "goPrefabCamShip", Prefab<Camera>("CamShip").gameObject);
-        Wiring.Set(demo, "goPrefabBgDemo", Prefab<SpriteRenderer>("BgDemo").gameObject);
+        GameObject bgDemo = Prefab<MeshRenderer>("BgDemo").gameObject;
+        bgDemo.AddComponent<BackgroundShipDemo>();
+        Wiring.Set(demo, "goPrefabBgDemo", bgDemo);
         Wiring.Set(garage, "skinSetUpgradeElement", Prefab<SkinChooseElement>("SkinElement"));
         Place(garage, Place(garage, garage.gameObject, "lockedPanel")[0], "btnUnlock", "txtUnlockPrice", "canvasNotify");
         GameObject[] customize = Place(garage, Place(garage, garage.gameObject, "upgradePanel")[0], "objPanelUpgrade", "objPanelCustomize");

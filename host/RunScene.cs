@@ -346,7 +346,7 @@ public static class RunScene
         box.size = new Vector2(0.9f, 1.6f);
         box.isTrigger = true;
         ship.AddComponent<Rigidbody2D>();
-        RedVehicleController car = Guns<RedVehicleController>(ship, 4);
+        RedVehicleController car = Guns<RedVehicleController, MainGunAdvanceWave>(ship, 4);
         List<DronePosition> slots = new List<DronePosition>();
         for (int s = 0; s < 2; s++)
             slots.Add(new DronePosition { transPosition = Node("DroneSlot" + s, ship, s == 0 ? -1f : 1f, -0.3f).transform });
@@ -386,16 +386,23 @@ public static class RunScene
         Done(ship, true);
     }
 
-    // The garage's gun demo car (ShowGunDemo): the guns alone, which fire as it drives in place.
+    // The garage's gun demo car (ShowGunDemo): the guns alone, which fire as it drives in place. Its
+    // advance gun is the demo's main wave alone, whose homing rockets seek two cars driving to and fro ahead.
     static void DemoShip(string name)
     {
-        Guns<AbsVehicleDemoController>(Prefab(name, "Player"), 3);
+        GameObject ship = Prefab(name, "Player");
+        List<UbhBaseShot> advance = ((AdvanceWeaponController)Guns<AbsVehicleDemoController, MainGunAdvanceDemo>(ship, 3).weaponAdvanceController).listWave;
+        advance.RemoveRange(1, 2);
+        EnemyDemo[] targets = { Node("EnemyDemo0", ship, -1f, 5f).AddComponent<EnemyDemo>(), Node("EnemyDemo1", ship, 1f, 5f).AddComponent<EnemyDemo>() };
+        foreach (EnemyDemo target in targets)
+            target.v2_Range = new Vector2(-2f, 2f);
+        ((MainGunAdvanceDemo)advance[0]).targets = System.Array.ConvertAll(targets, target => target.transform);
         Done(Assets.Prefabs[name], true);
     }
 
     // A car's guns: the main wave 0 and side waves 1-2, each firing from the muzzles under its point in
     // listPointWave (the run's car has a fourth, the tempest's), and the advance gun's waves on the same points.
-    static T Guns<T>(GameObject ship, int waves) where T : AbsVehicleController
+    static T Guns<T, TAdvance>(GameObject ship, int waves) where T : AbsVehicleController where TAdvance : MainGunAdvanceWave
     {
         List<Transform> points = new List<Transform>();
         for (int w = 0; w < waves; w++)
@@ -426,7 +433,7 @@ public static class RunScene
         car.weaponController = gun;
         car.weaponAdvanceController = advance;
         gun.listWave = new List<UbhBaseShot> { gunObjs[0].AddComponent<MainGunBulletWave>(), Side<SideGunBulletWave>(gunObjs[1], TypeSideGun.LEFT), Side<SideGunBulletWave>(gunObjs[2], TypeSideGun.RIGHT) };
-        advance.listWave = new List<UbhBaseShot> { gunObjs[3].AddComponent<MainGunAdvanceWave>(), gunObjs[4].AddComponent<SideGunAdvanceWave>(), gunObjs[5].AddComponent<SideGunAdvanceWave>() };
+        advance.listWave = new List<UbhBaseShot> { gunObjs[3].AddComponent<TAdvance>(), gunObjs[4].AddComponent<SideGunAdvanceWave>(), gunObjs[5].AddComponent<SideGunAdvanceWave>() };
         // The side advance waves fire their inspector count and damage: a bullet each, at the advance gun's first-level damage.
         for (int w = 1; w < 3; w++)
         {

@@ -154,6 +154,10 @@ public class MenuTests : GameTest
         Do("tap " + Garage + "showGunDemo/btnExit");
         Assert.DoesNotContain("showGunDemo", Commands.Show());
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<AbsVehicleDemoController>());
+        // The homing set's rockets seek the demo's own targets.
+        Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentGunSet/GunSetElement(Clone)[3]/btnChoose");
+        Do("wait 10");
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<UbhBullet>(), bullet => bullet.name.Contains("Homing"));
     }
 
     [Fact]
