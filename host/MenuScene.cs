@@ -167,11 +167,12 @@ public static class MenuScene
         // The badges: a number image inside the group that hides it at 0.
         Place(lobby, Place(lobby, lobby.gameObject, "canvasNotify")[0], "imgNumberNotify");
         Place(lobby, Place(lobby, lobby.gameObject, "canvasMissionNotify")[0], "imgNumberMissionNotify");
-        // The badges: each notifier's inspector list names the values it counts from.
-        Notify<GarageNotify>(lobby, "garageNotify", USER_DATA_SIMPLE.GOLD_COIN, USER_DATA_SIMPLE.DIAMOND);
+        // The badges: each notifier's inspector list names the values it counts from, and COIN, under which
+        // a coin change is announced, so that the badges counting the coins (GOLD_COIN) follow it.
+        Notify<GarageNotify>(lobby, "garageNotify", USER_DATA_SIMPLE.GOLD_COIN, USER_DATA_SIMPLE.COIN, USER_DATA_SIMPLE.DIAMOND);
         Notify<JobNotify>(lobby, "missionNotify", USER_DATA_SIMPLE.INDEX_JOB_ONE, USER_DATA_SIMPLE.INDEX_JOB_TWO, USER_DATA_SIMPLE.INDEX_JOB_THREE).typeMissionShow = USER_DATA_SIMPLE.CURRENT_MISSION_LEVEL_AMOUNT_COLLECTED;
-        Notify<CrewNotify>(tabView, "crewNotify", USER_DATA_SIMPLE.GOLD_CASH, USER_DATA_SIMPLE.GOLD_COIN);
-        Notify<LabNotify>(tabView, "labNotify", USER_DATA_SIMPLE.GOLD_COIN);
+        Notify<CrewNotify>(tabView, "crewNotify", USER_DATA_SIMPLE.GOLD_CASH, USER_DATA_SIMPLE.GOLD_COIN, USER_DATA_SIMPLE.COIN);
+        Notify<LabNotify>(tabView, "labNotify", USER_DATA_SIMPLE.GOLD_COIN, USER_DATA_SIMPLE.COIN);
         // The piggy button's badge (shown when the bank is full) and its lock text.
         PiggyNotifyMainMenu piggy = Place(lobby, lobby.gameObject, "btnPiggy")[0].AddComponent<PiggyNotifyMainMenu>();
         Place(piggy, piggy.gameObject, "notifyFullPercent", "txtUnlock")[0].SetActive(false);

@@ -270,13 +270,18 @@ public class MenuTests : GameTest
         DataJob job = DataController.instance.dataInput.listJobs[profile.dataPlayer.listCurrentIndexJob[0]];
         profile.UpdateQuantityJob((int)job.targetJob, job.request);
         Restart();
-        Boot();
+        profile = Boot();
         // The coins buy the car's three upgrades and five pickups' upgrades; the gears a drone box.
         string badges = Commands.Show();
         Assert.Contains(Lobby + "canvasNotify/imgNumberNotify: 3", badges);
         Assert.Contains(Lobby + "canvasMissionNotify/imgNumberMissionNotify: 1", badges);
         Assert.Contains(Menu + "Lower/TabView/tabParent/Tab(Clone)[1]/canvasNotify/imgNumberNoti: 1", badges);
         Assert.Contains(Menu + "Lower/TabView/tabParent/Tab(Clone)[0]/canvasNotify/imgNumberNoti: 5", badges);
+        // Spent, the coins afford nothing: the coin counts go at once.
+        profile.UpdateCoin(-1000);
+        badges = Commands.Show();
+        Assert.Contains(Lobby + "canvasNotify/imgNumberNotify: 1", badges);
+        Assert.DoesNotContain("Tab(Clone)[0]/canvasNotify", badges);
     }
 
     [Fact]
