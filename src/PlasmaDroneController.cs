@@ -57,6 +57,7 @@ public class PlasmaDroneController : BaseDroneController
         {
             if (hitEnemy != hit.collider.gameObject)
             {
+                tempTimeEnemyHpMinus = 0f;
                 hitEnemy = hit.collider.gameObject;
             }
             

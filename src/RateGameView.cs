@@ -26,7 +26,7 @@ public class RateGameView : AbsExtraScreenController
         {
             starsActive[i].enabled = false;
         }
-        DOTween.Kill(this, false);
+        DOTween.Kill(textDialog, false);
         textDialog.text = Localization.Get(KeyLocalizationConfig.rating_lb_rate_us_des_1.ToString());
         backObj.closeBtn.onClick.AddListener(() =>
         {
@@ -59,7 +59,7 @@ public class RateGameView : AbsExtraScreenController
         }
         else
         {
-            DOTween.Kill(this, false);
+            DOTween.Kill(textDialog, false);
             textDialog.text = string.Empty;
             textDialog.DOText(Localization.Get(KeyLocalizationConfig.rating_lb_rate_us_des_2.ToString()), 0.7f);
             AudioAssistant.Shot("UI_main_rank");

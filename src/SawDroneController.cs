@@ -38,7 +38,7 @@ public class SawDroneController : BaseDroneController
     public override void ResetPosition(int index)
     {
         base.ResetPosition(index); 
-        angle = 180 * index;
+        angle = Mathf.PI * index;
 
     }
 

@@ -22,7 +22,7 @@ public class SpawnLight : MonoBehaviour, ISpawnDecorate
         this.scenePlayController = scenePlayController;
         poolManager = scenePlayController.poolManager;
         typeZone = DataController.instance.UserProfile.levelBossData.typeZone;
-        i_TimeDelay = UnityEngine.Random.Range(timeDelayMinLight, timeDelayMaxLight);
+        i_TimeDelay = UnityEngine.Random.Range(timeDelayMinLight, timeDelayMaxLight + 1);
         numberLightToRandom = scenePlayController.dataResource.listLights[typeZone].m_objects.Length;
         canSpawn = true;
         AddListener();
@@ -41,7 +41,7 @@ public class SpawnLight : MonoBehaviour, ISpawnDecorate
         if (f_TempTimeCount > i_TimeDelay)
         {
             Spawn();
-            i_TimeDelay = UnityEngine.Random.Range(timeDelayMinLight, timeDelayMaxLight);
+            i_TimeDelay = UnityEngine.Random.Range(timeDelayMinLight, timeDelayMaxLight + 1);
             f_TempTimeCount = 0;
         }
     }

@@ -30,14 +30,14 @@ public struct WatchBoxReward
 		{
 			if (factorFollowLevel.Length == 0)
 			{
-				return UnityEngine.Random.Range(quantityMin, quantityMax);
+				return UnityEngine.Random.Range(quantityMin, quantityMax + 1);
 			}
 			int num = DataController.instance.UserProfile.dataPlayer.level;
 			if (num >= factorFollowLevel.Length)
 			{
-				return (int)(UnityEngine.Random.Range(quantityMin, quantityMax) * Math.Round(factorFollowLevel[factorFollowLevel.Length - 1], 1));
+				return (int)(UnityEngine.Random.Range(quantityMin, quantityMax + 1) * Math.Round(factorFollowLevel[factorFollowLevel.Length - 1], 1));
 			}
-			return (int)(UnityEngine.Random.Range(quantityMin, quantityMax) * Math.Round(factorFollowLevel[num - 1], 1));
+			return (int)(UnityEngine.Random.Range(quantityMin, quantityMax + 1) * Math.Round(factorFollowLevel[num - 1], 1));
 		}
 	}
 }
