@@ -37,6 +37,7 @@ public class AbsVehicleView : MonoBehaviour
                 mTrans.localScale = scaleStart + (Time.time - timeStart) / duration * (zoomTo - scaleStart);
             yield return null;
         }
+        mTrans.localScale = zoomTo;
     }
 
     public virtual void IncreaseOrderLayer(string layer, float duration)

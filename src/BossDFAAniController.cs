@@ -3,8 +3,8 @@
  * idPosShoot + 5 carry gun bursts, and track 2 plays a transition before a skin change. Init
  * rebuilds the skeleton in the first pattern skin and caches the clip lengths used for timing.
  * IdleRandom keeps rescheduling itself through Helper.StartActionNotUseCorutines. ChangeSkinAnim
- * sets isChangeSkill to end that chain, swaps the skin when its transition ends, and then restarts
- * idling.
+ * sets isChangeSkill and moves idleChain on to end that chain, swaps the skin when its transition
+ * ends, and then restarts idling.
  */
 using System;
 
@@ -45,6 +45,7 @@ public class BossDFAAniController : AniController
     public string skinPattern_3;
 
     private bool isChangeSkill;
+    private int idleChain;
 
 
     /// <summary>
@@ -107,14 +108,16 @@ public class BossDFAAniController : AniController
             timeRandom = timeIdleLight_2;
         }
 
-        // The next pick fires when the chosen clip ends.
-        Helper.StartActionNotUseCorutines(() => { IdleRandom(); }, timeRandom);
+        // The next pick fires when the chosen clip ends, unless a skin change has begun since.
+        int chain = idleChain;
+        Helper.StartActionNotUseCorutines(() => { if (chain == idleChain) IdleRandom(); }, timeRandom);
     }
 
     public void ChangeSkinAnim(TypePattern pattern)
     {
 
         isChangeSkill = true;
+        idleChain++;
         skeletonAnimation.AnimationState.ClearTrack(5);
         float timePlay = 0f;
         // Only Pattern3 and Pattern5 have a transition and a new skin; any other pattern waits 0

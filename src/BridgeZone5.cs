@@ -28,6 +28,7 @@ public class BridgeZone5 : AbsDecorateController
         // Three equal cases: car1 alone on track 0, car2 alone on track 0, or both at once, with
         // car2 on track 1 so it plays over car1.
         int valueRandom = UnityEngine.Random.Range(0, 3);
+        animBridge.AnimationState.ClearTrack(1);
         if (valueRandom == 0)
         {
             animBridge.AnimationState.SetAnimation(0, car1Animation, true);

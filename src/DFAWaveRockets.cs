@@ -69,7 +69,7 @@ public class DFAWaveRockets : UbhBaseShot
     {
         rocketFake.SpawnRockeReal(infoUbh, () =>
         {
-            boss.OnSkillInStateAttackDone();
+            boss?.OnSkillInStateAttackDone();
         });
 
         if (infoUbh.typeRocket == TypeRocketDFA.Yellow)

@@ -57,6 +57,7 @@ public class GameSpeedManager : MonoBehaviour
 
 	private void IncreaseGameSpeed()
 	{
+		if(increaseSpeed != null) StopCoroutine(increaseSpeed);
 		increaseSpeed = IIncreaseGameSpeed((float) distanceAndSpeed[distances[indexDistanceCurrent]]);
 		StartCoroutine(increaseSpeed);
 	}

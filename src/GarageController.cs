@@ -329,9 +329,7 @@ public class GarageController : AbsExtraScreenController
                         if (MainMenuTutorialManager.IsFirstTimeTutorial) {
                             dataController.popUpManager.ShowComfirm("Not Enough Gold", null);
                         } else {
-                            dataController.popUpManager.ShowAskQuestion(
-                                Localization.Get(KeyLocalizationConfig.pop_up_not_enough_gem.ToString()),
-                                EventMainMenuManager.instance.OnGoToShop, null);
+                            dataController.exchangecontroller.ShowPopUpExchange(priceUpgrade, TypeGift.COIN);
                         }
                         return;
                     }

@@ -161,7 +161,6 @@ public class GarageView : MonoBehaviour
 
     private void OnToggleCustomize(bool isOn)
     {
-        AudioAssistant.Shot("SoundButton");
         tglSwitchCustomize.SetStateToggle(isOn);
         objPanelCustomize.SetActive(isOn);
         if (isOn)
@@ -170,7 +169,6 @@ public class GarageView : MonoBehaviour
 
     private void OnToggleUpgrade(bool isOn)
     {
-        AudioAssistant.Shot("SoundButton");
         tglSwitchUpgrade.SetStateToggle(isOn);
         objPanelUpgrade.SetActive(isOn);
         if (isOn)

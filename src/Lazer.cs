@@ -95,7 +95,7 @@ public class Lazer : MonoBehaviour
     {
         direction =  v3_PositionEnd - v3_PositionStart;
 
-        hit = Physics2D.Raycast(v3_PositionStart, direction, 10, plasaLayer);
+        hit = Physics2D.Raycast(v3_PositionStart, direction, MAX_DISTANCE_LAZER, plasaLayer);
         if (hit.collider != null)
         {
             if (hitEnemy != hit.collider.gameObject)

@@ -210,6 +210,7 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 			{
 				UbhBullet newObj = GameObject.Instantiate(obj.GetComponent<UbhBullet>());
 				newObj.InitFisrt(listId[i], this);
+				dicPoolBullet[listId[i]].Store(newObj);
 			}
 		}
 	}

@@ -14,7 +14,7 @@ public class ProgessEndGameCotroller : MonoBehaviour {
 
 		while(tempPercent <= percent) {
 			tempPercent += 2f;
-			PercentChange(tempPercent);
+			PercentChange(Mathf.Min(tempPercent, percent));
 
 			yield return null;
 		}

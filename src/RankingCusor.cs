@@ -20,6 +20,7 @@ public class RankingCusor : MonoBehaviour
 
     public void SetScorePlayer(string repPoint, bool isSmooth =true)
     {
+        txtRepPoint.DOKill();
         if(string.Equals(repPoint, txtRepPoint.text))
             return;
         if (isSmooth)

@@ -114,7 +114,7 @@ public class RocketDFAFake : MonoBehaviour
                 rocket.InitShoot(infoUbh, transform.position);
                 transform.localPosition = 0.5f * Vector3.up;
                 state = State.Reload;
-                skinAnim.AnimationState.SetAnimation(0, animSharkNameYellow, true);
+                PlayAnimShark(true);
             }
         }
         else if(state == State.Reload)

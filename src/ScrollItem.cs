@@ -19,7 +19,7 @@ public class ScrollItem : MonoBehaviour
         isMove = true;
         mTrans = transform;
         tempPosition = mTrans.position;
-        v3PositionStart = mTrans.localPosition;
+        v3PositionStart = mTrans.position;
         v3Start = v3PosStart;
         v3Limit = v3PosLimit;
     }

@@ -39,7 +39,10 @@ public class ToHop
     if (k >= 0 && k <= n)
     {
       arrayInput[0] = 0;
-      backtrack(1);
+      if (k == 0)
+        printResult();
+      else
+        backtrack(1);
     }
     else
       Debug.Log("Loi: khong thoa dieu kien 0<=k<=n ");

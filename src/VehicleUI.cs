@@ -118,9 +118,10 @@ public class VehicleUI : MonoBehaviour, IVehicleUI
     {
         mainGunHead.gameObject.SetActive(state);
         mainGunPlinth.gameObject.SetActive(state);
-        sideGunLeftHead.gameObject.SetActive(state);
-        sideGunLeftPlinth.gameObject.SetActive(state);
-        sideGunRightHead.gameObject.SetActive(state);
-        sideGunRightPlinth.gameObject.SetActive(state);
+        bool sideGunState = state && vehicleController.infoParameterShip.GetNumberBullet(ParameterVehicle.SUB_GUN) != 0;
+        sideGunLeftHead.gameObject.SetActive(sideGunState);
+        sideGunLeftPlinth.gameObject.SetActive(sideGunState);
+        sideGunRightHead.gameObject.SetActive(sideGunState);
+        sideGunRightPlinth.gameObject.SetActive(sideGunState);
     }
 }
