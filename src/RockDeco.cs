@@ -26,6 +26,7 @@ public class RockDeco : AbsObjectController
         stepMoveEnemyManager = scenePlayController.stepMoveEnemyManager;
         zoneLimitedDown = -scenePlayController.cameraFollow.orthographicSize - 5;
         mSpriteRender.sortingOrder = ORDER_LAYER_DEFAULT;
+        f_TempTimeCount = 0;
         isInit = true;
 
     }
@@ -39,6 +40,7 @@ public class RockDeco : AbsObjectController
         if (f_TempTimeCount > TIME_CHANGE_ORDER_LAYER)
         {
             mSpriteRender.sortingOrder++;
+            f_TempTimeCount = 0;
         }
     }
 

@@ -43,8 +43,6 @@ public class SceneMenuController : BaseScene
         
         Analystics.LogSceneName("00 MainMenu");
 		
-		// Captured once, and UpdateEachSecond subtracts this value every frame, so a tick comes
-		// after a fixed number of frames: 50 frames if Start saw 0.02.
 		tempDeltaTime = Time.deltaTime;
         CheckUnlock();
     }
@@ -59,7 +57,7 @@ public class SceneMenuController : BaseScene
     
     private void UpdateEachSecond()
     {
-        tempCounter -= tempDeltaTime;
+        tempCounter -= Time.deltaTime;
 
         // tempCounter starts at 0, so the first Update ticks at once.
         if (tempCounter > 0) return;

@@ -28,7 +28,7 @@ public class ShopDataSpecialPack : ShopDataBasePack
 			{
 				return 0;
 			}
-			return listCoinBonus[DataController.instance.UserProfile.dataPlayer.level - 1];
+			return listCoinBonus[Mathf.Min(DataController.instance.UserProfile.dataPlayer.level, listCoinBonus.Length) - 1];
 		}
 	}
 

@@ -86,6 +86,11 @@ public class ShowGunDemo : MonoBehaviour
     public void OnClickExit()
     {
         AudioAssistant.Shot("UI_main_car");
+        if (camShip != null)
+        {
+            camShip.SetActive(false);
+        }
+
         if (bgDemo != null)
         {
             bgDemo.SetActive(false);

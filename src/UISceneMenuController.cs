@@ -71,6 +71,7 @@ public class UISceneMenuController : MonoBehaviour
         EventGlobalManager.Instance.delegateGetRewardTrans -= GetRewardTransf;
         EventGlobalManager.Instance.delegateMissionChange -= OnMissionChange;
         EventGlobalManager.Instance.delegateSetStateCounterEnergy -= SetStateShowCounterEnergy;
+        PlayerPrefManager.UpdateData -= UpdateStateFuel;
     }
 
     public void Init(Camera cam)
@@ -263,7 +264,8 @@ public class UISceneMenuController : MonoBehaviour
     {
         this.PostEvent(EventID.OPEN_SHOP);
         listQueueUIIndex.Clear();
-        for (int i = 0; i < listExtraUIActivating.Count; i++)
+        // Each panel closed pops itself off the stack (OnExtraScreenClose), so the top is the next one.
+        for (int i = listExtraUIActivating.Count; i > 0; i--)
         {
             listExtraUIActivating.Peek().SetActivePanel(false);
         }

@@ -146,7 +146,7 @@ public class UIScenePlayView : SerializedMonoBehaviour
 
     void UpdateEachSecond()
     {
-        tempCounter -= tempDeltaTime;
+        tempCounter -= Time.unscaledDeltaTime;
         if (tempCounter > 0) return;
         tempCounter = 1f;
         listNotify[IdNotifyInGame.JOB_AND_MISSION].UpdateEachSecond();

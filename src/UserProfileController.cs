@@ -872,7 +872,7 @@ public class UserProfileController : MonoBehaviour
         PickupInventory dataInventory = new PickupInventory();
         dataInventory.quantity += 1;
         dataInventory.id = id;
-        dataInventory.level = PlayerPrefManager.GetLevelDrone(id, 1);
+        dataInventory.level = PlayerPrefManager.GetLevelPickUp(id, 1);
 
         dataPlayer.listPickUpInventory.Add(dataInventory);
 
@@ -1221,7 +1221,7 @@ public class UserProfileController : MonoBehaviour
     }
     private void Version1_7()
     {
-        int indexLevelReach = (dataPlayer.level / 10) * 10;
+        int indexLevelReach = (PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.PLAYER_LEVEL, 0) / 10) * 10;
 
         for (int i = 10; i <= indexLevelReach; i += 10)
         {
@@ -1302,7 +1302,7 @@ public class UserProfileController : MonoBehaviour
     private void Version1_8_2()
     {
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION, -1);
-        PlayerPrefManager.SetScoreBoss(dataPlayer.levelBoss, PlayerPrefManager.GetRivalScore(0, 0));
+        PlayerPrefManager.SetScoreBoss(PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.LEVEL_BOSS, 0), PlayerPrefManager.GetRivalScore(0, 0));
 
         Invoke("CheckMission", 0.2f);
     }
@@ -1358,7 +1358,7 @@ public class UserProfileController : MonoBehaviour
         {
             RivalManager.Instance.RandomRival();
             PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.REP_MAX, 0);
-            PlayerPrefManager.SetScoreBoss(dataPlayer.levelBoss, PlayerPrefManager.GetRivalScore(0, 0));
+            PlayerPrefManager.SetScoreBoss(PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.LEVEL_BOSS, 0), PlayerPrefManager.GetRivalScore(0, 0));
         }
     }
 
@@ -1390,7 +1390,7 @@ public class UserProfileController : MonoBehaviour
 
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.REP_MAX, 0);
         RivalManager.Instance.RandomRival();
-        PlayerPrefManager.SetScoreBoss(dataPlayer.levelBoss, PlayerPrefManager.GetRivalScore(0, 0));
+        PlayerPrefManager.SetScoreBoss(PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.LEVEL_BOSS, 0), PlayerPrefManager.GetRivalScore(0, 0));
     }
 
     private void VersionCode29()

@@ -73,13 +73,17 @@ public class MenuJobsATests : GameTest, IDisposable
         PlayerPrefs.SetInt("keyDataSimpleUserPLAYER_LEVEL", 12);
         PlayerPrefs.SetInt("quantityVehicle10", 1);
         PlayerPrefs.SetInt("keyDataSimpleUserUSER_AVATAR_INDEX", 1);
+        PlayerPrefs.SetInt("keyDataSimpleUserLEVEL_BOSS", 1);
         UserProfileController profile = Boot();
         Assert.Equal(8, profile.dataPlayer.avatarIndex);
         Assert.Equal(777, profile.dataPlayer.coin);
         Assert.Equal(12, profile.dataPlayer.level);
         Assert.True(profile.IsThisCarUnlock(10));
         Assert.True(profile.IsThisGunSetUnlocked(Data.listDataGunSet.Find(g => g.priceDiamond <= 0).id));
-        Assert.Equal(Data.listLevelBoss[0].numRival + 1, profile.dataPlayer.listRivalData.Count);
+        Assert.Equal(Data.listLevelBoss[1].numRival + 1, profile.dataPlayer.listRivalData.Count);
+        // The boss score is kept for the player's zone; the first zone's stays as the map shows it.
+        Assert.Equal(Data.listLevelBoss[1].bossScore, PlayerPrefManager.GetScoreBoss(1));
+        Assert.Equal(-1, PlayerPrefManager.GetScoreBoss(0));
         Assert.False(PlayerPrefManager.IsFirstTimeUpdate("1.4"));
         Assert.False(PlayerPrefManager.IsFirstTimeUpdate("32"));
     }

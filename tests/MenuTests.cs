@@ -154,6 +154,7 @@ public class MenuTests : GameTest
         Do("tap " + Garage + "showGunDemo/btnExit");
         Assert.DoesNotContain("showGunDemo", Commands.Show());
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<AbsVehicleDemoController>());
+        Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Camera>(), camera => camera.name.StartsWith("CamShip"));
         // The homing set's rockets seek the demo's own targets.
         Do("tap " + Garage + "upgradePanel/objPanelCustomize/transfParentGunSet/GunSetElement(Clone)[3]/btnChoose");
         Do("wait 10");

@@ -148,8 +148,13 @@ public class RunJobsBTests : RunTest
         Assert.True(Car.dragonFever2Controller.gameObject.activeSelf);
         for (int i = 0; i < 100 && Object.FindObjectOfType<RockDeco>() == null; i++)
             Play("wait 0.1");
-        Assert.NotNull(Object.FindObjectOfType<RockDeco>());
+        RockDeco rock = Object.FindObjectOfType<RockDeco>();
+        Assert.NotNull(rock);
         Assert.Equal(IdEnemy.BOX_FEVER_2, (IdEnemy)Plane().id);
+        // A rock's sorting order rises once each half second.
+        int order = rock.GetComponent<SpriteRenderer>().sortingOrder;
+        Play("wait 1");
+        Assert.InRange(rock.GetComponent<SpriteRenderer>().sortingOrder - order, 1, 2);
         // The dragon's beam shoots planes down, and the magnet brings their coins.
         int coin = ResultCollection.Instance.coin, coinInFever = coin;
         for (int i = 0; i < 300 && Car.stateParameterShip.isFever2; i++)
