@@ -3,7 +3,7 @@ using UnityEngine;
 public class VideoRewardOffer4 : DataVideoReward
 {
 	public int[] timesCanShow;
-	public virtual bool CanShow()
+	public override bool CanShow()
 	{
 
 		if (!base.CanShow())

@@ -134,6 +134,22 @@ public class DataRulesTests : GameTest
     }
 
     [Fact]
+    public void TheWelcomeBackOfferShowsAtItsPlayCountsThenEachTenth()
+    {
+        DataPlayer player = Data().UserProfile.dataPlayer;
+        VideoRewardOffer4 offer4 = ScriptableObject.CreateInstance<VideoRewardOffer4>();
+        offer4.reward[TypeGift.DIAMOND] = 10;
+        offer4.timesCanShow = new[] { 3, 10 };
+        DataVideoReward offer = offer4;
+        player.numberPlayInGame = 3;
+        Assert.True(offer.CanShow());
+        player.numberPlayInGame = 4;
+        Assert.False(offer.CanShow());
+        player.numberPlayInGame = 20;
+        Assert.True(offer.CanShow());
+    }
+
+    [Fact]
     public void VideoRewardGrowsWithThePlayerLevel()
     {
         DataVideoReward offer = Offer(AdsType.offer1);
