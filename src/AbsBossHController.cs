@@ -585,7 +585,10 @@ public class BossHMoveController : MonoBehaviour
                 switch (typeMoveLoop)
                 {
                     case TypeMoveBossH.MoveToPoint:
-                        InitMoveToPoint();
+                        if (infoMove != null)
+                        {
+                            InitMoveToPoint();
+                        }
                         break;
                     case TypeMoveBossH.MoveElip:
                         speedMove = boss.infoAttack.moveEllipse.speed;

@@ -33,7 +33,7 @@ public class Bird : AbsDecorateController
         tempVector3.y = -v3PosSpawn.y;
 
 
-        mTrans.position = v3PosSpawn;
+        mTrans.position = tempVector3;
     }
 
     public override void Move()

@@ -50,6 +50,7 @@ public class DragonFever2Controller : MonoBehaviour
     {
         if (idBonusLevel == IdBonusLevel.FEVER2)
         {
+            scenePlayController.evenGamePlayManager.OnEndBonusLevel -= OnEndBonusLevel;
             skeletonAnimation.AnimationState.SetAnimation(0, disappearAnimationName, false);
             lazerDragon.EndFrame();
             CoroutineUtil.After(this, timeDisappear, () => { this.gameObject.SetActive(false); });

@@ -55,10 +55,11 @@ public class GemShopController : AbsMainMenuController
         dataController.inAppController.OnBoughtItemConsume -= OnBoughtItemConsume;
         dataController.inAppController.OnBoughtItemNonConsume -= OnBoughtItemNonConsume;
         EventMainMenuManager.instance.delegateOnSpecialOfferCountDone -= SetDeactiveSale;
+        EventMainMenuManager.instance.delegateSetSalePack -= SetActiveSale;
 
         if (!isRegistEventInitInApp) return;
 
-        EventMainMenuManager.instance.delegateSetSalePack -= SetActiveSale;
+        dataController.inAppController.OnInitDone -= SetPriceRealMoney;
     }
 
     private void InitConstantBigPack()

@@ -91,6 +91,7 @@ public class HomingDroneBulletWave : UbhBaseShot
 
             if (bullet == null)
             {
+                FinishedShot();
                 break;
             }
             

@@ -4,14 +4,15 @@ using UnityEngine;
 public class PiggyDetailController : AbsExtraScreenController
 {
     private PiggyDetailView view;
+    private Action<object> onCoolDownDone;
     //Event handle
     public void Awake()
     {
-        EventDispatcherExtension.RegisterListener(this, EventID.PIGGY_COOL_DOWN_DONE, (sender) => { ReLoad(); });
+        EventDispatcherExtension.RegisterListener(this, EventID.PIGGY_COOL_DOWN_DONE, onCoolDownDone = (sender) => { ReLoad(); });
     }
     public void OnDestroy()
     {
-        EventDispatcherExtension.RemoveListener(this, EventID.PIGGY_COOL_DOWN_DONE, (sender) => { ReLoad(); });
+        EventDispatcherExtension.RemoveListener(this, EventID.PIGGY_COOL_DOWN_DONE, onCoolDownDone);
     }
     public void ReLoad()
     {

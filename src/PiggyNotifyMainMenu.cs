@@ -16,37 +16,38 @@ public class PiggyNotifyMainMenu : LocalizeBehaviour
     public Text txtUnlock;
 
     private bool isActive;
+    private System.Action<object> onCoolDownDone, onClaimed, onUnlocked, onFullPercent, onDisableNotify, onReloadNoti;
 
     private void Awake()
     {
-        this.RegisterListener(EventID.PIGGY_COOL_DOWN_DONE, (sender) =>
+        this.RegisterListener(EventID.PIGGY_COOL_DOWN_DONE, onCoolDownDone = (sender) =>
         {
             ActiveNotiOther(true);
         });
 
-        this.RegisterListener(EventID.PIGGY_CLAIMED, (sender) =>
+        this.RegisterListener(EventID.PIGGY_CLAIMED, onClaimed = (sender) =>
         {
             ActiveNotiFullPercent(false);
             iconPiggy.AnimationState.SetAnimation(0, sleepingAnim, true);
         });
 
-        this.RegisterListener(EventID.PIGGY_UNLOCKED, (sender) =>
+        this.RegisterListener(EventID.PIGGY_UNLOCKED, onUnlocked = (sender) =>
         {
             ActiveButtonPiggy(true);
             ActiveNotiOther(true);
         });
 
-        this.RegisterListener(EventID.PIGGY_FULLPERCENT, (sender) =>
+        this.RegisterListener(EventID.PIGGY_FULLPERCENT, onFullPercent = (sender) =>
         {
             ActiveNotiFullPercent(true);
         });
 
-        this.RegisterListener(EventID.PIGGY_DISABLE_NOTIFY, (sender) =>
+        this.RegisterListener(EventID.PIGGY_DISABLE_NOTIFY, onDisableNotify = (sender) =>
         {
             ActiveNotiOther(false);
         });
 
-        this.RegisterListener(EventID.RELOAD_NOTY_PIGGY, (sender) =>
+        this.RegisterListener(EventID.RELOAD_NOTY_PIGGY, onReloadNoti = (sender) =>
         {
             ReLoadNoti();
         });
@@ -112,36 +113,12 @@ public class PiggyNotifyMainMenu : LocalizeBehaviour
 
     private void OnDestroy()
     {
-        this.RemoveListener(EventID.PIGGY_COOL_DOWN_DONE, (sender) =>
-        {
-            ActiveNotiOther(true);
-        });
-
-        this.RemoveListener(EventID.PIGGY_CLAIMED, (sender) =>
-        {
-            ActiveNotiFullPercent(false);
-        });
-
-        this.RemoveListener(EventID.PIGGY_UNLOCKED, (sender) =>
-        {
-            ActiveButtonPiggy(true);
-            ActiveNotiOther(true);
-        });
-
-        this.RemoveListener(EventID.PIGGY_FULLPERCENT, (sender) =>
-        {
-            ActiveNotiFullPercent(true);
-        });
-
-        this.RemoveListener(EventID.PIGGY_DISABLE_NOTIFY, (sender) =>
-        {
-            ActiveNotiOther(false);
-        });
-
-        this.RemoveListener(EventID.RELOAD_NOTY_PIGGY, (sender) =>
-        {
-            ReLoadNoti();
-        });
+        this.RemoveListener(EventID.PIGGY_COOL_DOWN_DONE, onCoolDownDone);
+        this.RemoveListener(EventID.PIGGY_CLAIMED, onClaimed);
+        this.RemoveListener(EventID.PIGGY_UNLOCKED, onUnlocked);
+        this.RemoveListener(EventID.PIGGY_FULLPERCENT, onFullPercent);
+        this.RemoveListener(EventID.PIGGY_DISABLE_NOTIFY, onDisableNotify);
+        this.RemoveListener(EventID.RELOAD_NOTY_PIGGY, onReloadNoti);
     }
 
     public void ActiveNotiFullPercent(bool isActive)

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class PiggyUpgradeDoneController : AbsExtraScreenController
@@ -5,15 +6,20 @@ public class PiggyUpgradeDoneController : AbsExtraScreenController
     private PiggyUpgradeDoneView view;
     
     private BackObj backObj;
+    private Action<object> onOpenShop;
 
     #region Unity_Method
     private void Awake()
     {
         backObj = GetComponent<BackObj>();
         view = GetComponent<PiggyUpgradeDoneView>();
-        EventDispatcherExtension.RegisterListener(this, EventID.OPEN_SHOP, (sender) => {
+        EventDispatcherExtension.RegisterListener(this, EventID.OPEN_SHOP, onOpenShop = (sender) => {
             backObj.delegateOnThisPopUpHide -= MoveDetail;
         });
+    }
+    private void OnDestroy()
+    {
+        EventDispatcherExtension.RemoveListener(this, EventID.OPEN_SHOP, onOpenShop);
     }
     public override void InitConstant()
     {

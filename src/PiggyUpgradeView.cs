@@ -24,6 +24,7 @@ public class PiggyUpgradeView : MonoBehaviour
     public Text price_Txt;
 
     BackObj backObj;
+    private Action<object> onOpenShop;
 	
     #region Unity_Method
     private void Awake()
@@ -37,7 +38,7 @@ public class PiggyUpgradeView : MonoBehaviour
     public void Init(PiggyUpgradeController controller)
     {
         this.controller = controller;
-        EventDispatcherExtension.RegisterListener(this, EventID.OPEN_SHOP, (sender) => { RemovePopUpHide(); });
+        EventDispatcherExtension.RegisterListener(this, EventID.OPEN_SHOP, onOpenShop = (sender) => { RemovePopUpHide(); });
         backObj.delegateOnThisPopUpHide += MoveDetail;
         btnUpgrade.onClick.RemoveAllListeners();
         btnUpgrade.interactable = false;
@@ -46,11 +47,11 @@ public class PiggyUpgradeView : MonoBehaviour
     private void OnDisable()
     {
         backObj.delegateOnThisPopUpHide -= MoveDetail;
-        EventDispatcherExtension.RemoveListener(this, EventID.OPEN_SHOP, (sender) => { RemovePopUpHide(); });
+        EventDispatcherExtension.RemoveListener(this, EventID.OPEN_SHOP, onOpenShop);
     }
     private void OnDestroy()
     {
-        EventDispatcherExtension.RemoveListener(this, EventID.OPEN_SHOP, (sender) => { RemovePopUpHide(); });
+        EventDispatcherExtension.RemoveListener(this, EventID.OPEN_SHOP, onOpenShop);
     }
     #endregion
     #region Display

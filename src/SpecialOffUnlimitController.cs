@@ -56,6 +56,8 @@ public class SpecialOffUnlimitController : AbsSpecialOfferController
     private void OnDestroy()
     {
         dataController.inAppController.OnBoughtItemNonConsume -= OnBuyDone;
+        EventMainMenuManager.instance.delegateOnSpecialTimeChange -= ShowTimeCountDown;
+        EventMainMenuManager.instance.delegateOnSpecialOfferCountDone -= OnSpecialOfferCountDone;
     }
 
     private void OnSpecialOfferCountDone()

@@ -33,7 +33,7 @@ public class Tut_SecondPartTwoController : AbsTutorial
 		base.OnTalkToIndex(index);
 		if (index == this.listTalk.Length - 1)
 		{
-            Button mapButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetMapButton();
+            this.mapButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetMapButton();
             mapButton.onClick.RemoveAllListeners();
             mapButton.onClick.AddListener(new UnityEngine.Events.UnityAction(OnClickMap));
             UnityEngine.Object.FindObjectOfType<LobbyScreenView>().ReregisterMapEvent();
@@ -48,13 +48,16 @@ public class Tut_SecondPartTwoController : AbsTutorial
 			this.onClickFx.SetActive(true);
 			this.onClickFx.transform.position = mapButton.transform.position;
 			this.canvasGroup.alpha = 0f;
-			mapButton.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.25f).SetLoops(-1, LoopType.Yoyo);
+			this.mapButtonTween = mapButton.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.25f).SetLoops(-1, LoopType.Yoyo);
 		}
 	}
 
 	private void OnClickMap()
 	{
 		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
+		this.mapButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClickMap));
+		this.mapButtonTween.Kill(false);
+		this.mapButton.transform.localScale = Vector3.one;
 		UnityEngine.Object.Destroy(this.graphicRayCaster);
 		UnityEngine.Object.Destroy(this.canvas);
 		this.onClickFx.SetActive(false);
@@ -76,4 +79,8 @@ public class Tut_SecondPartTwoController : AbsTutorial
 	private Canvas canvas;
 
 	private GraphicRaycaster graphicRayCaster;
+
+	private Button mapButton;
+
+	private Tween mapButtonTween;
 }

@@ -48,7 +48,7 @@ public class WarningMissileBoss : AbsObjectController
         spriteWarning.enabled = false;
         float xPosShip = shipController.mtrans.position.x;
         float xPosLane = laneRacingController.GetPosLane(laneSpawnWarning).x;
-        if ((xPosLane < xPosShip && xPosLane + widthLane * 0.5f > xPosShip) ||
+        if ((xPosLane <= xPosShip && xPosLane + widthLane * 0.5f > xPosShip) ||
             (xPosLane > xPosShip && xPosLane - widthLane * 0.5f < xPosShip))
         {
             AudioAssistant.Shot("boss2_explode");

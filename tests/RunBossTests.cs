@@ -99,4 +99,19 @@ public class RunBossTests : RunTest
         Assert.True(Car.stateParameterShip.isWin);
         Assert.DoesNotContain("Exception:", log.ToString());
     }
+
+    [Fact]
+    public void TheFifthBossRocketsHitTheCarLeftAtTheCentreOfTheMiddleLane()
+    {
+        BossHeliosH boss = Assert.IsType<BossHeliosH>(MeetBoss(4));
+        for (int i = 0; i < 600 && !boss.isCanRunAttack; i++)
+            Engine.Step();
+        // The second pattern's rockets fall on the middle lane too.
+        boss.HP(boss.infoParameter.hpMax * 0.6f);
+        float hp = Car.infoParameterShip.hpCurrent;
+        for (int i = 0; i < 100 && Car.infoParameterShip.hpCurrent == hp; i++)
+            Play("wait 0.1");
+        Assert.Equal(0f, Car.transform.position.x);
+        Assert.True(Car.infoParameterShip.hpCurrent < hp);
+    }
 }
