@@ -83,6 +83,7 @@ public class MissileDroneBulletWave : UbhBaseShot
 
             if (bullet == null)
             {
+                FinishedShot();
                 break;
             } 
            

@@ -74,6 +74,7 @@ public class NormalDroneBulletWave : UbhBaseShot
             UbhBullet bullet = ScenePlayController.instance.poolManager.SpawnBullet((int)idWeapon);
             if (bullet == null)
             {
+                FinishedShot();
                 break;
             }
             bullet.gameObject.SetActive(true);
