@@ -14,7 +14,7 @@ public abstract class AbsHBaseUbh : UbhBaseShot {
 
 
 	protected virtual IEnumerator ShotCoroutine() {
-		StartCoroutine (ShootHandle ());
+		yield return StartCoroutine (ShootHandle ());
 		boss.OnSkillInStateAttackDone ();
 		yield break;
 	}

@@ -47,6 +47,7 @@ public class DataController : MonoBehaviour
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         Init();
 
@@ -60,6 +61,7 @@ public class DataController : MonoBehaviour
     }
     void UpdateEachSecond()
     {
+        tempDeltaTime = Time.unscaledDeltaTime;
         tempCounter -= tempDeltaTime;
         if (tempCounter > 0)
         {
@@ -190,7 +192,7 @@ public class DataController : MonoBehaviour
                 value = listAvailable[0];
                 break;
             case 1:
-                value = listAvailable[Random.Range(1, listAvailable.Count)];
+                value = listAvailable[Random.Range(listAvailable.Count > 1 ? 1 : 0, listAvailable.Count)];
                 break;
             default:
                 value = listAvailable[Random.Range(0, listAvailable.Count)];

@@ -120,6 +120,8 @@ public class GameOverController : AbsExtraScreenController
 
     Coroutine coExpCircle;
     Coroutine coKillRival;
+    // The exp of the step on show, saved when the step ends or on skip.
+    int expToAdd;
     
     IEnumerator I_ShowExpCircle()
     {
@@ -128,7 +130,7 @@ public class GameOverController : AbsExtraScreenController
         int currentExp = 0, goalExp = 0;
         int startPercent = 0;
         int percent = 0;
-        int expToAdd = 0;
+        expToAdd = 0;
         // Bắt đầu từ dưới thanh exp đạt = 100% thì show level curr + 1
         while (resultExp > 0)
         {
@@ -169,7 +171,7 @@ public class GameOverController : AbsExtraScreenController
         if (isDoneShow) return;
 
         if (coExpCircle != null) StopCoroutine(coExpCircle);
-        dataController.UserProfile.UpdateExp(resultExp);
+        dataController.UserProfile.UpdateExp(resultExp + expToAdd);
         var p = (int)(dataController.UserProfile.dataPlayer.exp*100.0f / dataController.GetExpRequireToLevelUp());
         ProcessPanel.ShowProcessLevel(p, p);
 

@@ -195,8 +195,8 @@ public class JobElement : MonoBehaviour
         if (canvasNotify != null)
             canvasNotify.alpha = (isDone) ? 1 : 0;
 
-        if (imgDone != null && isDone)
-            imgDone.gameObject.SetActive(true);
+        if (imgDone != null)
+            imgDone.gameObject.SetActive(isDone);
     }
     /// <summary>
     /// trạng thái này là data

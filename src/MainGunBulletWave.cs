@@ -132,6 +132,7 @@ public class MainGunBulletWave : UbhBaseShot
                 listPos[3] = listPosShot[3];
                 listPos[4] = listPosShot[4];
                 listPos[5] = listPosShot[5];
+                listPos[6] = listPosShot[6];
                 break;
             }
         }

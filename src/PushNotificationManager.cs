@@ -2,8 +2,8 @@
  * Schedules local reminder notifications when the app pauses. Other components add TimePushNotify
  * entries during their own pause handling. ApplicationPause then clears pending notifications,
  * adds morning and evening slots, sorts and thins the list, and sends one notification per
- * remaining entry with a random message for its type. Entries added after it runs are not
- * scheduled in that pass.
+ * remaining entry with a random message for its type, and empties the list. Entries added after
+ * it runs are not scheduled in that pass.
  */
 using System;
 using System.Collections;
@@ -129,6 +129,7 @@ public class PushNotificationManager : MonoBehaviour
             LocalNotification.SendNotification(1234 + i, timePushNotifies[i].timePush - DateTime.Now, temp.title,
                 temp.message, new Color(0, 0.6f, 1), true, true, true, "app_icon");
         }	 
+        timePushNotifies.Clear();
     }
 }
 

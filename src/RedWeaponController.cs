@@ -13,8 +13,8 @@ public class RedWeaponController : AbsWeaponController
     {
         if (listWave == null)
         {
-            countWave = ListWaveBulletType.Count;
-            listWave = new List<UbhBaseShot>(countWave);
+            listWave = new List<UbhBaseShot>(ListWaveBulletType.Count);
+            countWave = listWave.Count;
         }
         else
         {

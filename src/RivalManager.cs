@@ -244,8 +244,8 @@ public class RivalManager
         int score;
         if (numberRivalPassPlayer != 0)
         {
-            // Candidates run from highScore itself to the end of the list.
-            for (int i = highScore; i < listRival.Count; i++)
+            // Candidates run from the entry after highScore to the end of the list.
+            for (int i = highScore + 1; i < listRival.Count; i++)
             {
                 listIndexs.Add(i);
             }

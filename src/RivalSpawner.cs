@@ -78,7 +78,7 @@ public class RivalSpawner : AbsSpawnEnemy
     /// </summary>
     public virtual void ResetData()
     {
-        listRival.Clear();
+        listRival = new List<RivalData>();
         listRivalPass.Clear();
         listRialPlayed.Clear();
         InitListRival();

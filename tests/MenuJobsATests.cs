@@ -1,6 +1,7 @@
 // The menu's progress jobs (shared/JOBS.md M2, M15-M18, M33) as a player runs them: taps on "00 MainMenu",
 // waiting, quitting and starting again; what a run earns comes through the profile calls the run makes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -138,12 +139,25 @@ public class MenuJobsATests : GameTest, IDisposable
     }
 
     [Fact]
+    public void M15_TheRivalsMadeToPassThePlayerAreThoseBelowIt()
+    {
+        UserProfileController profile = Boot();
+        List<RivalData> rivals = profile.dataPlayer.listRivalData;
+        profile.UpdateRepMax(rivals[4].Score + 1);
+        RivalManager.Instance.ChangeLeaderboard(rivals.Count - 4);
+        // Each rival below the player passes it; those above keep their scores or gain.
+        Assert.All(rivals, r => Assert.True(r.ScoreChange >= 0));
+        Assert.All(rivals.GetRange(4, rivals.Count - 4), r => Assert.True(r.Score + r.ScoreChange > profile.dataPlayer.RepMax));
+    }
+
+    [Fact]
     public void M16_AFinishedJobPaysItsSlotWaitsAndTheNextJobComes()
     {
         UserProfileController profile = Boot();
         DataJob job = Data.listJobs[profile.dataPlayer.listCurrentIndexJob[0]];
         profile.UpdateQuantityJob((int)job.targetJob, job.request);
         Do("tap " + Lobby + "btnGoToMission");
+        Assert.NotNull(Find(Slot(0) + "imgDone"));
         Do("tap " + Slot(0) + "btnElement");
         Assert.Equal(job.jobReward[0].Quantity, profile.dataPlayer.coin);
         DataJob next = Data.listJobs[profile.dataPlayer.listCurrentIndexJob[0]];
@@ -162,6 +176,7 @@ public class MenuJobsATests : GameTest, IDisposable
         slots = Commands.Show();
         Assert.Contains(Slot(0) + "txtProcess: 0/" + next.request, slots);
         Assert.DoesNotContain(Slot(0) + "waitingPanel/", slots);
+        Assert.Null(Find(Slot(0) + "imgDone"));
     }
 
     [Fact]

@@ -188,6 +188,9 @@ public class MenuJobsCTests : GameTest, IDisposable
     {
         UserProfileController profile = Boot();
         BackFromARun(10, 0, 1);
+        // Skipped while the exp bar fills: the run's exp is still saved.
+        Do("tap " + Panels + "Result(Clone)/ProcessPanel/progessEndGameView/btnSkip");
+        Assert.Equal(1, profile.dataPlayer.exp);
         Do("wait 3");
         Do("tap " + Panels + "Result(Clone)/analyticPanel/analyticViewer/btnProcess");
         string offer = Shown();

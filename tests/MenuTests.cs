@@ -1,6 +1,8 @@
 // The main-menu jobs (shared/JOBS.md M1-M34) as a player runs them: taps on "00 MainMenu", the back key, waiting.
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -208,6 +210,16 @@ public class MenuTests : GameTest
         Do("tap " + Menu + "Main/Tabs/Content/Crew/transParentElement/CrewElement(Clone)[0]/btnUpgrade");
         Assert.Equal(0, profile.dataPlayer.coin);
         Assert.Equal(PlayerPrefs.GetInt("levelDrone" + id), profile.GetDataDrone(id).level);
+
+        // The second box, with every other drone at its top rank: it ranks up the one left.
+        foreach (ShopDataDrone other in DataController.instance.dataInput.listDataDrone.FindAll(d => d.id != id))
+        {
+            profile.UnlockNewDrone(other.id);
+            profile.UpdateRankDrone(other.id, other.maxRank);
+        }
+        profile.UpdateGoldCash(50);
+        Do("tap " + Menu + "Main/Tabs/Content/Crew/btnOpenDroneChest");
+        Assert.Equal(2, profile.GetDataDrone(id).rankMax);
     }
 
     [Fact]
@@ -315,6 +327,11 @@ public class MenuTests : GameTest
         Assert.Contains(Panels + "DailyCheckIn(Clone)/", RunMain("show\nquit\n"));
         Assert.Contains("LocalNotification: #1234", log.ToString());
         Assert.DoesNotContain("Exception:", log.ToString());
+        // A second pause schedules the same reminders again, not the first pause's as well.
+        Engine.SendApplicationPause(true);
+        string[] pauses = log.ToString().Split("all notifications cleared");
+        Func<string, string> times = s => string.Join(",", Regex.Matches(s, @"#\d+ at \S+ \d\d").Select(m => m.Value));
+        Assert.Equal(times(pauses[1]), times(pauses[2]));
         Restart();
         Boot();
         Assert.DoesNotContain("DailyCheckIn(Clone)", Commands.Show());
