@@ -61,8 +61,7 @@ public class DataController : MonoBehaviour
     }
     void UpdateEachSecond()
     {
-        tempDeltaTime = Time.unscaledDeltaTime;
-        tempCounter -= tempDeltaTime;
+        tempCounter -= Time.unscaledDeltaTime;
         if (tempCounter > 0)
         {
             return;
