@@ -123,7 +123,7 @@ public class AbsBossHController : AbsBossController
         RandomStateInPattern();
 
         numStateInPattern = infoAttack.DataBossAttack[typePattern].allStateInPattern.Count;
-        numSkillInState = (int)infoAttack.DataBossAttack[typePattern].allStateInPattern[lstIndexsStateInPattern[currentIndexState]].listSkills.Count;
+        numSkillInState = infoAttack.DataBossAttack[typePattern].allStateInPattern[lstIndexsStateInPattern[currentIndexState]].listSkills.Count;
         numSkillPlayed = 0;
         timeCoolDownChangeState = infoAttack.DataBossAttack[typePattern].timeDelayChangeState;
 
@@ -310,7 +310,7 @@ public class AbsBossHController : AbsBossController
 
 
         timer = 0;
-        numSkillInState = (int)infoAttack.DataBossAttack[typePattern].allStateInPattern[lstIndexsStateInPattern[currentIndexState]].listSkills.Count;
+        numSkillInState = infoAttack.DataBossAttack[typePattern].allStateInPattern[lstIndexsStateInPattern[currentIndexState]].listSkills.Count;
     }
     /// <summary>
     /// Nếu pattern có quy định random state thì sẽ set lại

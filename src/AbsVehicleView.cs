@@ -50,7 +50,7 @@ public class AbsVehicleView : MonoBehaviour
         sortLayer.ChangeNameLayer(layer);
         int stepOrder = 10;
         int orderMax = 100;
-        float timeDelayChangeOrder = (float)(stepOrder * duration / orderMax);
+        float timeDelayChangeOrder = stepOrder * duration / orderMax;
         for (int i = 0; i < orderMax; i += stepOrder)
         {
             sortLayer.IncreaseOrderLayer(stepOrder);
@@ -68,7 +68,7 @@ public class AbsVehicleView : MonoBehaviour
     {
         int stepOrder = 10;
         int orderMax = 100;
-        float timeDelayChangeOrder = (float)(stepOrder * duration / orderMax);
+        float timeDelayChangeOrder = stepOrder * duration / orderMax;
         for (int i = orderMax; i > 0; i -= stepOrder)
         {
             sortLayer.DecreaseOrderLayer(stepOrder);

@@ -28,7 +28,7 @@ public class DetectPositionSide : MonoBehaviour
         switch (typeSide)
         {
             case TypeSide.Left:
-                pos.x = 0f - zoneMove.position.x - offset.x;
+                pos.x = -zoneMove.position.x - offset.x;
                 break;
             case TypeSide.Right:
                 pos.x = zoneMove.position.x + offset.x;
@@ -36,7 +36,7 @@ public class DetectPositionSide : MonoBehaviour
             case TypeSide.Bottom:
                 // With orthographicSize 5 and offset.y 1, Bottom lands at y = -6 and Top at y = 6,
                 // while the other axes keep their values.
-                pos.y = 0f - Camera.main.orthographicSize - offset.y;
+                pos.y = -Camera.main.orthographicSize - offset.y;
                 break;
             case TypeSide.Top:
                 pos.y = Camera.main.orthographicSize + offset.y;

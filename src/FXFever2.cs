@@ -31,7 +31,7 @@ public class FXFever2 : AbsObjectController
         base.Init(v3PosSpawn);
         stepMoveEnemyManager = scenePlayController.stepMoveEnemyManager;
         // With orthographicSize 5 the limit is y = -15, ten units under the bottom edge.
-        zoneLimitedDown = 0f - scenePlayController.cameraFollow.orthographicSize - 10f;
+        zoneLimitedDown = -scenePlayController.cameraFollow.orthographicSize - 10f;
         isInit = true;
     }
 

@@ -58,7 +58,7 @@ public class GameSpeedManager : MonoBehaviour
 	private void IncreaseGameSpeed()
 	{
 		if(increaseSpeed != null) StopCoroutine(increaseSpeed);
-		increaseSpeed = IIncreaseGameSpeed((float) distanceAndSpeed[distances[indexDistanceCurrent]]);
+		increaseSpeed = IIncreaseGameSpeed(distanceAndSpeed[distances[indexDistanceCurrent]]);
 		StartCoroutine(increaseSpeed);
 	}
 
@@ -106,7 +106,7 @@ public class GameSpeedManager : MonoBehaviour
 		}
 
 		// Snaps to the current step's table speed, not to speedChangeTo.
-		scenePlayController.gameSpeed = (float) distanceAndSpeed[distances[indexDistanceCurrent]];
+		scenePlayController.gameSpeed = distanceAndSpeed[distances[indexDistanceCurrent]];
 		keyChangeSpeed = true;
 		decreaseSpeed = null;
 	}

@@ -33,7 +33,7 @@ public class JunkeyJeepBulletWave : UbhBaseShot
     {
         m_bulletNum = 2;
         //LEFT
-        numberBullet = (int)boss.dataBossMove.listPattern[boss.typePattern].numberBulletInOneWay;
+        numberBullet = boss.dataBossMove.listPattern[boss.typePattern].numberBulletInOneWay;
         float angle = boss.m_AngleGun;
         Quaternion rotate = transform.rotation;
         for (int j = 0; j < numberBullet; j++)
