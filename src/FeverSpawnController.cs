@@ -26,14 +26,14 @@ public class FeverSpawnController : MonoBehaviour
         // qualify, and certainty when only one does.
         var weighted = new System.Collections.Generic.Dictionary<IdBonusLevel, int>(new IdBonusLevelEnumComparer());
 
-        bool fever1IsActived = DataController.instance.UserProfile.IsThisPickUpUnlocked(102);
+        bool fever1IsActived = DataController.instance.UserProfile.IsThisPickUpUnlocked((int)IdPickUp.FEVER_1);
 		if (fever1IsActived)
 		{
             weighted.Add(IdBonusLevel.FEVER1, 100);
 		}
 
         // FEVER2 also needs gameSpeed strictly above 1.6; at exactly 1.6 it is left out.
-        bool fever2IsActived = DataController.instance.UserProfile.IsThisPickUpUnlocked(106) && scenePlayController.gameSpeed > GAME_SPEED_MIN_SPAWN_ITEM_FEVER_2;
+        bool fever2IsActived = DataController.instance.UserProfile.IsThisPickUpUnlocked((int)IdPickUp.FEVER_2) && scenePlayController.gameSpeed > GAME_SPEED_MIN_SPAWN_ITEM_FEVER_2;
         if (fever2IsActived)
         {
             weighted.Add(IdBonusLevel.FEVER2, 100);

@@ -35,10 +35,10 @@ public class LaneRacingController : MonoBehaviour
 
     public float GetWidthLane()
     {
-        float num = GetPosLane(Lane.LANE_1).x - GetPosLane(Lane.LANE_2).x;
+        float gapX = GetPosLane(Lane.LANE_1).x - GetPosLane(Lane.LANE_2).x;
         // This is the absolute x gap between the first two lanes, so x values of 1.2 and -0.4 give
         // 1.6.
-        return (!(num > 0f)) ? (0f - num) : num;
+        return (gapX > 0f) ? gapX : -gapX;
     }
 
     public float GetYSpawnEnemy()
