@@ -163,12 +163,12 @@ public class AbsBossHController : AbsBossController
 
             for (int i = 0; i < indexPoss.Length; i++)
             {
-                int value = int.Parse(indexPoss[i]);
-                if (lstSlotAttack[value].isSlotDie)
+                int indexSlot = int.Parse(indexPoss[i]);
+                if (lstSlotAttack[indexSlot].isSlotDie)
                 {
                     continue;
                 }
-                SetUpSlot(keyValue.Key, value);
+                SetUpSlot(keyValue.Key, indexSlot);
             }
         }
     }
@@ -338,7 +338,7 @@ public class AbsBossHController : AbsBossController
     /// </summary>
     protected virtual void ChangePatternOverride()
     {
-        float hpCurrent = infoParameter.hp / infoParameter.hpMax;
+        float percentHp = infoParameter.hp / infoParameter.hpMax;
         TypePattern newPattern = TypePattern.Pattern2;
         List<HPInPattern> lstHp = new List<HPInPattern>();
 
@@ -358,11 +358,11 @@ public class AbsBossHController : AbsBossController
         //Chọn được pattern phù hợp
         foreach (var value in lstHp)
         {
-            if (hpCurrent > value.HP)
+            if (percentHp > value.HP)
             {
                 break;
             }
-            else if (hpCurrent <= value.HP)
+            else if (percentHp <= value.HP)
             {
                 newPattern = value.typePattern;
             }
@@ -408,8 +408,8 @@ public class AbsBossHController : AbsBossController
             return;
         }
 
-        TypePattern index = ((TypePattern)((int)typePattern + 1));
-        if (isCheckChangePattern && infoParameter.hp / infoParameter.hpMax <= infoAttack.DataBossAttack[index].percentHP)
+        TypePattern nextPattern = typePattern + 1;
+        if (isCheckChangePattern && infoParameter.hp / infoParameter.hpMax <= infoAttack.DataBossAttack[nextPattern].percentHP)
         {
             StartCoroutine(Helper.StartAction(() =>
             {
@@ -470,20 +470,20 @@ public class AbsBossHController : AbsBossController
         {
 
             case TypeSkill.MachineGunDFA:
-                DFAWaveMachineGun skill1 = lstSlotAttack[infoSkill.indexPosGun].weapon.listWave[lstSlotAttack[infoSkill.indexPosGun].idUbh] as DFAWaveMachineGun;
-                skill1.InitOverride(infoSkill.DFA_MachineGun_Info, infoSkill.indexPosGun, this);
+                DFAWaveMachineGun machineGunWave = lstSlotAttack[infoSkill.indexPosGun].weapon.listWave[lstSlotAttack[infoSkill.indexPosGun].idUbh] as DFAWaveMachineGun;
+                machineGunWave.InitOverride(infoSkill.DFA_MachineGun_Info, infoSkill.indexPosGun, this);
 
                 MachineGunDFA_MoreHandle();
                 break;
             case TypeSkill.RocketStraightDFA:
-                DFAWaveRockets skill2 = lstSlotAttack[infoSkill.indexPosGun].weapon.listWave[lstSlotAttack[infoSkill.indexPosGun].idUbh] as DFAWaveRockets;
-                skill2.InitOverride(infoSkill.DFA_Rocket_Info, infoSkill.indexPosGun, this);
+                DFAWaveRockets rocketWave = lstSlotAttack[infoSkill.indexPosGun].weapon.listWave[lstSlotAttack[infoSkill.indexPosGun].idUbh] as DFAWaveRockets;
+                rocketWave.InitOverride(infoSkill.DFA_Rocket_Info, infoSkill.indexPosGun, this);
                 RocketStraightDFA_MoreHandle();
                 break;
             case TypeSkill.HeliosRocket:
-                HeliosRocketWave skill3 = lstSlotAttack[infoSkill.indexPosGun].weapon.listWave[lstSlotAttack[infoSkill.indexPosGun].idUbh] as HeliosRocketWave;
+                HeliosRocketWave heliosRocketWave = lstSlotAttack[infoSkill.indexPosGun].weapon.listWave[lstSlotAttack[infoSkill.indexPosGun].idUbh] as HeliosRocketWave;
 
-                skill3.InitOverride(infoSkill.HeliosRocket, infoSkill.indexPosGun, this);
+                heliosRocketWave.InitOverride(infoSkill.HeliosRocket, infoSkill.indexPosGun, this);
 
                 RocketHelios_MoreHandle();
                 break;
@@ -676,7 +676,6 @@ public class BossHMoveController : MonoBehaviour
     void SetUpAniState(Vector3 currentPos, Vector3 targetPos)
     {
         float timeMove = (Vector2.Distance(currentPos, targetPos) / speedMove);
-        float value = currentPos.x - targetPos.x;
         if (currentPos.x < targetPos.x)
         {
             boss.aniController.GoRight(timeMove);

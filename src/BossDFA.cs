@@ -84,8 +84,8 @@ public class BossDFA : AbsBossHController
         float percentP7 = infoAttack.DataBossAttack[TypePattern.Pattern7].percentHP;
         StartCoroutine(Helper.StartAction(() =>
         {
-            var pattern3 = aniController as BossDFAAniController;
-            pattern3.ChangeSkinAnim(TypePattern.Pattern3);
+            var dfaAniController = aniController as BossDFAAniController;
+            dfaAniController.ChangeSkinAnim(TypePattern.Pattern3);
             ActiveShield(true, durationShield_Pattern_3);
         }, () =>
         {
@@ -100,8 +100,8 @@ public class BossDFA : AbsBossHController
         }));
         StartCoroutine(Helper.StartAction(() =>
         {
-            var pattern5 = aniController as BossDFAAniController;
-            pattern5.ChangeSkinAnim(TypePattern.Pattern5);
+            var dfaAniController = aniController as BossDFAAniController;
+            dfaAniController.ChangeSkinAnim(TypePattern.Pattern5);
             ActiveShield(true, durationShield_Pattern_5);
         }, () =>
         {
@@ -124,8 +124,6 @@ public class BossDFA : AbsBossHController
             return infoParameter.hp / infoParameter.hpMax <= percentP7;
         }));
     }
-
-    private static UnityAction jg;
 
     #endregion
 
@@ -178,7 +176,7 @@ public class BossDFA : AbsBossHController
     public override void MachineGunDFA_Animation(float rateShoot, int idPosShoot)
     {
         base.MachineGunDFA_Animation(rateShoot, idPosShoot);
-        var temp = aniController as BossDFAAniController;
-        temp.ShootMachineAnim(rateShoot, idPosShoot);
+        var dfaAniController = aniController as BossDFAAniController;
+        dfaAniController.ShootMachineAnim(rateShoot, idPosShoot);
     }
 }
