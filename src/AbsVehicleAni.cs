@@ -7,7 +7,7 @@ public class AbsVehicleAni : MonoBehaviour
 {
     private PlayerInput playerInput;
     private Vector3 tempRotate = new Vector3();
-    private float dicOld = 0;
+    private float lastDirectionX = 0;
 
     // Spine
     private SkeletonAnimation animVehicle;
@@ -86,7 +86,7 @@ public class AbsVehicleAni : MonoBehaviour
                 directionInputX = 0;
             }
 
-            if (directionInputX == dicOld || directionInputX == 0) {
+            if (directionInputX == lastDirectionX || directionInputX == 0) {
                 if (tempRotate.z > 0.1f) {
                     tempRotate.z -= 0.05f;
                 }
@@ -100,13 +100,13 @@ public class AbsVehicleAni : MonoBehaviour
             }
 
             else {
-                tempRotate.z = -(directionInputX - dicOld) * 3f;
+                tempRotate.z = -(directionInputX - lastDirectionX) * 3f;
                 if (Mathf.Abs(tempRotate.z) > maxRotate) {
                     tempRotate.z = tempRotate.z > 0 ? maxRotate : -maxRotate;
                 }
 
                 transform.localEulerAngles = tempRotate;
-                dicOld = directionInputX;
+                lastDirectionX = directionInputX;
                 yield return Yielders.Get(0.01f);
             }
         }

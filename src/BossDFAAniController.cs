@@ -94,10 +94,10 @@ public class BossDFAAniController : AniController
         }
 
         // Range(0, 2) yields 0 or 1, so each light clip is picked about half the time.
-        int value = UnityEngine.Random.Range(0, 2);
+        int idleIndex = UnityEngine.Random.Range(0, 2);
         float timeRandom = 0f;
         skeletonAnimation.AnimationState.ClearTrack(5);
-        if (value % 2 == 0)
+        if (idleIndex % 2 == 0)
         {
             skeletonAnimation.AnimationState.SetAnimation(5, idleLight_1, false);
             timeRandom = timeIdleLight_1;

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class BridgeZone4 : AbsDecorateController
 {
-    Vector3 scaleBird;
+    Vector3 scale;
 
     public override void Init(ScenePlayController scenePlayController, Vector3 v3PosSpawn)
     {
@@ -20,16 +20,16 @@ public class BridgeZone4 : AbsDecorateController
         base.InitPosition(v3PosSpawn);
         // Half of the spawns flip the x scale to -1 and the rest set it to 1, so a flip left over
         // from an earlier reuse is undone.
-        var random = UnityEngine.Random.Range(0, 2) == 0 ? true : false;
-        scaleBird = Vector3.one;
-        if (random)
+        bool isFlipped = UnityEngine.Random.Range(0, 2) == 0;
+        scale = Vector3.one;
+        if (isFlipped)
         {
-            scaleBird.x = -1f;
+            scale.x = -1f;
         }
         else
         {
-            scaleBird.x = 1f;
+            scale.x = 1f;
         }
-        mTrans.localScale = scaleBird;
+        mTrans.localScale = scale;
     }
 }

@@ -58,14 +58,14 @@ public class CloudManager : AbsBonus
         }
     }
 
-    public void ZoomIn(float scaleFrom, float scaleTo, float duration)
+    public void ZoomIn(float zFrom, float zTo, float duration)
     {
-        StartCoroutine(I_ZoomIn(scaleFrom, scaleTo, duration));
+        StartCoroutine(I_ZoomIn(zFrom, zTo, duration));
     }
 
-    public void ZoomOut(float scaleFrom, float scaleTo, float duration)
+    public void ZoomOut(float zFrom, float zTo, float duration)
     {
-        StartCoroutine(I_ZoomOut(scaleFrom, scaleTo, duration));
+        StartCoroutine(I_ZoomOut(zFrom, zTo, duration));
     }
 
 

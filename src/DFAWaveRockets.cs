@@ -45,7 +45,7 @@ public class DFAWaveRockets : UbhBaseShot
         rocketFake = fake.rocketFake;
         rocketFake.ChangeSkin(infoUbh.typeRocket);
         isCanShoot = true;
-        ShotCoroutine();
+        LaunchRocket();
     }
     public void InitOverride(InfoDFAWaveRocket info, int indexPosGun, AbsBossHController boss = null)
     {
@@ -65,7 +65,7 @@ public class DFAWaveRockets : UbhBaseShot
         }
     }
 
-    private void ShotCoroutine()
+    private void LaunchRocket()
     {
         rocketFake.SpawnRockeReal(infoUbh, () =>
         {

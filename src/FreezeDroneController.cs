@@ -36,11 +36,11 @@ public class FreezeDroneController : BaseDroneController
         speedDirection = SPEED_DIRECTION.DECREASE;
 
         //tong thoi gian die cuoi cung cua drone
-        var temptime =
+        var timeToSlowest =
             (1 - speedLimit) / timeStepUpdate * 0.02f; //so khung hinh thuc hien de dien toi toc do thap nhat
-        inforParameterDrone.timeToDie += 2 * temptime; // cong them 2 khoag thoi gian
+        inforParameterDrone.timeToDie += 2 * timeToSlowest; // cong them 2 khoag thoi gian
         counterToStartIncreaseSpeed =
-            inforParameterDrone.timeToDie - temptime; //thoi gian ket thuc : tong thoi gian die - thoi gian o che do ban dau (khoi dong giai doan)
+            inforParameterDrone.timeToDie - timeToSlowest; //thoi gian ket thuc : tong thoi gian die - thoi gian o che do ban dau (khoi dong giai doan)
         counterToDie = inforParameterDrone.timeToDie;
         goFreezeDrone = scenePlayController.poolManager.SpawnGameObj((int)InGameGameObjEnum.fx_drone_freeze);
         scenePlayController.listObjectController.Add(goFreezeDrone.GetComponent<AbsObjectController>());
