@@ -370,7 +370,7 @@ public class AbsEnemyController : MonoBehaviour, IHealth
     {
         float percentRamdom;
         float currentPercent = 0;
-        bool isSizeAppearBoss = sceneController.spawnEnemyController.HasBoss();
+        bool hasBoss = sceneController.spawnEnemyController.HasBoss();
         for (int i = 0; i < infoParameter.numberItemSpawn; i++)
         {
             percentRamdom = UnityEngine.Random.Range(0f, 1f);
@@ -382,7 +382,7 @@ public class AbsEnemyController : MonoBehaviour, IHealth
                 {
                     // While a boss is present, a FEVER pick is skipped; the total keeps growing,
                     // so the next entry in order is dropped instead.
-                    if (iPercent.Key == IdItemInGame.FEVER && isSizeAppearBoss)
+                    if (iPercent.Key == IdItemInGame.FEVER && hasBoss)
                     {
                         continue;
                     }

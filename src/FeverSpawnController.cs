@@ -40,7 +40,6 @@ public class FeverSpawnController : MonoBehaviour
         }
 
 
-        var bonusLevelSpawn = WeightedRandomizer.From(weighted).TakeOne();
-        return bonusLevelSpawn;
+        return WeightedRandomizer.From(weighted).TakeOne();
     }
 }
