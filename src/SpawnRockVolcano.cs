@@ -101,17 +101,17 @@ public class SpawnRockVolcano : MonoBehaviour, ISpawnDecorate
 
     public virtual void Spawn()
     {
-        int num = 19;
-        int num2 = 24;
+        int firstRockId = 19;
+        int lastRockId = 24;
         // The int overload excludes its upper bound, hence the +1, so pool ids 19 through 24 are
         // all possible.
-        int num3 = UnityEngine.Random.Range(num, num2 + 1);
+        int rockId = UnityEngine.Random.Range(firstRockId, lastRockId + 1);
         ChangeEnumPosition();
         v3_TempPosition.x = GetXSpawn();
-        GameObject gameObject = scenePlayController.poolManager.SpawnGameObj(num3);
-        scenePlayController.listObjectController.Add(gameObject.GetComponent<AbsObjectController>());
-        gameObject.GetComponent<RockDeco>().Init(v3_TempPosition);
-        gameObject.SetActive(true);
+        GameObject rock = scenePlayController.poolManager.SpawnGameObj(rockId);
+        scenePlayController.listObjectController.Add(rock.GetComponent<AbsObjectController>());
+        rock.GetComponent<RockDeco>().Init(v3_TempPosition);
+        rock.SetActive(true);
     }
 
     public virtual void SpawnFx()
