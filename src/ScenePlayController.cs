@@ -206,17 +206,17 @@ public class ScenePlayController : MonoBehaviour
     {
         // Each capacity matches the number of entries its GetListId method adds; the weapon list
         // gets two or three entries.
-        List<ObjectInit> list = new List<ObjectInit>(3);
-        List<ObjectInit> list2 = new List<ObjectInit>(5);
-        List<ObjectInit> list3 = new List<ObjectInit>(2);
-        List<ObjectInit> list4 = new List<ObjectInit>(7);
-        List<ObjectInit> list5 = new List<ObjectInit>(2);
-        GetListIdWeapon(list);
-        GetListIdOtherObject(list2);
-        GetListIdItem(list3);
-        GetListIdEnemy(list4);
-        GetListIdEnemyWithZone(list5);
-        poolManager.InitCreateObject(list, list2, list3, list4, list5);
+        List<ObjectInit> listIdWeapon = new List<ObjectInit>(3);
+        List<ObjectInit> listIdOtherObject = new List<ObjectInit>(5);
+        List<ObjectInit> listIdItem = new List<ObjectInit>(2);
+        List<ObjectInit> listIdEnemy = new List<ObjectInit>(7);
+        List<ObjectInit> listIdEnemyWithZone = new List<ObjectInit>(2);
+        GetListIdWeapon(listIdWeapon);
+        GetListIdOtherObject(listIdOtherObject);
+        GetListIdItem(listIdItem);
+        GetListIdEnemy(listIdEnemy);
+        GetListIdEnemyWithZone(listIdEnemyWithZone);
+        poolManager.InitCreateObject(listIdWeapon, listIdOtherObject, listIdItem, listIdEnemy, listIdEnemyWithZone);
     }
 
     private void InitObserver()
@@ -392,14 +392,13 @@ public class ScenePlayController : MonoBehaviour
 
     public Transform GetNearestEnemy(Transform callerTrans)
     {
-        float num = 99999f;
-        float num2 = 0f;
+        float minDistance = 99999f;
+        float distance = 0f;
         Transform result = null;
-        List<AbsEnemyController> list = listEnemyController;
         AbsEnemyController absEnemyController = null;
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < listEnemyController.Count; i++)
         {
-            absEnemyController = list[i];
+            absEnemyController = listEnemyController[i];
             // This skips anything not tagged Enemy and anything below the caller, and measures
             // distance in 2D. With two qualifying enemies 3 and 5 units away, the first is
             // returned, and the result is null if none qualify.
@@ -407,10 +406,10 @@ public class ScenePlayController : MonoBehaviour
             {
                 continue;
             }
-            num2 = Vector2.Distance(callerTrans.position, absEnemyController.mTrans.position);
-            if (num2 < num)
+            distance = Vector2.Distance(callerTrans.position, absEnemyController.mTrans.position);
+            if (distance < minDistance)
             {
-                num = num2;
+                minDistance = distance;
                 result = absEnemyController.mTrans;
             }
         }
@@ -493,9 +492,9 @@ public class ScenePlayController : MonoBehaviour
 
     public float DistanceFromCamToBg()
     {
-        float num = cameraFollow.transform.position.z - backgroundManager.transform.position.z;
+        float zGap = cameraFollow.transform.position.z - backgroundManager.transform.position.z;
         // This takes the absolute z gap, so the result is positive whichever side of the
         // background the camera is on.
-        return (num > 0f) ? num : (0f - num);
+        return (zGap > 0f) ? zGap : -zGap;
     }
 }
