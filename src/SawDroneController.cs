@@ -53,7 +53,7 @@ public class SawDroneController : BaseDroneController
 
     public override void OnColliderEnemy(Collider2D collision)
     {
-        collision.GetComponent<AbsEnemyController>().HP(20000, true);
+        collision.GetComponent<AbsEnemyController>().HP(ConfigInGame.HP_MAX_TO_DESTROY_ENEMY_IMMEDIATELY, true);
     
             ProCamera2DShake.Instance.Shake(ProCamera2DShake.Instance.ShakePresets[0]);
     

@@ -298,7 +298,7 @@ public class ScenePlayController : MonoBehaviour
 
     private void GetListIdEnemy(List<ObjectInit> listIdEnemy)
     {
-        listIdEnemy.Add(new ObjectInit(1, 2));
+        listIdEnemy.Add(new ObjectInit((int)IdEnemy.ENEMY_NORMAL, 2));
         listIdEnemy.Add(new ObjectInit(25, 2));
         listIdEnemy.Add(new ObjectInit(26, 2));
         listIdEnemy.Add(new ObjectInit(9, 4));
@@ -309,14 +309,14 @@ public class ScenePlayController : MonoBehaviour
 
     private void GetListIdEnemyWithZone(List<ObjectInit> listIdEnemyWithZone)
     {
-        listIdEnemyWithZone.Add(new ObjectInit(7, 2));
-        listIdEnemyWithZone.Add(new ObjectInit(8, 2));
+        listIdEnemyWithZone.Add(new ObjectInit((int)IdEnemy.ENEMY_TRAP_1, 2));
+        listIdEnemyWithZone.Add(new ObjectInit((int)IdEnemy.ENEMY_TRAP_2, 2));
     }
 
     private void GetListIdOtherObject(List<ObjectInit> listObjectOther)
     {
         listObjectOther.Add(new ObjectInit(0, 5));
-        listObjectOther.Add(new ObjectInit(7, 1));
+        listObjectOther.Add(new ObjectInit(PoolId.ITEM_X2, 1));
         listObjectOther.Add(new ObjectInit(8, 1));
         listObjectOther.Add(new ObjectInit(2, 10));
         listObjectOther.Add(new ObjectInit(4, 5));
@@ -342,8 +342,8 @@ public class ScenePlayController : MonoBehaviour
 
     private void GetListIdItem(List<ObjectInit> listObjectItem)
     {
-        listObjectItem.Add(new ObjectInit(8, 5));
-        listObjectItem.Add(new ObjectInit(9, 5));
+        listObjectItem.Add(new ObjectInit((int)IdItemInGame.COIN, 5));
+        listObjectItem.Add(new ObjectInit((int)IdItemInGame.EXP, 5));
     }
 
     public void UpdatePlayer()

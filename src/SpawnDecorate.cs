@@ -80,7 +80,7 @@ public class SpawnDecorate : MonoBehaviour, ISpawnDecorate
         {
             if (scenePlayController.shipController.stateParameterShip.isFever1 ||
                 scenePlayController.shipController.stateParameterShip.isFever2 ||
-                scenePlayController.itemController.GetNumberItemCurrent(10) > 0) return;
+                scenePlayController.itemController.GetNumberItemCurrent((int)IdItemInGame.FEVER) > 0) return;
         }
         itemDecor = poolManager.SpawnDecorate(i_RandomIndexDecorate, typeZone);
 

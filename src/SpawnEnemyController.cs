@@ -212,7 +212,7 @@ public class SpawnEnemyController : MonoBehaviour
 
                     listRivalCanAppear.RemoveAt(0);
 
-                    enemy = this.SpawnRival(13, posSpawn, rivalInfo);
+                    enemy = this.SpawnRival((int)IdEnemy.RIVAL, posSpawn, rivalInfo);
                 }
                 else
                     // thanh thuc ne
@@ -292,19 +292,19 @@ public class SpawnEnemyController : MonoBehaviour
 
         switch (id)
         {
-            case 1:
+            case (int)IdEnemy.ENEMY_NORMAL:
                 enemyController = normalSpawner.Spawn();
                 break;
 
-            case 7:
+            case (int)IdEnemy.ENEMY_TRAP_1:
                 enemyController = trap1Spawner.Spawn();
                 break;
 
-            case 8:
+            case (int)IdEnemy.ENEMY_TRAP_2:
                 enemyController = trap2Spawner.Spawn();
                 break;
 
-            case 13:
+            case (int)IdEnemy.RIVAL:
                 enemyController = rivalSpawner.Spawn();
                 break;
 
@@ -408,7 +408,7 @@ public class SpawnEnemyController : MonoBehaviour
     {
         spawnedBoss = true;
 
-        while (spawningRival || scenePlayController.itemController.GetNumberItemCurrent(10) != 0 ||
+        while (spawningRival || scenePlayController.itemController.GetNumberItemCurrent((int)IdItemInGame.FEVER) != 0 ||
             scenePlayController.shipController.stateParameterShip.isFever1 ||
             scenePlayController.shipController.stateParameterShip.isFever2)
         {
@@ -469,7 +469,7 @@ public class SpawnEnemyController : MonoBehaviour
     {
         for (int i = scenePlayController.listEnemyController.Count - 1; i >= 0; i--)
         {
-            scenePlayController.listEnemyController[i].HP(20000, true);
+            scenePlayController.listEnemyController[i].HP(ConfigInGame.HP_MAX_TO_DESTROY_ENEMY_IMMEDIATELY, true);
         }
     }
 
@@ -477,7 +477,7 @@ public class SpawnEnemyController : MonoBehaviour
     {
         for (int i = scenePlayController.listEnemyController.Count - 1; i >= 0; i--)
         {
-            scenePlayController.listEnemyController[i].HP(20000, true);
+            scenePlayController.listEnemyController[i].HP(ConfigInGame.HP_MAX_TO_DESTROY_ENEMY_IMMEDIATELY, true);
         }
     }
 
