@@ -45,9 +45,9 @@ public class MainGunAdvanceWave : MainGunBulletWave
 
             if (ship.infoParameterShip.idGunAdvance == IndexGunSet.HOMING)
             {
-                var nearestEnemy = GetTargetHomingRocket();
+                var homingTarget = GetTargetHomingRocket();
 
-                if (nearestEnemy == null)
+                if (homingTarget == null)
                 {
                     bullet.gameObject.SetActive(false);
                 }
@@ -73,7 +73,7 @@ public class MainGunAdvanceWave : MainGunBulletWave
                     }
                 }
 
-                ShotBullet(bullet, m_bulletSpeed, m_angle, true, nearestEnemy, 240f);
+                ShotBullet(bullet, m_bulletSpeed, m_angle, true, homingTarget, 240f);
             }
             else if (ship.infoParameterShip.idGunAdvance == IndexGunSet.ONE_BULLET)
             {

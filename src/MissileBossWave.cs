@@ -21,10 +21,10 @@ public class MissileBossWave : UbhBaseShot
 
     private void HandleShoot()
     {
-        var b = ScenePlayController.instance.poolManager.SpawnBullet((int)idWeapon);
-        b.gameObject.SetActive(true);
-        b.transform.position = posShot.position;
-        ShotBullet(b, m_bulletSpeed, enemy.m_AngleGun);
+        var bullet = ScenePlayController.instance.poolManager.SpawnBullet((int)idWeapon);
+        bullet.gameObject.SetActive(true);
+        bullet.transform.position = posShot.position;
+        ShotBullet(bullet, m_bulletSpeed, enemy.m_AngleGun);
         FinishedShot();
     }
 }

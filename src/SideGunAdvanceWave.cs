@@ -39,8 +39,8 @@ public class SideGunAdvanceWave : MainGunBulletWave
 
             if (ship.infoParameterShip.idGunAdvance == IndexGunSet.HOMING)
             {
-                Transform nearestEnemy = ScenePlayController.instance.GetRandomEnemy();
-                ShotBullet(bullet, m_bulletSpeed, m_angle, true, nearestEnemy, 210f);
+                Transform homingTarget = ScenePlayController.instance.GetRandomEnemy();
+                ShotBullet(bullet, m_bulletSpeed, m_angle, true, homingTarget, 210f);
             }
             else
             {

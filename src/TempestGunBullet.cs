@@ -125,8 +125,8 @@ public class TempestGunBullet : MainGunBulletWave
             AudioAssistant.Shot("missile_lanuch");
 
             var eulerTrans = bullet.transform.eulerAngles;
-            float randomNumber = Random.Range(-90f, 90f);
-            eulerTrans.z = randomNumber;
+            float randomAngle = Random.Range(-90f, 90f);
+            eulerTrans.z = randomAngle;
             bullet.transform.eulerAngles = eulerTrans;
 
             bullet.transform.position = listPosShot[i].position;
@@ -135,8 +135,8 @@ public class TempestGunBullet : MainGunBulletWave
                 effectGuns[i].SetActive(true);
             }
 
-            Transform nearestEnemy = ScenePlayController.instance.GetRandomEnemy();
-            ShotBullet(bullet, m_bulletSpeed, randomNumber, true, nearestEnemy, 210f);
+            Transform homingTarget = ScenePlayController.instance.GetRandomEnemy();
+            ShotBullet(bullet, m_bulletSpeed, randomAngle, true, homingTarget, 210f);
 
             FinishedShot();
         }
