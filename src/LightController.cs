@@ -31,14 +31,14 @@ public class LightController : MonoBehaviour
 
     private IEnumerator I_LoopShow()
     {
-        int random = 0;
+        int pattern = 0;
         
         while (true)
         {
             // The int overload excludes the maximum, so this is 0 or 1 with equal chance.
-            random = Random.Range(0, 2);
+            pattern = Random.Range(0, 2);
 
-            switch (random)
+            switch (pattern)
             {
                 case 0:
                     // Stopping the previous pattern first keeps two coroutines from writing the

@@ -41,9 +41,9 @@ public class ScrollBackground : MonoBehaviour
 
     public virtual void InitBackground() 
 	{
-		TypeZone value = dataController.UserProfile.levelBossData.typeZone;
+		TypeZone typeZone = dataController.UserProfile.levelBossData.typeZone;
 		renderBg.material = new Material(Shader.Find("Unlit/Texture"));
-		renderBg.material.mainTexture = dataController.dataResource.listBgItem[(int)value];
+		renderBg.material.mainTexture = dataController.dataResource.listBgItem[(int)typeZone];
 
 		mainTexture = renderBg.material;
 	}

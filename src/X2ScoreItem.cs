@@ -6,10 +6,10 @@ public class X2ScoreItem : AbsItemInGame {
     }
 
     public virtual void Notify() {
-       var obj = scenePlayController.poolManager.SpawnGameObj(PoolId.ITEM_X2);
-       scenePlayController.listObjectController.Add( obj.GetComponent<AbsObjectController>());
-       obj.GetComponent<AbsObjectController>().Init(mTrans.position);
+       var fxX2Score = scenePlayController.poolManager.SpawnGameObj(PoolId.ITEM_X2);
+       scenePlayController.listObjectController.Add( fxX2Score.GetComponent<AbsObjectController>());
+       fxX2Score.GetComponent<AbsObjectController>().Init(mTrans.position);
 
-       obj.SetActive(true);
+       fxX2Score.SetActive(true);
     }
 }
