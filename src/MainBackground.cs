@@ -12,7 +12,7 @@ public class MainBackground : ScrollBackground
 
 		if(HaveBgTop())
 		{
-			extraTopManager = (GameObject.Instantiate(go_MainBgTop, mTransf) as GameObject).GetComponent<ExtraBackgroundTopManager>();
+			extraTopManager = GameObject.Instantiate(go_MainBgTop, mTransf).GetComponent<ExtraBackgroundTopManager>();
 			extraTopManager.Init(scenePlayController);
 		}
 	}
