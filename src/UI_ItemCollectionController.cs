@@ -61,10 +61,10 @@ public class UI_ItemCollectionController : AbsSceneGamePlayController, IListenOb
         itemCollectionViewer.SetTextItemCollect(sbItemCollection.ToString());
     }
     
-    void OnMissionCollection(int value) {
-        SetTextItemCollect(value, maxMissionCollection);
+    void OnMissionCollection(int amountCollect) {
+        SetTextItemCollect(amountCollect, maxMissionCollection);
 
-        if (value == maxMissionCollection) {
+        if (amountCollect == maxMissionCollection) {
             SetStateComplete(true);
         }
     }

@@ -12,8 +12,8 @@ public class UI_ItemCollectionViewer : MonoBehaviour {
         this.itemCollectionController = itemCollectionController;
     }
 
-    public void SetTextItemCollect(string amountCollect) {
-        txtItemCollect.text = amountCollect;
+    public void SetTextItemCollect(string progressText) {
+        txtItemCollect.text = progressText;
     }
 
     public void SetIcon(Sprite icon) {
