@@ -31,7 +31,7 @@ public class SpawnEnemyController : MonoBehaviour
 
     bool canSpawnEnemy = false;
 
-    bool spawningRival = false;
+    bool spawningPlanes = false;
 
     public bool delaySpawn = false;
 
@@ -105,7 +105,7 @@ public class SpawnEnemyController : MonoBehaviour
 
         scenePlayController.evenGamePlayManager.OnStartBonusLevel += idBonus =>
         {
-            spawningRival = true;
+            spawningPlanes = true;
 
             spawnPlanes = I_RequestSpawnPlanes();
             StartCoroutine(spawnPlanes);
@@ -119,7 +119,7 @@ public class SpawnEnemyController : MonoBehaviour
 
             CoroutineUtil.After(this, 1f, () =>
             {
-                spawningRival = false;
+                spawningPlanes = false;
             });
         };
 
@@ -153,7 +153,7 @@ public class SpawnEnemyController : MonoBehaviour
             return;
         }
 
-        if (spawningRival)
+        if (spawningPlanes)
         {
             return;
         }
@@ -408,7 +408,7 @@ public class SpawnEnemyController : MonoBehaviour
     {
         spawnedBoss = true;
 
-        while (spawningRival || scenePlayController.itemController.GetNumberItemCurrent((int)IdItemInGame.FEVER) != 0 ||
+        while (spawningPlanes || scenePlayController.itemController.GetNumberItemCurrent((int)IdItemInGame.FEVER) != 0 ||
             scenePlayController.shipController.stateParameterShip.isFever1 ||
             scenePlayController.shipController.stateParameterShip.isFever2)
         {
