@@ -13,7 +13,7 @@ public class LazerCutterDroneController : PlasmaDroneController
     
     Vector3 tempRotate;
 
-    float tempZposition;
+    float angleZ;
 
     DirectionRotate directionMove;
     
@@ -43,20 +43,20 @@ public class LazerCutterDroneController : PlasmaDroneController
         switch (directionMove)
         {
             case DirectionRotate.Left:
-                tempZposition +=  Time.timeScale * speed;
-                tempRotate.z = tempZposition;
+                angleZ +=  Time.timeScale * speed;
+                tempRotate.z = angleZ;
                 startPoint.localEulerAngles = tempRotate;
-                if (tempZposition >= maxAngle)
+                if (angleZ >= maxAngle)
                 {
                     AudioAssistant.Shot("drone_laser");
                     directionMove = DirectionRotate.Right;
                 }
                 break;
             case DirectionRotate.Right:
-                tempZposition -=  Time.timeScale * speed;
-                tempRotate.z = tempZposition;
+                angleZ -=  Time.timeScale * speed;
+                tempRotate.z = angleZ;
                 startPoint.localEulerAngles = tempRotate;
-                if (tempZposition <= -maxAngle)
+                if (angleZ <= -maxAngle)
                 {
                     AudioAssistant.Shot("drone_laser");
                     directionMove = DirectionRotate.Left;
