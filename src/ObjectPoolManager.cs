@@ -100,8 +100,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		if (newObj == null)
 		{
 			int idShipEncrypt = DataConfig.HASH_ID_VEHICLE[id];
-			GameObject obj = dataResource.listObjShip[0];   //hotfix,tam thoi ko phu thuoc vao id ship
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsVehicleController>());
+			GameObject prefab = dataResource.listObjShip[0];   //hotfix,tam thoi ko phu thuoc vao id ship
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsVehicleController>());
 			newObj.InitConstant(id);
 		}
 		return newObj;
@@ -117,8 +117,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		{
 			CreateNewPoolShip(listId[i]);
 			int idShipEncrypt = DataConfig.HASH_ID_VEHICLE[listId[i]];
-			GameObject obj = dataResource.listObjShip[0]; //hotfix,tam thoi ko phu thuoc vao id ship
-			AbsVehicleController newObj = GameObject.Instantiate(obj.GetComponent<AbsVehicleController>());
+			GameObject prefab = dataResource.listObjShip[0]; //hotfix,tam thoi ko phu thuoc vao id ship
+			AbsVehicleController newObj = GameObject.Instantiate(prefab.GetComponent<AbsVehicleController>());
 			newObj.InitConstant(listId[i]);
 			newObj.mGameObj.SetActive(false);
 		}
@@ -145,9 +145,9 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		BaseDroneController newObj = dicPoolDrones[id].New();
 		if (newObj == null)
 		{
-			int idShipEncrypt = DataConfig.HASH_ID_DRONE[id];
-			GameObject obj = dataResource.listObjDrone[idShipEncrypt];
-			newObj = GameObject.Instantiate(obj.GetComponent<BaseDroneController>());
+			int idDroneEncrypt = DataConfig.HASH_ID_DRONE[id];
+			GameObject prefab = dataResource.listObjDrone[idDroneEncrypt];
+			newObj = GameObject.Instantiate(prefab.GetComponent<BaseDroneController>());
 			// Drones get InitConstant with this manager as well as their id, while ships get only
 			// the id.
 			newObj.InitConstant(id, this);
@@ -166,8 +166,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		{
 			CreateNewPoolDrone(listId[i]);
 			int idDroneEncrypt = DataConfig.HASH_ID_DRONE[listId[i]];
-			GameObject obj = dataResource.listObjDrone[idDroneEncrypt];
-			BaseDroneController newObj = GameObject.Instantiate(obj.GetComponent<BaseDroneController>());
+			GameObject prefab = dataResource.listObjDrone[idDroneEncrypt];
+			BaseDroneController newObj = GameObject.Instantiate(prefab.GetComponent<BaseDroneController>());
 			newObj.InitConstant(listId[i], this);
 			newObj.gameObj.SetActive(false);
 		}
@@ -193,8 +193,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		UbhBullet newObj = dicPoolBullet[id].New();
 		if (newObj == null)
 		{
-			GameObject obj = dataResource.listObjWeapon[id];
-			newObj = GameObject.Instantiate(obj.GetComponent<UbhBullet>());
+			GameObject prefab = dataResource.listObjWeapon[id];
+			newObj = GameObject.Instantiate(prefab.GetComponent<UbhBullet>());
 			newObj.InitFisrt(id, this);
 		}
 		return newObj;
@@ -205,10 +205,10 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		for (int i = 0; i < listId.Count; i++)
 		{
 			CreateNewPoolBullet(listId[i]);
-			GameObject obj = dataResource.listObjWeapon[listId[i]];
+			GameObject prefab = dataResource.listObjWeapon[listId[i]];
 			for (int k = 0; k < numberSpawn; k++)
 			{
-				UbhBullet newObj = GameObject.Instantiate(obj.GetComponent<UbhBullet>());
+				UbhBullet newObj = GameObject.Instantiate(prefab.GetComponent<UbhBullet>());
 				newObj.InitFisrt(listId[i], this);
 				dicPoolBullet[listId[i]].Store(newObj);
 			}
@@ -224,10 +224,10 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		for (int i = 0; i < listId.Count; i++)
 		{
 			CreateNewPoolBullet(listId[i].idObject);
-			GameObject obj = dataResource.listObjWeapon[listId[i].idObject];
+			GameObject prefab = dataResource.listObjWeapon[listId[i].idObject];
 			for (int k = 0; k < listId[i].numberSpawn; k++)
 			{
-				UbhBullet newObj = GameObject.Instantiate(obj.GetComponent<UbhBullet>());
+				UbhBullet newObj = GameObject.Instantiate(prefab.GetComponent<UbhBullet>());
 				newObj.InitFisrt(listId[i].idObject, this);
 				dicPoolBullet[listId[i].idObject].Store(newObj);
 			}
@@ -262,8 +262,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		AbsItemInGame newObj = dicPoolItemInGame[id].New();
 		if (newObj == null)
 		{
-			GameObject obj = dataResource.listObjItemInGame[id];
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsItemInGame>());
+			GameObject prefab = dataResource.listObjItemInGame[id];
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsItemInGame>());
 			newObj.InitFisrt(id, this);
 		}
 		return newObj;
@@ -274,10 +274,10 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		for (int i = 0; i < listId.Count; i++)
 		{
 			CreateNewPoolItem(listId[i].idObject);
-			GameObject obj = dataResource.listObjItemInGame[(listId[i].idObject)];
+			GameObject prefab = dataResource.listObjItemInGame[(listId[i].idObject)];
 			for (int k = 0; k < listId[i].numberSpawn; k++)
 			{
-				AbsItemInGame newObj = GameObject.Instantiate(obj.GetComponent<AbsItemInGame>());
+				AbsItemInGame newObj = GameObject.Instantiate(prefab.GetComponent<AbsItemInGame>());
 				newObj.InitFisrt((listId[i].idObject), this);
 				dicPoolItemInGame[listId[i].idObject].Store(newObj);
 			}
@@ -308,8 +308,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		if (newObj == null)
 		{
 			int idPrefab = DataConfigInGame.HASH_ID_ENEMY[id];
-			GameObject obj = dataResource.listObjEnemy[idPrefab];
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsEnemyController>());
+			GameObject prefab = dataResource.listObjEnemy[idPrefab];
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsEnemyController>());
 			newObj.InitFisrt(id);
 		}
 		return newObj;
@@ -329,8 +329,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		AbsEnemyController newObj = dicPoolEnemy[id].New();
 		if (newObj == null)
 		{
-			GameObject obj = dataResource.trapMapWithZone[(IdEnemy)id].m_objects[(int)zone];
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsEnemyController>());
+			GameObject prefab = dataResource.trapMapWithZone[(IdEnemy)id].m_objects[(int)zone];
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsEnemyController>());
 			newObj.InitFisrt(id);
 		}
 		return newObj;
@@ -342,10 +342,10 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		{
 			CreateNewPoolEnemy(listId[i].idObject);
 			int idPrefab = DataConfigInGame.HASH_ID_ENEMY[listId[i].idObject];
-			GameObject obj = dataResource.listObjEnemy[idPrefab];
+			GameObject prefab = dataResource.listObjEnemy[idPrefab];
 			for (int k = 0; k < listId[i].numberSpawn; k++)
 			{
-				AbsEnemyController newObj = GameObject.Instantiate(obj.GetComponent<AbsEnemyController>());
+				AbsEnemyController newObj = GameObject.Instantiate(prefab.GetComponent<AbsEnemyController>());
 				newObj.InitFisrt(listId[i].idObject);
 				dicPoolEnemy[listId[i].idObject].Store(newObj);
 			}
@@ -360,10 +360,10 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 			// The zone comes from the player's stored boss level data rather than from a
 			// parameter, so that profile data must be loaded before this runs.
 			int typeZone = (int)(DataController.instance.UserProfile.levelBossData.typeZone);
-			GameObject obj = dataResource.trapMapWithZone[(IdEnemy)listId[i].idObject].m_objects[typeZone];
+			GameObject prefab = dataResource.trapMapWithZone[(IdEnemy)listId[i].idObject].m_objects[typeZone];
 			for (int k = 0; k < listId[i].numberSpawn; k++)
 			{
-				AbsEnemyController newObj = GameObject.Instantiate(obj.GetComponent<AbsEnemyController>());
+				AbsEnemyController newObj = GameObject.Instantiate(prefab.GetComponent<AbsEnemyController>());
 				newObj.InitFisrt(listId[i].idObject);
 				dicPoolEnemy[(listId[i].idObject)].Store(newObj);
 			}
@@ -391,8 +391,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		if (newObj == null)
 		{
 			int idPrefab = DataConfigInGame.HASH_ID_BOSS[idBoss];
-			GameObject obj = dataResource.listObjEnemyBoss[idPrefab];
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsEnemyController>());
+			GameObject prefab = dataResource.listObjEnemyBoss[idPrefab];
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsEnemyController>());
 			newObj.InitFisrt(idBoss);
 		}
 		return newObj;
@@ -420,8 +420,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		GameObject newObj = dicPoolGameObj[id].Count > 0 ? dicPoolGameObj[id].New() : null;
 		if (newObj == null)
 		{
-			GameObject obj = dataResource.listObjInGame[id];
-			newObj = GameObject.Instantiate(obj);
+			GameObject prefab = dataResource.listObjInGame[id];
+			newObj = GameObject.Instantiate(prefab);
 			newObj.GetComponent<AbsObjectController>().InitFisrt(id, this);
 		}
 		return newObj;
@@ -432,10 +432,10 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		for (int i = 0; i < listId.Count; i++)
 		{
 			CreateNewPoolGameObj(listId[i].idObject);
-			GameObject obj = dataResource.listObjInGame[(listId[i].idObject)];
+			GameObject prefab = dataResource.listObjInGame[(listId[i].idObject)];
 			for (int k = 0; k < listId[i].numberSpawn; k++)
 			{
-				GameObject newObj = GameObject.Instantiate(obj);
+				GameObject newObj = GameObject.Instantiate(prefab);
 				newObj.GetComponent<AbsObjectController>().InitFisrt((listId[i].idObject), this);
 				dicPoolGameObj[(listId[i].idObject)].Store(newObj);
 			}
@@ -463,8 +463,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		AbsDecorateController newObj = dicDecorate[id].New();
 		if (newObj == null)
 		{
-			GameObject obj = dataResource.lisDecorates[typeZone].m_objects[id];
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsDecorateController>());
+			GameObject prefab = dataResource.lisDecorates[typeZone].m_objects[id];
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsDecorateController>());
 			newObj.InitFisrt(id, this);
 		}
 		return newObj;
@@ -490,8 +490,8 @@ public class ObjectPoolManager : Singleton<ObjectPoolManager>
 		AbsDecorateController newObj = dicLights[id].New();
 		if (newObj == null)
 		{
-			GameObject obj = dataResource.listLights[typeZone].m_objects[id];
-			newObj = GameObject.Instantiate(obj.GetComponent<AbsDecorateController>());
+			GameObject prefab = dataResource.listLights[typeZone].m_objects[id];
+			newObj = GameObject.Instantiate(prefab.GetComponent<AbsDecorateController>());
 			newObj.InitFisrt(id, this);
 		}
 		return newObj;
