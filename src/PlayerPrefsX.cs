@@ -30,18 +30,18 @@ public class PlayerPrefsX
 		SplitLong(defaultValue, out var lowBits, out var highBits);
 		lowBits = PlayerPrefs.GetInt(key + "_lowBits", lowBits);
 		highBits = PlayerPrefs.GetInt(key + "_highBits", highBits);
-		ulong num = (uint)highBits;
-		num <<= 32;
-		return (long)(num | (uint)lowBits);
+		ulong bits = (uint)highBits;
+		bits <<= 32;
+		return (long)(bits | (uint)lowBits);
 	}
 
 	public static long GetLong(string key)
 	{
-		int num = PlayerPrefs.GetInt(key + "_lowBits");
-		int num2 = PlayerPrefs.GetInt(key + "_highBits");
-		ulong num3 = (uint)num2;
-		num3 <<= 32;
-		return (long)(num3 | (uint)num);
+		int lowBits = PlayerPrefs.GetInt(key + "_lowBits");
+		int highBits = PlayerPrefs.GetInt(key + "_highBits");
+		ulong bits = (uint)highBits;
+		bits <<= 32;
+		return (long)(bits | (uint)lowBits);
 	}
 
 	private static void SplitLong(long input, out int lowBits, out int highBits)
@@ -57,16 +57,16 @@ public class PlayerPrefsX
 		PlayerPrefs.SetInt(key + "_highBits", highBits);
 	}
 
-	public static void SetList(string key, List<int> array)
+	public static void SetList(string key, List<int> values)
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		for (int i = 0; i < array.Count; i++)
+		for (int i = 0; i < values.Count; i++)
 		{
 			if (i != 0)
 			{
-				stringBuilder.Append(':');
+				stringBuilder.Append(CHARACTER_SEPERATE);
 			}
-			stringBuilder.Append(array[i]);
+			stringBuilder.Append(values[i]);
 		}
 		PlayerPrefs.SetString(key, stringBuilder.ToString());
 		PlayerPrefs.Save();
@@ -74,16 +74,16 @@ public class PlayerPrefsX
 
 	public static List<int> GetList(string key, string defaultValue)
 	{
-		string @string = PlayerPrefs.GetString(key, defaultValue);
-		if (string.IsNullOrEmpty(@string))
+		string saved = PlayerPrefs.GetString(key, defaultValue);
+		if (string.IsNullOrEmpty(saved))
 		{
 			return null;
 		}
-		string[] array = @string.Split(':');
-		List<int> list = new List<int>(array.Length);
-		for (int i = 0; i < array.Length; i++)
+		string[] parts = saved.Split(CHARACTER_SEPERATE);
+		List<int> list = new List<int>(parts.Length);
+		for (int i = 0; i < parts.Length; i++)
 		{
-			list.Add(int.Parse(array[i]));
+			list.Add(int.Parse(parts[i]));
 		}
 		return list;
 	}
