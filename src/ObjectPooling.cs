@@ -35,19 +35,19 @@ public class ObjectPooling<T> where T : class, new()
 	{
 		if (m_objectStack.Count > 0)
 		{
-			T val = m_objectStack.Pop();
+			T pooled = m_objectStack.Pop();
 			if (m_resetAction != null)
 			{
-				m_resetAction(val);
+				m_resetAction(pooled);
 			}
-			return val;
+			return pooled;
 		}
-		T arg = new T();
+		T created = new T();
 		if (m_onetimeInitAction != null)
 		{
-			m_onetimeInitAction(arg);
+			m_onetimeInitAction(created);
 		}
-		return arg;
+		return created;
 	}
 
 	public void Store(T obj)
