@@ -30,12 +30,12 @@ public struct JobBasicReward
 			{
 				return quantity;
 			}
-			int num = DataController.instance.UserProfile.dataPlayer.level;
-			if (num >= factorFollowLevel.Length)
+			int level = DataController.instance.UserProfile.dataPlayer.level;
+			if (level >= factorFollowLevel.Length)
 			{
 				return (int)(quantity * Math.Round(factorFollowLevel[factorFollowLevel.Length - 1], 1));
 			}
-			return (int)(quantity * Math.Round(factorFollowLevel[num - 1], 1));
+			return (int)(quantity * Math.Round(factorFollowLevel[level - 1], 1));
 		}
 	}
 }
@@ -58,8 +58,8 @@ public class DataJob : ScriptableObject
 	{
 		get
 		{
-			int num = DataConfig.HASH_ID_JOB_BASE[(int)targetJob];
-			JobBase jobBase = DataController.instance.dataInput.listJobBase[num];
+			int indexJobBase = DataConfig.HASH_ID_JOB_BASE[(int)targetJob];
+			JobBase jobBase = DataController.instance.dataInput.listJobBase[indexJobBase];
 			return string.Format(jobBase.descriptionJob, request);
 		}
 	}
@@ -68,8 +68,8 @@ public class DataJob : ScriptableObject
 	{
 		get
 		{
-			int num = DataConfig.HASH_ID_JOB_BASE[(int)targetJob];
-			JobBase jobBase = DataController.instance.dataInput.listJobBase[num];
+			int indexJobBase = DataConfig.HASH_ID_JOB_BASE[(int)targetJob];
+			JobBase jobBase = DataController.instance.dataInput.listJobBase[indexJobBase];
 			return string.Format(jobBase.titleJob, request);
 		}
 	}

@@ -10,14 +10,14 @@ public class ShopDataMiniPack : ShopDataBasePack
 		int result = 0;
 		if (idGoodRewardType == TypeGift.FUEL)
 		{
-			int num = DataController.instance.UserProfile.dataPlayer.level;
-			if (amounts.Length <= num)
+			int level = DataController.instance.UserProfile.dataPlayer.level;
+			if (amounts.Length <= level)
 			{
 				result = amounts[amounts.Length - 1];
 			}
 			else
 			{
-				result = amounts[num - 1];
+				result = amounts[level - 1];
 			}
 		}
 		else

@@ -32,12 +32,12 @@ public struct WatchBoxReward
 			{
 				return UnityEngine.Random.Range(quantityMin, quantityMax + 1);
 			}
-			int num = DataController.instance.UserProfile.dataPlayer.level;
-			if (num >= factorFollowLevel.Length)
+			int level = DataController.instance.UserProfile.dataPlayer.level;
+			if (level >= factorFollowLevel.Length)
 			{
 				return (int)(UnityEngine.Random.Range(quantityMin, quantityMax + 1) * Math.Round(factorFollowLevel[factorFollowLevel.Length - 1], 1));
 			}
-			return (int)(UnityEngine.Random.Range(quantityMin, quantityMax + 1) * Math.Round(factorFollowLevel[num - 1], 1));
+			return (int)(UnityEngine.Random.Range(quantityMin, quantityMax + 1) * Math.Round(factorFollowLevel[level - 1], 1));
 		}
 	}
 }

@@ -22,21 +22,21 @@ public class WeightedRandomizer<T>
 	public T TakeOne()
 	{
 		List<KeyValuePair<T, int>> list = Sort(_weights);
-		int num = 0;
+		int totalWeight = 0;
 		foreach (KeyValuePair<T, int> weight in _weights)
 		{
-			num += weight.Value;
+			totalWeight += weight.Value;
 		}
-		int num2 = _random.Next(0, num);
+		int roll = _random.Next(0, totalWeight);
 		T key = list[list.Count - 1].Key;
 		foreach (KeyValuePair<T, int> item in list)
 		{
-			if (num2 < item.Value)
+			if (roll < item.Value)
 			{
 				key = item.Key;
 				break;
 			}
-			num2 -= item.Value;
+			roll -= item.Value;
 		}
 		return key;
 	}
