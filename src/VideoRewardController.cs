@@ -14,7 +14,7 @@ public class VideoRewardController : MonoBehaviour
                 long value = Convert.ToInt64(PlayerPrefs.GetString(LAST_TIME_RESET_VIDEO_REWARD));
                 return DateTime.FromBinary(value);
             }
-            return UnbiasedTime.Instance.Now.AddHours(-36f);
+            return UnbiasedTime.Instance.Now.AddHours(-DataConfig.HOUR_TO_RESET_SESSION_VIDEO_REWARD);
         }
         set
         {
@@ -67,9 +67,9 @@ public class VideoRewardController : MonoBehaviour
 
     public bool CanBonusOffer4()
     {
-        TimeSpan k = PlayerPrefManager.DayNearestOutGame.AddHours(48) - UnbiasedTime.Instance.Now;
+        TimeSpan timeToOffer4 = PlayerPrefManager.DayNearestOutGame.AddHours(DataConfig.HOUR_TO_BONUS_OFFER_4) - UnbiasedTime.Instance.Now;
 
-        bool condition = k.Ticks < 0;
+        bool condition = timeToOffer4.Ticks < 0;
 
         if (condition)
         {
@@ -80,13 +80,13 @@ public class VideoRewardController : MonoBehaviour
 
     public void ResetCounter()
     {
-        var condition = LastTimeResetVideoReward.AddHours(36) - UnbiasedTime.Instance.Now;
-        if (condition.Ticks <= 0)
+        var timeToReset = LastTimeResetVideoReward.AddHours(DataConfig.HOUR_TO_RESET_SESSION_VIDEO_REWARD) - UnbiasedTime.Instance.Now;
+        if (timeToReset.Ticks <= 0)
         {
-            var c = DataController.instance.dataInput.listDataReward;
-            for (int i = 0; i < c.Count; i++)
+            var listData = DataController.instance.dataInput.listDataReward;
+            for (int i = 0; i < listData.Count; i++)
             {
-                c[i].ResetCounter();
+                listData[i].ResetCounter();
                 LastTimeResetVideoReward = UnbiasedTime.Instance.Now;
             }
         }
