@@ -61,10 +61,10 @@ public class UserProfileController : MonoBehaviour
 
         for (int i = 0; i < listCurrent.Count; i++)
         {
-            int targetJobTmp = (int)DataController.dataInput.listJobs[listCurrent[i]].targetJob;
-            if (!canUpdateQuantityJoy.ContainsKey(targetJobTmp))
+            int targetJob = (int)DataController.dataInput.listJobs[listCurrent[i]].targetJob;
+            if (!canUpdateQuantityJoy.ContainsKey(targetJob))
             {
-                canUpdateQuantityJoy.Add(targetJobTmp, true);
+                canUpdateQuantityJoy.Add(targetJob, true);
             }
         }
     }
@@ -111,9 +111,9 @@ public class UserProfileController : MonoBehaviour
             UpdateNumberPlayWithLevelExp(0);
             UpdateExp(-maxExpToLevel);
 
-            int currentAmountLevelOwe = PlayerPrefs.GetInt("AmountLevelOwe", 0);
+            int currentAmountLevelOwe = PlayerPrefs.GetInt(StringHelper.AMOUNT_LEVEL_OWE, 0);
             currentAmountLevelOwe++;
-            PlayerPrefs.SetInt("AmountLevelOwe", currentAmountLevelOwe);
+            PlayerPrefs.SetInt(StringHelper.AMOUNT_LEVEL_OWE, currentAmountLevelOwe);
 
             if (OnLevelUp != null)
             {
@@ -349,19 +349,19 @@ public class UserProfileController : MonoBehaviour
         switch (type)
         {
             case TypeGift.COIN:
-                UpdateCoin((int)inputAmount);
+                UpdateCoin(inputAmount);
                 break;
             case TypeGift.DIAMOND:
-                UpdateDiamond((int)inputAmount);
+                UpdateDiamond(inputAmount);
                 break;
             case TypeGift.FUEL:
-                UpdateFuel((int)inputAmount);
+                UpdateFuel(inputAmount);
                 break;
             case TypeGift.EXP:
-                UpdateExp((int)inputAmount);
+                UpdateExp(inputAmount);
                 break;
             case TypeGift.GOLD_CASH:
-                UpdateGoldCash((int)inputAmount);
+                UpdateGoldCash(inputAmount);
                 break;
             case TypeGift.MAX_FUEL:
                 UpdateMaxFuel(inputAmount);
@@ -445,10 +445,10 @@ public class UserProfileController : MonoBehaviour
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION, newIndex);
     }
 
-    public void UpdateLevelCurrentMission(int newLevel)
+    public void UpdateLevelCurrentMission(int levelBonus)
     {
         var amountLevel = dataPlayer.currentMissionLevel;
-        amountLevel += newLevel;
+        amountLevel += levelBonus;
         dataPlayer.currentMissionLevel = amountLevel;
         Analystics.SetProperties(Analystics.U_MISSION_LEVEL, amountLevel.ToString());
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION_LEVEL, amountLevel);
@@ -838,11 +838,11 @@ public class UserProfileController : MonoBehaviour
                 rank += rankBonus;
 
                 int idHash = DataConfig.HASH_ID_DRONE[id];
-                var maxRankCanPanel = DataController.dataInput.listDataDrone[idHash].maxRank;
+                var maxRank = DataController.dataInput.listDataDrone[idHash].maxRank;
 
-                if (rank > maxRankCanPanel)
+                if (rank > maxRank)
                 {
-                    rank = maxRankCanPanel;
+                    rank = maxRank;
                 }
 
                 drone.rankMax = rank;
