@@ -287,9 +287,9 @@ public static class PlayerPrefManager
         return PlayerPrefs.GetInt(String.Format(keyRivalIdSprite, id.ToString("00")), defaultData);
     }
 
-    public static void SetRivalIdSprite(int id, int score)
+    public static void SetRivalIdSprite(int id, int idSprite)
     {
-        PlayerPrefs.SetInt(String.Format(keyRivalIdSprite, id.ToString("00")), score);
+        PlayerPrefs.SetInt(String.Format(keyRivalIdSprite, id.ToString("00")), idSprite);
     }
 
     public static void SetNumberRival(int numberRival)
@@ -307,9 +307,9 @@ public static class PlayerPrefManager
         return PlayerPrefsX.GetBool(String.Format(keyRivalPlayed, id.ToString("00")), false);
     }
 
-    public static void SetRivalPlayed(int id, bool isAppear)
+    public static void SetRivalPlayed(int id, bool isPlayed)
     {
-        PlayerPrefsX.SetBool(String.Format(keyRivalPlayed, id.ToString("00")), isAppear);
+        PlayerPrefsX.SetBool(String.Format(keyRivalPlayed, id.ToString("00")), isPlayed);
     }
 
     public static bool IsRivaBoss(int id)
@@ -421,7 +421,7 @@ public static class PlayerPrefManager
 
     public static int GetDayLoginFromInstallGame()
     {
-        return (int)(DateTime.Now - GetDayInstallGame()).Days;
+        return (DateTime.Now - GetDayInstallGame()).Days;
     }
 
     public static bool IsLogedPassLevelExp(int levelExp)
