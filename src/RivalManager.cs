@@ -109,13 +109,13 @@ public class RivalManager
     /// </summary>
     public virtual int RamdomSpriteRival(int idSpriteBefore, int numberSpriteRival)
     {
-        int data;
+        int idSprite;
         do
         {
-            data = UnityEngine.Random.Range(0, numberSpriteRival);
+            idSprite = UnityEngine.Random.Range(0, numberSpriteRival);
         }
-        while (data == idSpriteBefore || !DataController.instance.dataInput.listDataAvatar[data].isBaseAvatar);
-        return data;
+        while (idSprite == idSpriteBefore || !DataController.instance.dataInput.listDataAvatar[idSprite].isBaseAvatar);
+        return idSprite;
     }
 
     /// <summary>
@@ -126,16 +126,16 @@ public class RivalManager
         StringBuilder sb = new StringBuilder("NamePlayer");
         // The asset count in NamePlayer sets the range of pos, so the lists must be named
         // NameRival 0 up to NameRival count-1.
-        var index = Resources.LoadAll(sb.ToString()).Length;
-        var pos = UnityEngine.Random.Range(0, index);
+        var countNameList = Resources.LoadAll(sb.ToString()).Length;
+        var pos = UnityEngine.Random.Range(0, countNameList);
         sb.Append("/NameRival " + pos);
-        TextAsset model = Resources.Load(sb.ToString(), typeof(TextAsset)) as TextAsset;
+        TextAsset nameList = Resources.Load(sb.ToString(), typeof(TextAsset)) as TextAsset;
 
-        if (model == null)
+        if (nameList == null)
             return null;
         // Splits on all three line-ending styles; StringSplitOptions.None keeps empty lines, so a
         // trailing newline yields an empty name entry.
-        return model.text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+        return nameList.text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
     }
 
     /// <summary>
