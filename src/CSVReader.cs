@@ -16,20 +16,20 @@ public class CSVReader
         string[] lines = csvText.Split(cacheSpaceCharacter, System.StringSplitOptions.None);
         listEnemy.Clear();
         {
-            int ts;
+            int firstCell;
             bool isOk;
             for (int i = 0; i < lines.Length; i++)
             {
                 if (lines[i] == string.Empty) continue;
-                string[] s = lines[i].Split(',');
-                if (s.Length == 0) continue;
-                isOk = int.TryParse(s[0], out ts);
+                string[] cells = lines[i].Split(',');
+                if (cells.Length == 0) continue;
+                isOk = int.TryParse(cells[0], out firstCell);
                 if (!isOk) continue;
                 for (int y = 0; y < 5; y++)
                 {
                     // int.Parse throws if a kept row has fewer than five cells or a non-integer
                     // anywhere in cells two to five.
-                    listEnemy.Add(int.Parse(s[y]));
+                    listEnemy.Add(int.Parse(cells[y]));
                 }
             }
         }

@@ -96,12 +96,12 @@ public class DataInputController : ScriptableObject
         int currentIndexMission = playerData.currentIndexMission;
         int currentMissionLevel = playerData.currentMissionLevel;
 
-        ShopDataMission shopDataData = listDataMissions[currentIndexMission];
-        if (currentMissionLevel >= shopDataData.listData.Count)
+        ShopDataMission shopDataMission = listDataMissions[currentIndexMission];
+        if (currentMissionLevel >= shopDataMission.listData.Count)
         {
             return -1;
         }
-        MissionData missionData = shopDataData.listData[currentMissionLevel];
+        MissionData missionData = shopDataMission.listData[currentMissionLevel];
         return missionData.amountCollection;
     }
 
@@ -288,11 +288,11 @@ public class DataInputController : ScriptableObject
 
     public virtual void OnValidateJobBase()
     {
-        int amountPickUp = System.Enum.GetNames(typeof(IdJobBase)).Length;
+        int amountJobBase = System.Enum.GetNames(typeof(IdJobBase)).Length;
 
-        if (amountPickUp != listJobBase.Count)
+        if (amountJobBase != listJobBase.Count)
         {
-            Debug.LogErrorFormat(this, "DataInputController: listJobBase Lỗi số lượng data job base({0}) không khớp với số lượng job base trong config({1})", listJobBase.Count, amountPickUp);
+            Debug.LogErrorFormat(this, "DataInputController: listJobBase Lỗi số lượng data job base({0}) không khớp với số lượng job base trong config({1})", listJobBase.Count, amountJobBase);
         }
     }
     

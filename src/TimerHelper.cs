@@ -25,8 +25,8 @@ public static class TimerHelper {
 
     public static DateTime GetTimeSave(string keySave)
     {
-        string temp = PlayerPrefs.GetString(keySave);
-        DateTime data = DateTime.FromBinary(Int64.Parse(temp));
-        return data;
+        string savedText = PlayerPrefs.GetString(keySave);
+        DateTime timeSaved = DateTime.FromBinary(Int64.Parse(savedText));
+        return timeSaved;
     }
 }
