@@ -26,35 +26,35 @@ public class PushNotificationManager : MonoBehaviour
     public void AddPushCommond()
     {
         // Adds ten days of slots near 8:00 and ten near 19:00, counted from now.
-        DateTime tempNew = GetTimePushComond(DateTime.Now, 8);
+        DateTime timePush = GetTimePushComond(DateTime.Now, 8);
 
         for (int i = 0; i < 10; i++)
         {
-            timePushNotifies.Add(new TimePushNotify(TypeNotify.common, tempNew));
-            tempNew = tempNew.AddDays(1);
+            timePushNotifies.Add(new TimePushNotify(TypeNotify.common, timePush));
+            timePush = timePush.AddDays(1);
         }
         
-        tempNew = GetTimePushComond(DateTime.Now, 19);
+        timePush = GetTimePushComond(DateTime.Now, 19);
 
         for (int i = 0; i < 10; i++)
         {
-            timePushNotifies.Add(new TimePushNotify(TypeNotify.common, tempNew));
-            tempNew = tempNew.AddDays(1);
+            timePushNotifies.Add(new TimePushNotify(TypeNotify.common, timePush));
+            timePush = timePush.AddDays(1);
         }
     }
 
     public void ReOrderTimePush()
     {
         timePushNotifies.Sort();
-        DateTime now;
+        DateTime timeOriginal;
         int stepHourSpacePush = 0;
         for (int i = 0; i < timePushNotifies.Count; i++)
         {
-            now = timePushNotifies[i].timePush;
+            timeOriginal = timePushNotifies[i].timePush;
             //force time push at range 1h
             if (i > 0)
             {
-                if ((now - timePushNotifies[i - 1].timePush).TotalMinutes < 60)
+                if ((timeOriginal - timePushNotifies[i - 1].timePush).TotalMinutes < 60)
                 {
                     timePushNotifies[i].timePush = timePushNotifies[i - 1].timePush.AddMinutes(60);
                 }
@@ -72,9 +72,9 @@ public class PushNotificationManager : MonoBehaviour
                 stepHourSpacePush = 0;
             }
 
-            // Keeps only times from 07:00 to 22:59, judged on now, the value read before the
+            // Keeps only times from 07:00 to 22:59, judged on timeOriginal, the value read before the
             // one-hour shift.
-            if (now.Hour < 7 || now.Hour > 22 
+            if (timeOriginal.Hour < 7 || timeOriginal.Hour > 22 
                              ||  (i != 0 && (timePushNotifies[i].timePush - timePushNotifies[i - 1].timePush).TotalHours <
                                  stepHourSpacePush))
             {
@@ -107,14 +107,14 @@ public class PushNotificationManager : MonoBehaviour
     {
         // Returns before clearing or scheduling anything when the remote flag enable_noti reads
         // true.
-        if(RocketRemoteConfig.GetBoolConfig("enable_noti")) return;
+        if(RocketRemoteConfig.GetBoolConfig(StringHelper.REMOVE_NOTI)) return;
         
         LocalNotification.ClearNotifications();
         AddPushCommond();
         ReOrderTimePush();
         
         int length;
-        DataPushNotification temp;
+        DataPushNotification dataNotify;
         TypeNotify typeNotify;
         for (int i = 0; i < timePushNotifies.Count; i++)
         {
@@ -122,12 +122,12 @@ public class PushNotificationManager : MonoBehaviour
             length = listDataNotifies[typeNotify].notifies.Length;
             // Random.Range with int bounds excludes the maximum, so the index is valid as long as
             // the type has at least one message.
-            temp = listDataNotifies[typeNotify].notifies[UnityEngine.Random.Range(0, length)];
+            dataNotify = listDataNotifies[typeNotify].notifies[UnityEngine.Random.Range(0, length)];
 
             // Ids are 1234 plus the position, so each run reuses the same ids; the delay is
             // measured from this moment.
-            LocalNotification.SendNotification(1234 + i, timePushNotifies[i].timePush - DateTime.Now, temp.title,
-                temp.message, new Color(0, 0.6f, 1), true, true, true, "app_icon");
+            LocalNotification.SendNotification(1234 + i, timePushNotifies[i].timePush - DateTime.Now, dataNotify.title,
+                dataNotify.message, new Color(0, 0.6f, 1), true, true, true, "app_icon");
         }	 
         timePushNotifies.Clear();
     }
