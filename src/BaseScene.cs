@@ -37,6 +37,6 @@ public class BaseScene : MonoBehaviour
 
     protected virtual void OnBaseBack()
     {
-        AudioAssistant.Shot("UI_OK_Back");
+        AudioAssistant.Shot(StringHelper.SOUND_UI_OK_BACK);
     }
 }

@@ -14,10 +14,10 @@ public class DataBullet : SerializedScriptableObject
 
     public virtual void OnValidate()
     {
-        if (damageType == DamageType.MAXIMUM && damage != 20000)
+        if (damageType == DamageType.MAXIMUM && damage != ConfigInGame.DAMAGE_BULLET_MAX)
         {
-            Debug.LogErrorFormat(this, "Data Bullet: {0} damage type == MAXIMUM, nhưng damage value khác {1}", idBullet, 20000);
-            this.damage = 20000;
+            Debug.LogErrorFormat(this, "Data Bullet: {0} damage type == MAXIMUM, nhưng damage value khác {1}", idBullet, ConfigInGame.DAMAGE_BULLET_MAX);
+            this.damage = ConfigInGame.DAMAGE_BULLET_MAX;
         }
     }
 }

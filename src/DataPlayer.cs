@@ -116,7 +116,7 @@ public class DataPlayer
 		numberPlayInGame = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_PLAY_IN_GAME, 0);
 		countTimePlayToPlayAds = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_PLAY_ADS_REWARD, 0);
 		isUnlimitedEnergy =
-			PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.IS_UNLIMITED_ENERGY, 0) == 1 ? true : false;
+			PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.IS_UNLIMITED_ENERGY, 0) == 1;
 		numberTimeOpenChest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_TIME_OPEN_CHEST, 0);
 		dayPlayGame = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.DAY_PLAY_GAME, 0);
 		sessionTimeLatest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.TIME_SESSION_LATEST, 0);

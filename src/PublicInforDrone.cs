@@ -5,7 +5,7 @@ public class PublicInforDrone : MonoBehaviour
 {
 	public List<Transform> listTransPointAttack = new List<Transform>();
 
-	public void Init(BaseDroneController shipController)
+	public void Init(BaseDroneController droneController)
 	{
 
 	}
