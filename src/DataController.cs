@@ -131,8 +131,7 @@ public class DataController : MonoBehaviour
 
     public CounterRegen GetCounter()
     {
-        CounterRegen counter = Instantiate(counterObject);
-        return counter;
+        return Instantiate(counterObject);
     }
 
     public bool IsMaxLevel()
