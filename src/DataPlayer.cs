@@ -91,7 +91,7 @@ public class DataPlayer
 		diamond = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.DIAMOND, 0);
 		fuel = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.FUEL, 0);
 		exp = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.EXP, 0);
-		fuelMax = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.MAX_FUEL, 5);
+		fuelMax = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.MAX_FUEL, DataConfig.START_MAX_FUEL);
 		goldCash = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.GOLD_CASH, 0);
 		currentIndexMission = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION, -1);
 		currentMissionLevel = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION_LEVEL, 0);
@@ -224,7 +224,7 @@ public class DataPlayer
 		for (int i = 0; i < listPickups.Count; i++)
 		{
 			int id = listPickups[i].id;
-			if (id == 102)
+			if (id == (int)IdPickUp.FEVER_1)
 			{
 				continue;
 			}

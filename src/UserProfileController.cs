@@ -1145,7 +1145,7 @@ public class UserProfileController : MonoBehaviour
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.PLAYER_LEVEL, 1);
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.EXP, 0);
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.FUEL, 6);
-        PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.MAX_FUEL, 5);
+        PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.MAX_FUEL, DataConfig.START_MAX_FUEL);
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.INDEX_JOB_ONE, 1);
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.INDEX_JOB_TWO, 2);
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.INDEX_JOB_THREE, 3);
@@ -1176,7 +1176,7 @@ public class UserProfileController : MonoBehaviour
         //Yellow Ornge Green List
         PlayerPrefManager.SetQuantityPickUp(101, 1);
         PlayerPrefManager.SetQuantityPickUp(100, 1);
-        PlayerPrefManager.SetQuantityPickUp(102, 0);
+        PlayerPrefManager.SetQuantityPickUp((int)IdPickUp.FEVER_1, 0);
 
         //Mission
         PlayerPrefManager.SetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION, -1);
@@ -1309,7 +1309,7 @@ public class UserProfileController : MonoBehaviour
 
     private void CheckMission()
     {
-        if (dataPlayer.level >= 22 && dataPlayer.isActiveMission == false)
+        if (dataPlayer.level >= DataConfig.LEVEL_START_MISSION && dataPlayer.isActiveMission == false)
         {
             UpdateActiveMission();
         }
