@@ -20,9 +20,9 @@ public class Singleton<T> : MonoBehaviour where T : Component
                 instance = FindObjectOfType<T>();
                 if (instance == null)
                 {
-                    GameObject obj = new GameObject(typeof(T).Name);
-                    DontDestroyOnLoad(obj);
-                    instance = obj.AddComponent<T>();
+                    GameObject holder = new GameObject(typeof(T).Name);
+                    DontDestroyOnLoad(holder);
+                    instance = holder.AddComponent<T>();
                     isMadeByInstance = true;
                 }
             }
