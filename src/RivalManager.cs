@@ -159,15 +159,15 @@ public class RivalManager
     /// </summary>
     public void IncreaseScoreBoss()
     {
-        DataController data = DataController.instance;
-        DataPlayer dataPlayer = data.UserProfile.dataPlayer;
+        DataController dataController = DataController.instance;
+        DataPlayer dataPlayer = dataController.UserProfile.dataPlayer;
         var listRival = dataPlayer.listRivalData;
         int posLevel = dataPlayer.levelBoss;
         for (int i = 0; i < listRival.Count; i++)
         {
             if (listRival[i].IsBoss)
             {
-                LevelBossData boss = data.dataInput.listLevelBoss[posLevel];
+                LevelBossData boss = dataController.dataInput.listLevelBoss[posLevel];
 
                 listRival[i].Score += boss.IncreaseScoreBoss();
                 PlayerPrefManager.SetScoreBoss(posLevel, listRival[i].Score);
