@@ -91,7 +91,7 @@ public class DataPlayer
 		diamond = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.DIAMOND, 0);
 		fuel = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.FUEL, 0);
 		exp = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.EXP, 0);
-		fuelMax = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.MAX_FUEL, 5);
+		fuelMax = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.MAX_FUEL, DataConfig.START_MAX_FUEL);
 		goldCash = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.GOLD_CASH, 0);
 		currentIndexMission = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION, -1);
 		currentMissionLevel = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.CURRENT_MISSION_LEVEL, 0);
@@ -116,7 +116,7 @@ public class DataPlayer
 		numberPlayInGame = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_PLAY_IN_GAME, 0);
 		countTimePlayToPlayAds = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_PLAY_ADS_REWARD, 0);
 		isUnlimitedEnergy =
-			PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.IS_UNLIMITED_ENERGY, 0) == 1 ? true : false;
+			PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.IS_UNLIMITED_ENERGY, 0) == 1;
 		numberTimeOpenChest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.NUMBER_TIME_OPEN_CHEST, 0);
 		dayPlayGame = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.DAY_PLAY_GAME, 0);
 		sessionTimeLatest = PlayerPrefManager.GetDataUserSimple(USER_DATA_SIMPLE.TIME_SESSION_LATEST, 0);
@@ -224,7 +224,7 @@ public class DataPlayer
 		for (int i = 0; i < listPickups.Count; i++)
 		{
 			int id = listPickups[i].id;
-			if (id == 102)
+			if (id == (int)IdPickUp.FEVER_1)
 			{
 				continue;
 			}
