@@ -8,9 +8,7 @@ public class Tut_Banner : AbsExtraScreenController
 	{
 		this.btnClose.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickButton));
 		this.btnClose.interactable = true;
-		int num = MainMenuTutorialManager.TutorialProcess;
-		num++;
-		MainMenuTutorialManager.TutorialProcess = num;
+		MainMenuTutorialManager.TutorialProcess++;
 		DataController.instance.UserProfile.UpdateExp(30);
 		MainMenuTutorialManager.TutProcess = TUTORIAL_PROCESS.TUT_2;
 		AudioAssistant.Shot("BannerSound");

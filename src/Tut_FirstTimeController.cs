@@ -49,9 +49,7 @@ public class Tut_FirstTimeController : AbsTutorial
 			component.overrideSorting = true;
 			component.sortingLayerName = "UI";
 			component.sortingOrder = 7;
-			int num = MainMenuTutorialManager.TutorialProcess;
-			num++;
-			MainMenuTutorialManager.TutorialProcess = num;
+			MainMenuTutorialManager.TutorialProcess++;
 		}
 	}
 

@@ -50,9 +50,7 @@ public class Tut_SecondController : AbsTutorial
             this.canvasButton.overrideSorting = true;
             this.canvasButton.sortingLayerName = "UI";
             this.canvasButton.sortingOrder = 7;
-			int num = MainMenuTutorialManager.TutorialProcess;
-			num++;
-			MainMenuTutorialManager.TutorialProcess = num;
+			MainMenuTutorialManager.TutorialProcess++;
 			this.canvasGroup.alpha = 0f;
 			this.objFx.SetActive(true);
 			this.objFx.transform.position = this.btnGarage.transform.position;

@@ -42,9 +42,7 @@ public class Tut_SecondPartTwoController : AbsTutorial
 			this.canvas.overrideSorting = true;
 			this.canvas.sortingLayerName = "UI";
 			this.canvas.sortingOrder = 7;
-			int num = MainMenuTutorialManager.TutorialProcess;
-			num++;
-			MainMenuTutorialManager.TutorialProcess = num;
+			MainMenuTutorialManager.TutorialProcess++;
 			this.onClickFx.SetActive(true);
 			this.onClickFx.transform.position = mapButton.transform.position;
 			this.canvasGroup.alpha = 0f;

@@ -78,9 +78,7 @@ public class Tut_ThirdController : AbsTutorial
 		UnityEngine.Object.Destroy(this.rayCasterButton);
 		UnityEngine.Object.Destroy(this.canvasButton);
 		this.btnGoToCrew.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClickOpenBox));
-		int num = MainMenuTutorialManager.TutorialProcess;
-		num++;
-		MainMenuTutorialManager.TutorialProcess = num;
+		MainMenuTutorialManager.TutorialProcess++;
 		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
 		UISceneMenuController.instance.SetStateMainScrollRect(true);
 		this.dataController.inAppController.InitConstant();
