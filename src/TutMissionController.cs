@@ -16,9 +16,9 @@ public class TutMissionController : AbsTutorial
         tutMissionView = GetComponent<TutMissionView>();
         tutMissionView.InitConstant(this);
         int currentMissionIndex = DataController.instance.UserProfile.dataPlayer.currentIndexMission;
-        ShopDataMission datac = DataController.instance.dataInput.listDataMissions[currentMissionIndex];
-        listTalk = datac.chatList;
-        tutMissionView.SetIndexNPCShow((int)datac.npcShow);
+        ShopDataMission missionData = DataController.instance.dataInput.listDataMissions[currentMissionIndex];
+        listTalk = missionData.chatList;
+        tutMissionView.SetIndexNPCShow((int)missionData.npcShow);
         base.InitConstant();
     }
 
@@ -27,9 +27,9 @@ public class TutMissionController : AbsTutorial
         base.InitState();
         UISceneMenuController.instance.GoToLobby();
         int currentMissionIndex = DataController.instance.UserProfile.dataPlayer.currentIndexMission;
-        ShopDataMission datac = DataController.instance.dataInput.listDataMissions[currentMissionIndex];
-        listTalk = datac.chatList;
-        tutMissionView.SetIndexNPCShow((int)datac.npcShow);
+        ShopDataMission missionData = DataController.instance.dataInput.listDataMissions[currentMissionIndex];
+        listTalk = missionData.chatList;
+        tutMissionView.SetIndexNPCShow((int)missionData.npcShow);
         indexTalk = 0;
         ShowTalk();
     }

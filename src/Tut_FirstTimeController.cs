@@ -45,10 +45,10 @@ public class Tut_FirstTimeController : AbsTutorial
 			UISceneMenuController.instance.SetStateMainScrollRect(false);
 			Button startButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetStartButton();
             startButton.gameObject.AddComponent<GraphicRaycaster>();
-			Canvas component = startButton.GetComponent<Canvas>();
-			component.overrideSorting = true;
-			component.sortingLayerName = "UI";
-			component.sortingOrder = 7;
+			Canvas startButtonCanvas = startButton.GetComponent<Canvas>();
+			startButtonCanvas.overrideSorting = true;
+			startButtonCanvas.sortingLayerName = "UI";
+			startButtonCanvas.sortingOrder = 7;
 			MainMenuTutorialManager.TutorialProcess++;
 		}
 	}

@@ -16,11 +16,11 @@ public class Tut_SecondController : AbsTutorial
 	{
 		if (this.indexTalk < this.listTalk.Length)
 		{
-			bool active = this.indexTalk == 0;
+			bool isFairyTalking = this.indexTalk == 0;
             if (indexTalk == 1)
                 AudioAssistant.Shot("Sound_NPC_03");
-            this.objNpcFairy.SetActive(active);
-            this.objNpcOldMan.SetActive(!active);
+            this.objNpcFairy.SetActive(isFairyTalking);
+            this.objNpcOldMan.SetActive(!isFairyTalking);
 			this.txtTalkContent.text = string.Empty;
 			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
 			this.btnNextTalk.interactable = false;
