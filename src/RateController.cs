@@ -45,14 +45,14 @@ public class RateController : MonoBehaviour
         EventMainMenuManager.instance.OnClickOpenExtraPanel((int)ExtraPanelID.RATE_GAME, false);
     }
 
-    public void StarChoisseHandle(int num)
+    public void StarChoisseHandle(int starCount)
     {
-        if (num >= 1 && num <= 4)
+        if (starCount >= 1 && starCount <= 4)
         {
             Application.OpenURL("https://www.facebook.com/ExampleGamePage/");
             IsRated = 1;
         }
-        else if (num >= 5)
+        else if (starCount >= 5)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
             IsRated = 1;

@@ -26,8 +26,8 @@ public class ResultOpenChestController : AbsExtraScreenController
 
         DroneInventory opennedDrone = dataController.UserProfile.GetDataDrone(iDDrone);
         int rank = opennedDrone.rankMax;
-        sDrone = dataController.dataResource.listRankDrone[rank - 1];
-        resultView.SetDroneRanking(sDrone);
+        Sprite sRank = dataController.dataResource.listRankDrone[rank - 1];
+        resultView.SetDroneRanking(sRank);
 
         CrewController crew = FindObjectOfType<CrewController>();
         if (crew != null)

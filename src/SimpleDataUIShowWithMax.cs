@@ -34,13 +34,13 @@ public class SimpleDataUIShowWithMax : SimpleDataUIShow {
         }
         else
         {
-            long free = dataController.UserProfile.GetQuantitySimpleData(this.typeShow);
+            long current = dataController.UserProfile.GetQuantitySimpleData(this.typeShow);
             long max = dataController.UserProfile.GetQuantitySimpleData(typeMax);
             if (txtShowValue != null)
             {
                 // With 3 fuel and a maximum of 5 the label reads "3/5". The value is not clamped,
                 // so 7 of 5 shows "7/5".
-                txtShowValue.text = string.Format("{0}/{1}", free, max);
+                txtShowValue.text = string.Format("{0}/{1}", current, max);
             }
         }
         }

@@ -38,8 +38,8 @@ public class UnlockFeverController : AbsExtraScreenController
 
         int hashID = DataConfig.HASH_ID_PICK_UP[id];
         ShopDataPickUp data = dataController.dataInput.listDataPickUp[hashID];
-        string _name = data.nameItem;
-        unlockFeverView.SetTittle(_name);
+        string feverName = data.nameItem;
+        unlockFeverView.SetTittle(feverName);
     }
 
     public void OnClickNext()
