@@ -194,7 +194,7 @@ public class PiggyDetailView : MonoBehaviour
     {
         PiggyController.Instance.ClaimReward();
         //Reward Root
-        int indexGift = 1;
+        int indexGift = (int)TypeGift.DIAMOND;
         Sprite sptIconReward = DataController.instance.dataResource.listIconReward[indexGift];
         GameObject fxBox = DataController.instance.dataResource.listFxIconReward[indexGift];
         int numberBox = 2;

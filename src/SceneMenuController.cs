@@ -80,15 +80,15 @@ public class SceneMenuController : BaseScene
         DataController dataController = DataController.instance;
         // Each unlock is guarded by its own check, so it runs once; a level 20 player gets pickup
         // 102 and the mission, but not 106.
-        if (!dataController.UserProfile.IsThisPickUpUnlocked(102) && dataController.UserProfile.dataPlayer.level >= 15)
+        if (!dataController.UserProfile.IsThisPickUpUnlocked((int)IdPickUp.FEVER_1) && dataController.UserProfile.dataPlayer.level >= DataConfig.LEVEL_START_FEVER_ONE)
         {
-            dataController.UserProfile.UnlockPickUp(102);
+            dataController.UserProfile.UnlockPickUp((int)IdPickUp.FEVER_1);
         }
-        if (!dataController.UserProfile.IsThisPickUpUnlocked(106) && dataController.UserProfile.dataPlayer.level >= 34)
+        if (!dataController.UserProfile.IsThisPickUpUnlocked((int)IdPickUp.FEVER_2) && dataController.UserProfile.dataPlayer.level >= DataConfig.LEVEL_START_FEVER_TWO)
         {
-            dataController.UserProfile.UnlockPickUp(106);
+            dataController.UserProfile.UnlockPickUp((int)IdPickUp.FEVER_2);
         }
-        if (!dataController.UserProfile.dataPlayer.isActiveMission && dataController.UserProfile.dataPlayer.level >= 22)
+        if (!dataController.UserProfile.dataPlayer.isActiveMission && dataController.UserProfile.dataPlayer.level >= DataConfig.LEVEL_START_MISSION)
         {
             dataController.UserProfile.UpdateActiveMission();
         }

@@ -9,7 +9,7 @@ public class Tut_Banner : AbsExtraScreenController
 		this.btnClose.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickButton));
 		this.btnClose.interactable = true;
 		MainMenuTutorialManager.TutorialProcess++;
-		DataController.instance.UserProfile.UpdateExp(30);
+		DataController.instance.UserProfile.UpdateExp(DataConfig.AMOUNT_EXP_PLUS_TUTORIAL);
 		MainMenuTutorialManager.TutProcess = TUTORIAL_PROCESS.TUT_2;
 		AudioAssistant.Shot("BannerSound");
 	}

@@ -66,9 +66,9 @@ public class Tut_ThirdController : AbsTutorial
 			this.canvasButton.sortingLayerName = "UI";
 			this.canvasButton.sortingOrder = 7;
 			this.btnGoToCrew.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickOpenBox));
-			if (DataController.instance.UserProfile.dataPlayer.goldCash < 50)
+			if (DataController.instance.UserProfile.dataPlayer.goldCash < DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST)
 			{
-				DataController.instance.UserProfile.UpdateGoldCash(50);
+				DataController.instance.UserProfile.UpdateGoldCash(DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
 			}
 		}
 	}

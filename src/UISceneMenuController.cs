@@ -157,7 +157,7 @@ public class UISceneMenuController : MonoBehaviour
 
     private void CheckShowPopUpBuyCar()
     {
-        var screen = (LobbyScreenUIController)listMainScreenController[2];
+        var screen = (LobbyScreenUIController)listMainScreenController[(int)ScreenID.LOBBY_DETAIL];
         // nếu ko phải trường hợp tân thủ
         // vả player mới gần qua ải boss đầu
         // nếu chưa từng hiện
@@ -204,7 +204,7 @@ public class UISceneMenuController : MonoBehaviour
     static bool showedDailyLogin; 
     public void CheckShowPopUp3Drone()
     {
-        var screen = (LobbyScreenUIController)listMainScreenController[2];
+        var screen = (LobbyScreenUIController)listMainScreenController[(int)ScreenID.LOBBY_DETAIL];
         if (!screen.isShowPopUp3Drone
             && !DataController.instance.UserProfile.dataPlayer.isBought3DronePack)
         {
