@@ -32,7 +32,7 @@ public class WatchVideoDailyController : AbsExtraScreenController
         base.InitState();
         data = UISceneMenuController.instance.watchVideoDailyManager.GetData;
         SetupTimeWatch();
-        watchVideoDailyView.SetStateComplete(dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday / 5.0f);
+        watchVideoDailyView.SetStateComplete(dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday / (float)DataConfig.LIMIT_TIME_WATCH_DAILY_VIDEO_PER_DAY);
         watchVideoDailyView.SetStateWatchVideo(UISceneMenuController.instance.watchVideoDailyManager.GetStateAllowShow);
         watchVideoDailyView.SetStateRewardShow(UISceneMenuController.instance.watchVideoDailyManager.IsChestOpenned);
         SetUpReward();
@@ -59,7 +59,7 @@ public class WatchVideoDailyController : AbsExtraScreenController
             index++;
         }
         watchVideoDailyView.SetDecription(UISceneMenuController.instance.watchVideoDailyManager.GetStateAllowShow ? data.adDescription :
-            string.Format(Localization.Get(KeyLocalizationConfig.video_reward_watch_box_chest.ToString()), 5 - dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday));
+            string.Format(Localization.Get(KeyLocalizationConfig.video_reward_watch_box_chest.ToString()), DataConfig.LIMIT_TIME_WATCH_DAILY_VIDEO_PER_DAY - dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday));
 
         WatchBoxData boxData = dataController.dataInput.listWatchBoxData[dataController.UserProfile.dataPlayer.currentIndexDataWatchBox];
         string strFormat = "{0}-{1}";
@@ -75,7 +75,7 @@ public class WatchVideoDailyController : AbsExtraScreenController
 
     private void SetupTimeWatch()
     {
-        string timeWatch = string.Format("{0}/{1}", dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday, 5);
+        string timeWatch = string.Format("{0}/{1}", dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday, DataConfig.LIMIT_TIME_WATCH_DAILY_VIDEO_PER_DAY);
         watchVideoDailyView.SetTimeWatch(timeWatch);
     }
 
@@ -129,14 +129,14 @@ public class WatchVideoDailyController : AbsExtraScreenController
         watchVideoDailyView.ShowHeartFx();
         UISceneMenuController.instance.watchVideoDailyManager.OnWatchVideoRewardDone();
         watchVideoDailyView.SetStateWatchVideo(false);
-        watchVideoDailyView.SetStateComplete(dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday / 5.0f);
+        watchVideoDailyView.SetStateComplete(dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday / (float)DataConfig.LIMIT_TIME_WATCH_DAILY_VIDEO_PER_DAY);
         SetupTimeWatch();
         CheckOpenChest();
     }
 
     private void CheckOpenChest()
     {
-        if (dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday >= 5)
+        if (dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday >= DataConfig.LIMIT_TIME_WATCH_DAILY_VIDEO_PER_DAY)
         {
             watchVideoDailyView.OpenChestAnim();
             Invoke("SetOpenChest", 1.6f);

@@ -30,14 +30,14 @@ public class WatchVideoRewardDailyManager : MonoBehaviour
         dataController = DataController.instance;
         GetDailyDataRandom();
         counterObj = CounterRegen.CreateACounter(KEY_WATCH_VIDEO_DAILY_COUNTER,
-             new TimeSpan(0, 30, 0),
+             new TimeSpan(0, DataConfig.MINUTES_WAIT_WATCH_VIDEO_REWARD, 0),
               SetVideoRewardAvailable);
 
         // Nếu là ch mở Tức thì start countdown
         if (IsChestOpenned)
         {
             counterNewChest = CounterRegen.CreateACounter(KEY_COUNT_DOWN_OPEN_CHEST,
-                  new TimeSpan(20,0, 0),
+                  new TimeSpan(DataConfig.TIME_COUTDOWN_CHEST_REWARD,0, 0),
                   OnCountDownChestDone);
         }
     }
@@ -70,7 +70,7 @@ public class WatchVideoRewardDailyManager : MonoBehaviour
         {
             return !IsChestOpenned
                    && IsAvailableWatchVideo
-                   && dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday < 5;
+                   && dataController.UserProfile.dataPlayer.timeWatchVideoDailyToday < DataConfig.LIMIT_TIME_WATCH_DAILY_VIDEO_PER_DAY;
         }
     }
 
@@ -84,11 +84,11 @@ public class WatchVideoRewardDailyManager : MonoBehaviour
         if (counterNewChest == null)
         {
             counterNewChest = CounterRegen.CreateACounter(KEY_COUNT_DOWN_OPEN_CHEST,
-                  new TimeSpan(20 ,0,0),
+                  new TimeSpan(DataConfig.TIME_COUTDOWN_CHEST_REWARD ,0,0),
                   OnCountDownChestDone);
         }
         counterNewChest = CounterRegen.CreateACounter(KEY_COUNT_DOWN_OPEN_CHEST,
-              new TimeSpan(20,0, 0),
+              new TimeSpan(DataConfig.TIME_COUTDOWN_CHEST_REWARD,0, 0),
               OnCountDownChestDone);
         counterNewChest.ResetTimeSpan();
         EventMainMenuManager.instance.OnDailyRewardStateChange();
