@@ -130,7 +130,7 @@ public class SpecialOfferManager : MonoBehaviour
         IsHavingPack = false;
         lobbyView.SetStateSpecialObject(false);
         IsSaleAvailable = false;
-        TimeSpan span = new TimeSpan(1, 0, 0);
+        TimeSpan span = new TimeSpan(DataConfig.HOURS_BETWEEN_SALES, DataConfig.MINUTES_BETWEEN_SALES, DataConfig.SECOND_BETWEEN_SALES);
         counterAvailable.ChangeDefaultSpan(span);
         counterAvailable.ResetTimeSpan();
         EventMainMenuManager.instance.OnNewSpecialOfferCountDone();
