@@ -78,7 +78,7 @@ public class SceneMenuController : BaseScene
     private void CheckUnlock()
     {
         DataController dataController = DataController.instance;
-        // Each unlock is guarded by its own check, so it runs once; a level 20 player gets pickup
+        // Each unlock is guarded by its own check, so it runs once; a level 25 player gets pickup
         // 102 and the mission, but not 106.
         if (!dataController.UserProfile.IsThisPickUpUnlocked((int)IdPickUp.FEVER_1) && dataController.UserProfile.dataPlayer.level >= DataConfig.LEVEL_START_FEVER_ONE)
         {
