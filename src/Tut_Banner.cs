@@ -6,7 +6,7 @@ public class Tut_Banner : AbsExtraScreenController
 {
 	public override void InitConstant()
 	{
-		this.btnClose.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickButton));
+		this.btnClose.onClick.AddListener(this.OnClickButton);
 		this.btnClose.interactable = true;
 		MainMenuTutorialManager.TutorialProcess++;
 		DataController.instance.UserProfile.UpdateExp(DataConfig.AMOUNT_EXP_PLUS_TUTORIAL);

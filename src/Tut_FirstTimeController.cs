@@ -8,7 +8,7 @@ public class Tut_FirstTimeController : AbsTutorial
 	public override void InitConstant()
 	{
 		base.InitConstant();
-		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		this.btnNextTalk.onClick.AddListener(this.ShowTalk);
 		LobbyScreenView lobbyScreenView = UnityEngine.Object.FindObjectOfType<LobbyScreenView>();
 		if (lobbyScreenView != null)
 		{
@@ -25,7 +25,7 @@ public class Tut_FirstTimeController : AbsTutorial
 		if (this.indexTalk < this.listTalk.Length)
 		{
 			this.txtTalkContent.text = string.Empty;
-			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f);
 			this.btnNextTalk.interactable = false;
 			base.Invoke("ActiveButton", 1f);
 			base.ShowTalk();

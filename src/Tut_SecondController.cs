@@ -8,7 +8,7 @@ public class Tut_SecondController : AbsTutorial
 	public override void InitConstant()
 	{
 		base.InitConstant();
-		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		this.btnNextTalk.onClick.AddListener(this.ShowTalk);
 		this.canvasGroup.alpha = 1f;
 	}
 
@@ -22,7 +22,7 @@ public class Tut_SecondController : AbsTutorial
             this.objNpcFairy.SetActive(isFairyTalking);
             this.objNpcOldMan.SetActive(!isFairyTalking);
 			this.txtTalkContent.text = string.Empty;
-			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f);
 			this.btnNextTalk.interactable = false;
 			base.Invoke("ActiveButton", 1f);
 			base.ShowTalk();
@@ -41,7 +41,7 @@ public class Tut_SecondController : AbsTutorial
 		{
             this.btnGarage = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetGarageButton();
             this.btnGarage.onClick.RemoveAllListeners();
-            this.btnGarage.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClosePanel));
+            this.btnGarage.onClick.AddListener(this.OnClosePanel);
             UnityEngine.Object.FindObjectOfType<LobbyScreenView>().ReregisterGarageEvent();
 
             UISceneMenuController.instance.SetStateMainScrollRect(false);
@@ -64,7 +64,7 @@ public class Tut_SecondController : AbsTutorial
 		UnityEngine.Object.Destroy(this.canvasButton);
         UISceneMenuController.instance.SetInteractiveUpperCanvas(false);
 		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
-        this.btnGarage.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClosePanel));
+        this.btnGarage.onClick.RemoveListener(this.OnClosePanel);
 		base.gameObject.SetActive(false);
 	}
 

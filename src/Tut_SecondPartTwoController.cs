@@ -8,7 +8,7 @@ public class Tut_SecondPartTwoController : AbsTutorial
 	public override void InitConstant()
 	{
 		base.InitConstant();
-		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		this.btnNextTalk.onClick.AddListener(this.ShowTalk);
 	}
 
 	protected override void ShowTalk()
@@ -16,7 +16,7 @@ public class Tut_SecondPartTwoController : AbsTutorial
 		if (this.indexTalk < this.listTalk.Length)
 		{
 			this.txtTalkContent.text = string.Empty;
-			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f);
 			this.btnNextTalk.interactable = false;
 			base.Invoke("ActiveButton", 1f);
 			base.ShowTalk();
@@ -35,7 +35,7 @@ public class Tut_SecondPartTwoController : AbsTutorial
 		{
             this.mapButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetMapButton();
             mapButton.onClick.RemoveAllListeners();
-            mapButton.onClick.AddListener(new UnityEngine.Events.UnityAction(OnClickMap));
+            mapButton.onClick.AddListener(OnClickMap);
             UnityEngine.Object.FindObjectOfType<LobbyScreenView>().ReregisterMapEvent();
             this.graphicRayCaster = mapButton.gameObject.AddComponent<GraphicRaycaster>();
 			this.canvas = mapButton.GetComponent<Canvas>();
@@ -53,7 +53,7 @@ public class Tut_SecondPartTwoController : AbsTutorial
 	private void OnClickMap()
 	{
 		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
-		this.mapButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClickMap));
+		this.mapButton.onClick.RemoveListener(this.OnClickMap);
 		this.mapButtonTween.Kill(false);
 		this.mapButton.transform.localScale = Vector3.one;
 		UnityEngine.Object.Destroy(this.graphicRayCaster);

@@ -9,7 +9,7 @@ public class Tut_ThirdController : AbsTutorial
 	public override void InitConstant()
 	{
 		base.InitConstant();
-		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		this.btnNextTalk.onClick.AddListener(this.ShowTalk);
 		CoroutineUtil.After(this, 0.5f, delegate
 		{
 			AudioAssistant.Shot("Sound_NPC_05");
@@ -21,7 +21,7 @@ public class Tut_ThirdController : AbsTutorial
 		if (this.indexTalk < this.listTalk.Length)
 		{
 			this.txtTalkContent.text = string.Empty;
-			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f);
 			this.btnNextTalk.interactable = false;
 			base.Invoke("ActiveButton", 1f);
 			base.ShowTalk();
@@ -49,7 +49,7 @@ public class Tut_ThirdController : AbsTutorial
             this.canvasButton.sortingLayerName = "UI";
             this.canvasButton.sortingOrder = 7;
 			this.canvasGroup.alpha = 0f;
-			this.btnGoToCrew.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickNext));
+			this.btnGoToCrew.onClick.AddListener(this.OnClickNext);
 			this.objFX.SetActive(true);
 			this.objFX.transform.position = this.btnGoToCrew.transform.position;
 			this.btnNextTalk.interactable = false;
@@ -65,7 +65,7 @@ public class Tut_ThirdController : AbsTutorial
 			this.canvasButton.overrideSorting = true;
 			this.canvasButton.sortingLayerName = "UI";
 			this.canvasButton.sortingOrder = 7;
-			this.btnGoToCrew.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickOpenBox));
+			this.btnGoToCrew.onClick.AddListener(this.OnClickOpenBox);
 			if (DataController.instance.UserProfile.dataPlayer.goldCash < DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST)
 			{
 				DataController.instance.UserProfile.UpdateGoldCash(DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
@@ -77,7 +77,7 @@ public class Tut_ThirdController : AbsTutorial
 	{
 		UnityEngine.Object.Destroy(this.rayCasterButton);
 		UnityEngine.Object.Destroy(this.canvasButton);
-		this.btnGoToCrew.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClickOpenBox));
+		this.btnGoToCrew.onClick.RemoveListener(this.OnClickOpenBox);
 		MainMenuTutorialManager.TutorialProcess++;
 		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
 		UISceneMenuController.instance.SetStateMainScrollRect(true);
@@ -87,7 +87,7 @@ public class Tut_ThirdController : AbsTutorial
 
 	private void OnClickNext()
 	{
-		this.btnGoToCrew.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClickNext));
+		this.btnGoToCrew.onClick.RemoveListener(this.OnClickNext);
 		UnityEngine.Object.Destroy(this.rayCasterButton);
 		UnityEngine.Object.Destroy(this.canvasButton);
 		this.ShowTalk();
