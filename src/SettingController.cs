@@ -24,9 +24,7 @@ public class SettingController : AbsExtraScreenController
 	{
 		dataController.audioAssitant.MuteButton();
 
-		bool isChoose = true;
-		isChoose = !dataController.audioAssitant.mute;
-		settingView.SetStateMusic(isChoose);
+		settingView.SetStateMusic(!dataController.audioAssitant.mute);
 	}
 
     //Hàm Sound change.
@@ -34,9 +32,7 @@ public class SettingController : AbsExtraScreenController
 	{
 		dataController.audioAssitant.QuietButton();
 
-		bool isChoose = true;
-		isChoose = !dataController.audioAssitant.quiet_mode;
-		settingView.SetStateSound(isChoose);
+		settingView.SetStateSound(!dataController.audioAssitant.quiet_mode);
 	}
 
     //Hàm Sensitivity change.
