@@ -52,9 +52,9 @@ public class RankingElement : MonoBehaviour
 
     void SetUpIndexBG(int index)
     {
-        Color temp = imgBackground.color;
-        temp.a = controller.GetAlphaColor(index);
-        imgBackground.color = temp;
+        Color bgColor = imgBackground.color;
+        bgColor.a = controller.GetAlphaColor(index);
+        imgBackground.color = bgColor;
     }
 
     public void SetDataRankingElement(Sprite avatar, string name)

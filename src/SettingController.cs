@@ -68,10 +68,10 @@ public class SettingController : AbsExtraScreenController
     {
         Localization.language = language.ToString();
         settingView.OnLanguageChange(language);
-        var lobjs = FindObjectsOfType<LocalizeBehaviour>();
-        for (int i = 0; i < lobjs.Length; i++)
+        var localizers = FindObjectsOfType<LocalizeBehaviour>();
+        for (int i = 0; i < localizers.Length; i++)
         {
-            lobjs[i].OnLocalize();
+            localizers[i].OnLocalize();
         }
 		settingView.SetVersionGame(Application.version);
 	}

@@ -31,10 +31,10 @@ public class StarCounter : MonoBehaviour
 
         for (int i = 0; i < numberStar; i++)
         {
-            Image temp = Instantiate(starObject);
-            temp.gameObject.SetActive(true);
-            temp.transform.SetParent(transParent, false);
-            listStar.Add(temp);
+            Image star = Instantiate(starObject);
+            star.gameObject.SetActive(true);
+            star.transform.SetParent(transParent, false);
+            listStar.Add(star);
         }
     }
 

@@ -42,10 +42,10 @@ public class TabViewController : MonoBehaviour
         currentIndexChooser = 0;
         for (int i = 0; i < listIcon.Length; i++)
         {
-            var temp = Instantiate(btnElement);
-            temp.transform.SetParent(tabParent, false);
-            temp.InitConstant(i, listIcon[i], this);
-            listElement.Add(temp);
+            var tabButton = Instantiate(btnElement);
+            tabButton.transform.SetParent(tabParent, false);
+            tabButton.InitConstant(i, listIcon[i], this);
+            listElement.Add(tabButton);
         }
 
         //Notify

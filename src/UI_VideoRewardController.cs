@@ -63,11 +63,11 @@ public class UI_VideoRewardController : AbsExtraScreenController
             || !ResultCollection.Instance.isHasResult)
             return false;
 
-        var list = dataController.dataInput.listDataReward;
+        var listDataReward = dataController.dataInput.listDataReward;
 
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < listDataReward.Count; i++)
         {
-            if (list[i].priority < data.priority && list[i].CanShow())
+            if (listDataReward[i].priority < data.priority && listDataReward[i].CanShow())
                 return false;
         }
         return true;

@@ -20,10 +20,10 @@ public class UnlockNewCarController : AbsExtraScreenController
     {
         base.InitState();
         AudioAssistant.Shot("unlock_new_car");
-        int ID = queueIDFeverOpen.Dequeue();
-        int HASH_ID = DataConfig.HASH_ID_VEHICLE[ID];
-        string nameCar = dataController.dataInput.listDataVehicle[HASH_ID].nameItem;
-        unlockCarView.InitState(nameCar,HASH_ID);
+        int idCar = queueIDFeverOpen.Dequeue();
+        int indexCar = DataConfig.HASH_ID_VEHICLE[idCar];
+        string nameCar = dataController.dataInput.listDataVehicle[indexCar].nameItem;
+        unlockCarView.InitState(nameCar,indexCar);
     }
 
     public void OnClickNext()
