@@ -277,13 +277,13 @@ public class RankingController : AbsMainMenuController
         
         string name = lastRival.Name;
         Sprite avatar = dataController.dataResource.GetAvatarRival(lastRival.IdSprite);
-        int scoreTemp = lastRival.Score + lastRival.ScoreChange;
+        int newScore = lastRival.Score + lastRival.ScoreChange;
 
         rankingView.SetCusorData(avatar, name);
 
-        int rankingTemp = GetRankingRival(scoreTemp);
+        int newRanking = GetRankingRival(newScore);
 
-        rankingView.SetPositionRivalOnBoard(indexLastRival, rankingTemp, lastRival.Score.ToString(), scoreTemp.ToString());
+        rankingView.SetPositionRivalOnBoard(indexLastRival, newRanking, lastRival.Score.ToString(), newScore.ToString());
         lastRival.UpdateScoreFromScoreChange();
 
         listRival.Sort();

@@ -70,8 +70,8 @@ public class ShopElementSpecialPack : MonoBehaviour
 
     void SetCountDown(TimeSpan timeSpan)
     {
-        string title = String.Format("{0:00}:{1:00}:{2:00}", (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
-        txtCoolDown.text = title;
+        string timeStr = String.Format("{0:00}:{1:00}:{2:00}", (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
+        txtCoolDown.text = timeStr;
     }
 
     public void SetDeactiveStateSale()
