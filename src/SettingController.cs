@@ -24,9 +24,7 @@ public class SettingController : AbsExtraScreenController
 	{
 		dataController.audioAssitant.MuteButton();
 
-		bool isChoose = true;
-		isChoose = !dataController.audioAssitant.mute;
-		settingView.SetStateMusic(isChoose);
+		settingView.SetStateMusic(!dataController.audioAssitant.mute);
 	}
 
     //Hàm Sound change.
@@ -34,9 +32,7 @@ public class SettingController : AbsExtraScreenController
 	{
 		dataController.audioAssitant.QuietButton();
 
-		bool isChoose = true;
-		isChoose = !dataController.audioAssitant.quiet_mode;
-		settingView.SetStateSound(isChoose);
+		settingView.SetStateSound(!dataController.audioAssitant.quiet_mode);
 	}
 
     //Hàm Sensitivity change.
@@ -72,10 +68,10 @@ public class SettingController : AbsExtraScreenController
     {
         Localization.language = language.ToString();
         settingView.OnLanguageChange(language);
-        var lobjs = FindObjectsOfType<LocalizeBehaviour>();
-        for (int i = 0; i < lobjs.Length; i++)
+        var localizers = FindObjectsOfType<LocalizeBehaviour>();
+        for (int i = 0; i < localizers.Length; i++)
         {
-            lobjs[i].OnLocalize();
+            localizers[i].OnLocalize();
         }
 		settingView.SetVersionGame(Application.version);
 	}

@@ -6,12 +6,10 @@ public class Tut_Banner : AbsExtraScreenController
 {
 	public override void InitConstant()
 	{
-		this.btnClose.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickButton));
+		this.btnClose.onClick.AddListener(this.OnClickButton);
 		this.btnClose.interactable = true;
-		int num = MainMenuTutorialManager.TutorialProcess;
-		num++;
-		MainMenuTutorialManager.TutorialProcess = num;
-		DataController.instance.UserProfile.UpdateExp(30);
+		MainMenuTutorialManager.TutorialProcess++;
+		DataController.instance.UserProfile.UpdateExp(DataConfig.AMOUNT_EXP_PLUS_TUTORIAL);
 		MainMenuTutorialManager.TutProcess = TUTORIAL_PROCESS.TUT_2;
 		AudioAssistant.Shot("BannerSound");
 	}

@@ -8,7 +8,7 @@ public class Tut_FirstTimeController : AbsTutorial
 	public override void InitConstant()
 	{
 		base.InitConstant();
-		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		this.btnNextTalk.onClick.AddListener(this.ShowTalk);
 		LobbyScreenView lobbyScreenView = UnityEngine.Object.FindObjectOfType<LobbyScreenView>();
 		if (lobbyScreenView != null)
 		{
@@ -25,7 +25,7 @@ public class Tut_FirstTimeController : AbsTutorial
 		if (this.indexTalk < this.listTalk.Length)
 		{
 			this.txtTalkContent.text = string.Empty;
-			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f);
 			this.btnNextTalk.interactable = false;
 			base.Invoke("ActiveButton", 1f);
 			base.ShowTalk();
@@ -45,13 +45,11 @@ public class Tut_FirstTimeController : AbsTutorial
 			UISceneMenuController.instance.SetStateMainScrollRect(false);
 			Button startButton = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetStartButton();
             startButton.gameObject.AddComponent<GraphicRaycaster>();
-			Canvas component = startButton.GetComponent<Canvas>();
-			component.overrideSorting = true;
-			component.sortingLayerName = "UI";
-			component.sortingOrder = 7;
-			int num = MainMenuTutorialManager.TutorialProcess;
-			num++;
-			MainMenuTutorialManager.TutorialProcess = num;
+			Canvas startButtonCanvas = startButton.GetComponent<Canvas>();
+			startButtonCanvas.overrideSorting = true;
+			startButtonCanvas.sortingLayerName = "UI";
+			startButtonCanvas.sortingOrder = 7;
+			MainMenuTutorialManager.TutorialProcess++;
 		}
 	}
 

@@ -8,7 +8,7 @@ public class Tut_SecondController : AbsTutorial
 	public override void InitConstant()
 	{
 		base.InitConstant();
-		this.btnNextTalk.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowTalk));
+		this.btnNextTalk.onClick.AddListener(this.ShowTalk);
 		this.canvasGroup.alpha = 1f;
 	}
 
@@ -16,13 +16,13 @@ public class Tut_SecondController : AbsTutorial
 	{
 		if (this.indexTalk < this.listTalk.Length)
 		{
-			bool active = this.indexTalk == 0;
+			bool isFairyTalking = this.indexTalk == 0;
             if (indexTalk == 1)
                 AudioAssistant.Shot("Sound_NPC_03");
-            this.objNpcFairy.SetActive(active);
-            this.objNpcOldMan.SetActive(!active);
+            this.objNpcFairy.SetActive(isFairyTalking);
+            this.objNpcOldMan.SetActive(!isFairyTalking);
 			this.txtTalkContent.text = string.Empty;
-			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f, true, ScrambleMode.None, null);
+			this.txtTalkContent.DOText(this.listTalk[this.indexTalk], 1f);
 			this.btnNextTalk.interactable = false;
 			base.Invoke("ActiveButton", 1f);
 			base.ShowTalk();
@@ -41,7 +41,7 @@ public class Tut_SecondController : AbsTutorial
 		{
             this.btnGarage = UnityEngine.Object.FindObjectOfType<LobbyScreenView>().GetGarageButton();
             this.btnGarage.onClick.RemoveAllListeners();
-            this.btnGarage.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClosePanel));
+            this.btnGarage.onClick.AddListener(this.OnClosePanel);
             UnityEngine.Object.FindObjectOfType<LobbyScreenView>().ReregisterGarageEvent();
 
             UISceneMenuController.instance.SetStateMainScrollRect(false);
@@ -50,9 +50,7 @@ public class Tut_SecondController : AbsTutorial
             this.canvasButton.overrideSorting = true;
             this.canvasButton.sortingLayerName = "UI";
             this.canvasButton.sortingOrder = 7;
-			int num = MainMenuTutorialManager.TutorialProcess;
-			num++;
-			MainMenuTutorialManager.TutorialProcess = num;
+			MainMenuTutorialManager.TutorialProcess++;
 			this.canvasGroup.alpha = 0f;
 			this.objFx.SetActive(true);
 			this.objFx.transform.position = this.btnGarage.transform.position;
@@ -66,7 +64,7 @@ public class Tut_SecondController : AbsTutorial
 		UnityEngine.Object.Destroy(this.canvasButton);
         UISceneMenuController.instance.SetInteractiveUpperCanvas(false);
 		UnityEngine.Object.FindObjectOfType<MainMenuTutorialManager>().ShowTuts();
-        this.btnGarage.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnClosePanel));
+        this.btnGarage.onClick.RemoveListener(this.OnClosePanel);
 		base.gameObject.SetActive(false);
 	}
 
