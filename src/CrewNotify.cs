@@ -5,7 +5,7 @@ public class CrewNotify : BaseNotify
 {
 	protected override void UpdateAllData()
 	{
-		int num = 0;
+		int notifyCount = 0;
 		long quantitySimpleData;
 		for (int i = 0; i < typeShows.Length; i++)
 		{
@@ -14,7 +14,7 @@ public class CrewNotify : BaseNotify
 			{
 				if (quantitySimpleData >= 50L)
 				{
-					num++;
+					notifyCount++;
 				}
 			}
 			else if (typeShows[i] == USER_DATA_SIMPLE.GOLD_COIN)
@@ -28,10 +28,10 @@ public class CrewNotify : BaseNotify
 						if (!(dataDrone.GetCurrentRank == dataDrone.rankMax))
 						{
 							int level = dataDrone.level;
-							long num2 = shopDataDrone.quantityCoinUpgrade[level];
-							if (num2 <= quantitySimpleData)
+							long upgradePrice = shopDataDrone.quantityCoinUpgrade[level];
+							if (upgradePrice <= quantitySimpleData)
 							{
-								num++;
+								notifyCount++;
 							}
 						}
 					}
@@ -40,7 +40,7 @@ public class CrewNotify : BaseNotify
 		}
 		if (OnChangeStateNotify != null)
 		{
-			OnChangeStateNotify(num);
+			OnChangeStateNotify(notifyCount);
 		}
 	}
 }

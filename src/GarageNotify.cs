@@ -6,60 +6,60 @@ public class GarageNotify : BaseNotify
 	protected override void UpdateAllData()
 	{
 		int idVehicleSelect = dataController.UserProfile.dataPlayer.idVehicleSelect;
-		int num = DataConfig.HASH_ID_VEHICLE[idVehicleSelect];
-		int num2 = 0;
+		int indexVehicle = DataConfig.HASH_ID_VEHICLE[idVehicleSelect];
+		int notifyCount = 0;
 		for (int i = 0; i < typeShows.Length; i++)
 		{
 			long quantitySimpleData = dataController.UserProfile.GetQuantitySimpleData(typeShows[i]);
 			if (typeShows[i] == USER_DATA_SIMPLE.GOLD_COIN)
 			{
-				ShopDataVehicle shopDataVehicle = dataController.dataInput.listDataVehicle[num];
+				ShopDataVehicle shopDataVehicle = dataController.dataInput.listDataVehicle[indexVehicle];
 				VehicleInventory dataVehicle = dataController.UserProfile.GetDataVehicle(idVehicleSelect);
-				int levelArmor = dataVehicle.levelAmor;
-				if (levelArmor < shopDataVehicle.quantityCoinUpgradeArmor.Length)
+				int levelUpgrade = dataVehicle.levelAmor;
+				if (levelUpgrade < shopDataVehicle.quantityCoinUpgradeArmor.Length)
 				{
-					int num3 = shopDataVehicle.quantityCoinUpgradeArmor[levelArmor];
-					if (num3 <= quantitySimpleData)
+					int priceArmor = shopDataVehicle.quantityCoinUpgradeArmor[levelUpgrade];
+					if (priceArmor <= quantitySimpleData)
 					{
-						num2++;
+						notifyCount++;
 					}
 				}
-				levelArmor = dataVehicle.levelExtraGun;
-				if (levelArmor < shopDataVehicle.quantityCoinUpgradeExtraGun.Length)
+				levelUpgrade = dataVehicle.levelExtraGun;
+				if (levelUpgrade < shopDataVehicle.quantityCoinUpgradeExtraGun.Length)
 				{
-					int num4 = shopDataVehicle.quantityCoinUpgradeExtraGun[levelArmor];
-					if (num4 <= quantitySimpleData)
+					int priceExtraGun = shopDataVehicle.quantityCoinUpgradeExtraGun[levelUpgrade];
+					if (priceExtraGun <= quantitySimpleData)
 					{
-						num2++;
+						notifyCount++;
 					}
 				}
-				levelArmor = dataVehicle.levelMachineGun;
-				if (levelArmor < shopDataVehicle.quantityCoinUpgradeMachineGun.Length)
+				levelUpgrade = dataVehicle.levelMachineGun;
+				if (levelUpgrade < shopDataVehicle.quantityCoinUpgradeMachineGun.Length)
 				{
-					int num5 = shopDataVehicle.quantityCoinUpgradeMachineGun[levelArmor];
-					if (num5 <= quantitySimpleData)
+					int priceMachineGun = shopDataVehicle.quantityCoinUpgradeMachineGun[levelUpgrade];
+					if (priceMachineGun <= quantitySimpleData)
 					{
-						num2++;
+						notifyCount++;
 					}
 				}
 			}
 			else if (typeShows[i] == USER_DATA_SIMPLE.DIAMOND)
 			{
-				int num6 = num + 1;
-				if (num6 < dataController.dataInput.listDataVehicle.Count)
+				int indexNextVehicle = indexVehicle + 1;
+				if (indexNextVehicle < dataController.dataInput.listDataVehicle.Count)
 				{
-					ShopDataVehicle shopDataVehicle2 = dataController.dataInput.listDataVehicle[num6];
+					ShopDataVehicle nextShopDataVehicle = dataController.dataInput.listDataVehicle[indexNextVehicle];
 					int level = dataController.UserProfile.dataPlayer.level;
-					if (level >= shopDataVehicle2.levelUnlock && quantitySimpleData >= shopDataVehicle2.PriceCarGem)
+					if (level >= nextShopDataVehicle.levelUnlock && quantitySimpleData >= nextShopDataVehicle.PriceCarGem)
 					{
-						num2++;
+						notifyCount++;
 					}
 				}
 			}
 		}
 		if (OnChangeStateNotify != null)
 		{
-			OnChangeStateNotify(num2);
+			OnChangeStateNotify(notifyCount);
 		}
 	}
 }

@@ -4,27 +4,27 @@ public class JobNotify : BaseNotify
 {
 	protected override void UpdateAllData()
 	{
-		int num = 0;
-		int num2 = 0;
+		int notifyCount = 0;
+		int indexJob = 0;
 		for (int i = 0; i < typeShows.Length; i++)
 		{
 			if (GetAvailableJob(i))
 			{
-				num2 = (int)dataController.UserProfile.GetQuantitySimpleData(typeShows[i]);
-				DataJob dataJob = dataController.dataInput.listJobs[num2];
+				indexJob = (int)dataController.UserProfile.GetQuantitySimpleData(typeShows[i]);
+				DataJob dataJob = dataController.dataInput.listJobs[indexJob];
 				if (dataJob.IsDoneJob())
 				{
-					num++;
+					notifyCount++;
 				}
 			}
 		}
 		if (IsDoneMission())
 		{
-			num++;
+			notifyCount++;
 		}
 		if (OnChangeStateNotify != null)
 		{
-			OnChangeStateNotify(num);
+			OnChangeStateNotify(notifyCount);
 		}
 	}
 

@@ -5,7 +5,7 @@ public class LabNotify : BaseNotify
 {
 	protected override void UpdateAllData()
 	{
-		int num = 0;
+		int notifyCount = 0;
 		long quantitySimpleData;
 		for (int i = 0; i < typeShows.Length; i++)
 		{
@@ -21,10 +21,10 @@ public class LabNotify : BaseNotify
 						if (dataPickUp.level != shopDataPickUp.quanityCoinUpgrade.Length)
 						{
 							int level = dataPickUp.level;
-							long num2 = shopDataPickUp.quanityCoinUpgrade[level];
-							if (num2 <= quantitySimpleData)
+							long upgradePrice = shopDataPickUp.quanityCoinUpgrade[level];
+							if (upgradePrice <= quantitySimpleData)
 							{
-								num++;
+								notifyCount++;
 							}
 						}
 					}
@@ -33,7 +33,7 @@ public class LabNotify : BaseNotify
 		}
 		if (OnChangeStateNotify != null)
 		{
-			OnChangeStateNotify(num);
+			OnChangeStateNotify(notifyCount);
 		}
 	}
 }
