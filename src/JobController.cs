@@ -51,13 +51,13 @@ public class JobController : AbsExtraScreenController
     void SetUpJob()
     {
         DataJob dataJob;
-        bool isLocking;
+        bool isAvailable;
         for (int i = 0; i < listIndexJob.Count; i++)
         {
-            isLocking = GetAvailableJob(i);
+            isAvailable = GetAvailableJob(i);
             dataJob = dataController.dataInput.listJobs[listIndexJob[i]];
             int indexIcon = DataConfig.HASH_ID_JOB_BASE[(int)dataJob.targetJob];
-            jobView.SetIcon(i, (isLocking) 
+            jobView.SetIcon(i, (isAvailable) 
                 ? dataController.dataResource.listIconJob[indexIcon] 
                 : dataController.dataResource.sprJobWaiting);
             jobView.SetReward(i, dataJob.jobReward);
@@ -167,29 +167,29 @@ public class JobController : AbsExtraScreenController
         TimeSpan startSpan = new TimeSpan((listIndexJob.Count - NumberOfJobCouting()) * 2, 0, 0) + GetTimeSpanCounted();
         jobView.ResetTimeSpan(index, startSpan);
 
-        JobBasicReward base1;
+        JobBasicReward reward;
         Sprite sprIcon;
         for (int i = 0; i < data.jobReward.Length; i++)
         {
-            base1 = data.jobReward[i];
-            if (base1.quantity == 0)
+            reward = data.jobReward[i];
+            if (reward.quantity == 0)
                 continue;
-            dataController.UserProfile.UpdateReward(base1.TypeReward, base1.Quantity);
+            dataController.UserProfile.UpdateReward(reward.TypeReward, reward.Quantity);
             // spawn item
-            int indexIcon = (int)base1.TypeReward;
+            int indexIcon = (int)reward.TypeReward;
             sprIcon = dataController.dataResource.listIconReward[indexIcon];
             GameObject fxPick = dataController.dataResource.listFxIconReward[indexIcon];
 
-            dataController.SpawnCurrency(sprIcon, fxPick, transform.position, EventGlobalManager.Instance.OnGetRewardTransform(base1.TypeReward).position, 3);
+            dataController.SpawnCurrency(sprIcon, fxPick, transform.position, EventGlobalManager.Instance.OnGetRewardTransform(reward.TypeReward).position, 3);
 
-            switch (base1.TypeReward)
+            switch (reward.TypeReward)
             {
                 case TypeGift.COIN: 
-                    Analystics.LogEarnCoin(ReasonEarnCoin.mission, base1.Quantity); break;
+                    Analystics.LogEarnCoin(ReasonEarnCoin.mission, reward.Quantity); break;
                 case TypeGift.DIAMOND:
-                    Analystics.LogEarnGem(ReasonEarnGem.mission, base1.Quantity); break;
+                    Analystics.LogEarnGem(ReasonEarnGem.mission, reward.Quantity); break;
                 case TypeGift.GOLD_CASH:
-                    Analystics.LogEarnGear(ReasonEarnGear.mission, base1.Quantity); break;
+                    Analystics.LogEarnGear(ReasonEarnGear.mission, reward.Quantity); break;
             }
         }
         // update data cho job

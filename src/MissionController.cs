@@ -87,33 +87,33 @@ public class MissionController : AbsController
         int indexLevel = dataController.UserProfile.dataPlayer.currentMissionLevel;
         MissionData data = dataMission.listData[indexLevel];
 
-        JobBasicReward base1;
+        JobBasicReward reward;
         Sprite sprIcon;
         for (int i = 0; i < data.listRewards.Length; i++)
         {
-            base1 = data.listRewards[i];
-            if (base1.quantity == 0)
+            reward = data.listRewards[i];
+            if (reward.quantity == 0)
                 continue;
 
-            dataController.UserProfile.UpdateReward(base1.TypeReward, base1.Quantity);
+            dataController.UserProfile.UpdateReward(reward.TypeReward, reward.Quantity);
             
             // spawn currency
-            int indexIcon = (int)base1.TypeReward;
+            int indexIcon = (int)reward.TypeReward;
             sprIcon = dataController.dataResource.listIconReward[indexIcon];
             GameObject fxPick = dataController.dataResource.listFxIconReward[indexIcon];
 
-            dataController.SpawnCurrency(sprIcon, fxPick, transform.position, EventGlobalManager.Instance.OnGetRewardTransform(base1.TypeReward).position, 3);
+            dataController.SpawnCurrency(sprIcon, fxPick, transform.position, EventGlobalManager.Instance.OnGetRewardTransform(reward.TypeReward).position, 3);
 
-            switch (base1.TypeReward)
+            switch (reward.TypeReward)
             {
                 case TypeGift.COIN:
-                    Analystics.LogEarnCoin(ReasonEarnCoin.mission, base1.Quantity);
+                    Analystics.LogEarnCoin(ReasonEarnCoin.mission, reward.Quantity);
                     break;
                 case TypeGift.DIAMOND:
-                    Analystics.LogEarnGem(ReasonEarnGem.mission, base1.Quantity);
+                    Analystics.LogEarnGem(ReasonEarnGem.mission, reward.Quantity);
                     break;
                 case TypeGift.GOLD_CASH:
-                    Analystics.LogEarnGear(ReasonEarnGear.mission, base1.Quantity);
+                    Analystics.LogEarnGear(ReasonEarnGear.mission, reward.Quantity);
                     break;
             }
         }
