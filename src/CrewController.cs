@@ -51,7 +51,7 @@ public class CrewController : AbsMainMenuController
     private void UpdateNotifyOpenChest(USER_DATA_SIMPLE typeShow)
     {
         if (typeShow != USER_DATA_SIMPLE.GOLD_CASH) return;
-        crewViewer.InitStateNotiOpenChest(dataController.UserProfile.dataPlayer.goldCash >= 50);
+        crewViewer.InitStateNotiOpenChest(dataController.UserProfile.dataPlayer.goldCash >= DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
     }
     private void InitStateNotify()
     {
@@ -126,7 +126,7 @@ public class CrewController : AbsMainMenuController
     public void OpenChestDrone()
     {
         int goldCash = dataController.UserProfile.dataPlayer.goldCash;
-        if (goldCash < 50)
+        if (goldCash < DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST)
         {
             AudioAssistant.Shot(AUDIO_IN_GAME.crashed_countdown);
             dataController.popUpManager.ShowAskQuestion(Localization.Get(KeyLocalizationConfig.pop_up_ask_buy_gear.ToString()), EventMainMenuManager.instance.OnGoToShop, null);
@@ -140,8 +140,8 @@ public class CrewController : AbsMainMenuController
             return;
         }
         ResultCollection.Instance.SetIdDrone(idDrone);
-        dataController.UserProfile.UpdateGoldCash(-50);
-        Analystics.LogSpentGear(ReasonSpentGear.open_box, 50);
+        dataController.UserProfile.UpdateGoldCash(-DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
+        Analystics.LogSpentGear(ReasonSpentGear.open_box, DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
         if (!dataController.UserProfile.IsThisDroneUnlocked(idDrone))
         {
             dataController.UserProfile.UnlockNewDrone(idDrone);

@@ -12,7 +12,7 @@ public class CrewNotify : BaseNotify
 			quantitySimpleData = dataController.UserProfile.GetQuantitySimpleData(typeShows[i]);
 			if (typeShows[i] == USER_DATA_SIMPLE.GOLD_CASH)
 			{
-				if (quantitySimpleData >= 50L)
+				if (quantitySimpleData >= DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST)
 				{
 					notifyCount++;
 				}

@@ -110,7 +110,7 @@ public class GameOverController : AbsExtraScreenController
         {
             Sprite avatarRival = dataController.dataResource.GetAvatarRival(listRivalPass[i].IdSprite);
             ProcessPanel.DoKillRival(avatarRival, listRivalPass[i].Name);
-            int indexReward = 3;
+            int indexReward = (int)TypeGift.EXP;
             dataController.SpawnCurrency(dataController.dataResource.listIconReward[indexReward],
                 dataController.dataResource.listFxIconReward[indexReward],
                 avatarRivalTransf.position, targetTransformCurrency.position,3);

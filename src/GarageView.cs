@@ -227,7 +227,7 @@ public class GarageView : MonoBehaviour
     {
         objTutPanel.SetActive(true);
         backObj.allowBack = false;
-        btnUpgradeSideGun = listElement[2].btnUpgrade;
+        btnUpgradeSideGun = listElement[(int)UpgradeType.SIDE_GUN].btnUpgrade;
         btnUpgradeSideGun.onClick.AddListener(OnClickUpgradeAtTut);
         raycasterTut = btnUpgradeSideGun.gameObject.AddComponent<GraphicRaycaster>();
         canvasTut = btnUpgradeSideGun.GetComponent<Canvas>();

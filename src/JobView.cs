@@ -21,7 +21,7 @@ public class JobView : MonoBehaviour
 
     public void InitConstant(string keycounter, JobController controller)
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < DataConfig.MAX_JOB; i++)
         {
             var element = Instantiate(jobElement); // khởi tạo job hiển thị 
             element.SetHideClaim(isHideClaim);

@@ -58,7 +58,7 @@ public class LobbyScreenUIController : AbsMainMenuController {
     }
 
     public void UpdateStateButtonPopUpBuyCar() {
-        lobbyView.SetStatePopUpBuyCar(isShowPopUpBuyCar && !dataController.UserProfile.IsThisCarUnlock(17));
+        lobbyView.SetStatePopUpBuyCar(isShowPopUpBuyCar && !dataController.UserProfile.IsThisCarUnlock((int)ShopItemId.CAR_BOSS_GUN));
     }
 
     public override void InitState() {
@@ -83,7 +83,7 @@ public class LobbyScreenUIController : AbsMainMenuController {
 
     public void OnClickGoToMap() {
         AudioAssistant.Shot("UI_setting_profile");
-        EventMainMenuManager.instance.OnClickOpenExtraPanel(4, false);
+        EventMainMenuManager.instance.OnClickOpenExtraPanel((int)IndexExtraUIObject.GROUND_LEVEL, false);
     }
 
     public void OnClickButtonPlay() {

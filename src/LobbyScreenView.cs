@@ -129,11 +129,11 @@ public class LobbyScreenView : MonoBehaviour {
     }
 
     private void OnClickButtonPopUpNewCar() {
-        EventMainMenuManager.instance.OnClickOpenExtraPanel(24, false);
+        EventMainMenuManager.instance.OnClickOpenExtraPanel((int)IndexExtraUIObject.POP_UP_BUY_CAR, false);
     }
 
     private void OnclickButtonPopUp3Drone() {
-        EventMainMenuManager.instance.OnClickOpenExtraPanel(25, false);
+        EventMainMenuManager.instance.OnClickOpenExtraPanel((int)IndexExtraUIObject.POP_UP_BUY_PACK_3_DRONE, false);
     }
 
     public void SetStatePopUpBuyCar(bool allowShow) {

@@ -25,9 +25,9 @@ public class MapController : AbsExtraScreenController
         int currentLevelBoos = dataController.UserProfile.dataPlayer.levelBoss;
         LevelBossData dataBoss = dataController.dataInput.listLevelBoss[currentLevelBoos];
         dataController.UserProfile.UpdateCoin(dataBoss.coinReward);
-        dataController.SpawnCurrency(dataController.dataResource.listIconReward[0], dataController.dataResource.listFxIconReward[0], mapViewer.GetCoinTransIndex(currentLevelBoos), EventGlobalManager.Instance.OnGetRewardTransform(TypeGift.COIN).position, 3);
+        dataController.SpawnCurrency(dataController.dataResource.listIconReward[(int)TypeGift.COIN], dataController.dataResource.listFxIconReward[(int)TypeGift.COIN], mapViewer.GetCoinTransIndex(currentLevelBoos), EventGlobalManager.Instance.OnGetRewardTransform(TypeGift.COIN).position, 3);
         dataController.UserProfile.UpdateDiamond(dataBoss.gemReward);
-        dataController.SpawnCurrency(dataController.dataResource.listIconReward[1], dataController.dataResource.listFxIconReward[1], mapViewer.GetGemTransIndex(currentLevelBoos), EventGlobalManager.Instance.OnGetRewardTransform(TypeGift.DIAMOND).position, 3);
+        dataController.SpawnCurrency(dataController.dataResource.listIconReward[(int)TypeGift.DIAMOND], dataController.dataResource.listFxIconReward[(int)TypeGift.DIAMOND], mapViewer.GetGemTransIndex(currentLevelBoos), EventGlobalManager.Instance.OnGetRewardTransform(TypeGift.DIAMOND).position, 3);
         dataController.UserProfile.UpdateLevelBoss();
         RivalManager.Instance.RandomRival();
         mapViewer.UpdateNewLevelBoss(dataController.UserProfile.dataPlayer.levelBoss);

@@ -37,7 +37,7 @@ public class MissionView : MonoBehaviour
                 txtTittle.text = Localization.Get(KeyLocalizationConfig.job_lb_mission_lock.ToString());
                 txtContent.text =
                     string.Format(Localization.Get(KeyLocalizationConfig.job_lb_mission_lock_level.ToString()),
-                        22);
+                        DataConfig.LEVEL_START_MISSION);
             }
             else
             {
