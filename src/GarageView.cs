@@ -269,10 +269,10 @@ public class GarageView : MonoBehaviour
         upgradePanel.SetActive(isUnlocked);
         canvasTogglePanel.interactable = isUnlocked;
         canvasTogglePanel.alpha = isUnlocked ? 1 : 0;
-        bool hasEnableUpgrade = true;
+        bool isAllUpgraded = true;
 
         bool isEnoughToUpgrade = true;
-        bool isMax = false;
+        bool canAfford = false;
 
         int quantity = 0;
         long playerMoney = DataController.instance.UserProfile.dataPlayer.coin;
@@ -319,7 +319,7 @@ public class GarageView : MonoBehaviour
                         {
                             quantity = shopDataVehicle.quantityCoinUpgradeArmor[levelItem];
                             price = string.Format("{0} <sprite=\"money\" index=0>", Utils.RoundBigNumber(quantity));
-                            isMax = quantity <= playerMoney;
+                            canAfford = quantity <= playerMoney;
                         }
                         status = string.Format(stringStatus, Localization.Get(KeyLocalizationConfig.shop_car_lb_armor.ToString()), levelItem, shopDataVehicle.quantityCoinUpgradeArmor.Length);
                         break;
@@ -330,7 +330,7 @@ public class GarageView : MonoBehaviour
                         {
                             quantity = shopDataVehicle.quantityCoinUpgradeMachineGun[levelItem];
                             price = string.Format("{0} <sprite=\"money\" index=0>", Utils.RoundBigNumber(quantity));
-                            isMax = quantity <= playerMoney;
+                            canAfford = quantity <= playerMoney;
                         }
                         status = string.Format(stringStatus, Localization.Get(KeyLocalizationConfig.shop_car_lb_mahine_gun.ToString()), levelItem, shopDataVehicle.quantityCoinUpgradeMachineGun.Length);
                         break;
@@ -343,14 +343,14 @@ public class GarageView : MonoBehaviour
                             {
                                 quantity = shopDataVehicle.sideGunUnlockCostGem;
                                 int diamond = DataController.instance.UserProfile.dataPlayer.diamond;
-                                isMax = quantity <= diamond;
+                                canAfford = quantity <= diamond;
                                 price = string.Format("{0} <sprite=\"diamond\" index=0>", shopDataVehicle.sideGunUnlockCostGem);
                             }
                             else
                             {
                                 quantity = shopDataVehicle.quantityCoinUpgradeExtraGun[levelItem];
                                 price = string.Format("{0} <sprite=\"money\" index=0>", Utils.RoundBigNumber(quantity));
-                                isMax = quantity <= playerMoney;
+                                canAfford = quantity <= playerMoney;
                             }
                         }
                         status = string.Format(stringStatus, Localization.Get(KeyLocalizationConfig.shop_car_lb_extra_gun.ToString()), levelItem, shopDataVehicle.quantityCoinUpgradeExtraGun.Length);
@@ -364,39 +364,39 @@ public class GarageView : MonoBehaviour
                             {
                                 quantity = shopDataVehicle.AdvanceGunUnlockCostGem;
                                 int diamond = DataController.instance.UserProfile.dataPlayer.diamond;
-                                isMax = quantity <= diamond;
+                                canAfford = quantity <= diamond;
                                 price = string.Format("{0} <sprite=\"diamond\" index=0>", shopDataVehicle.AdvanceGunUnlockCostGem);
                             }
                             else
                             {
                                 quantity = shopDataVehicle.quantityCoinUpgradeAdvanceGun[levelItem];
                                 price = string.Format("{0} <sprite=\"money\" index=0>", Utils.RoundBigNumber(quantity));
-                                isMax = quantity <= playerMoney;
+                                canAfford = quantity <= playerMoney;
                             }
                         }
                         status = string.Format(stringStatus, Localization.Get(KeyLocalizationConfig.shop_car_lb_advance_gun.ToString()), levelItem, shopDataVehicle.quantityCoinUpgradeAdvanceGun.Length);
                         break;
                 }
                 listElement[i].InitState(isEnoughToUpgrade, price, status);
-                listElement[i].InitStateEnough(isEnoughToUpgrade && isMax);
+                listElement[i].InitStateEnough(isEnoughToUpgrade && canAfford);
             }
 
             if (inventoryData.levelAmor < shopDataVehicle.quantityCoinUpgradeArmor.Length)
             {
-                hasEnableUpgrade = false;
+                isAllUpgraded = false;
             }
 
             if (inventoryData.levelExtraGun < shopDataVehicle.quantityCoinUpgradeExtraGun.Length)
             {
-                hasEnableUpgrade = false;
+                isAllUpgraded = false;
             }
 
             if (inventoryData.levelMachineGun < shopDataVehicle.quantityCoinUpgradeMachineGun.Length)
             {
-                hasEnableUpgrade = false;
+                isAllUpgraded = false;
             }
 
-            txtChatBox.text = hasEnableUpgrade ? shopDataVehicle.description : Localization.Get(KeyLocalizationConfig.shop_car_lb_need_update.ToString());
+            txtChatBox.text = isAllUpgraded ? shopDataVehicle.description : Localization.Get(KeyLocalizationConfig.shop_car_lb_need_update.ToString());
 
             for (int i = 0; i < listGunSetElement.Count; i++)
             {

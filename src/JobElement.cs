@@ -115,7 +115,7 @@ public class JobElement : MonoBehaviour
     /// <summary>
     /// Mỗi giây sẽ được job call để update 
     /// </summary>
-    public void UpdateEachFrame()
+    public void UpdateEachSecond()
     {
         // nếu đã hoàn thành rồi thì không update nữa
         if (isAvailable)

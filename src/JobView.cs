@@ -36,7 +36,7 @@ public class JobView : MonoBehaviour
     public void UpdateEachSecond()
     {
         for (tempIndex = 0; tempIndex < listJobElements.Count; tempIndex++)
-            listJobElements[tempIndex].UpdateEachFrame();
+            listJobElements[tempIndex].UpdateEachSecond();
     }
 
     /// <summary>

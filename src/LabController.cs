@@ -83,7 +83,7 @@ public class LabController : AbsMainMenuController
 
     private void SetStateNotify()
     {
-        bool isMax = false;
+        bool isEnoughMoney = false;
         long playerMoney = dataController.UserProfile.dataPlayer.coin;
         for (int i = 0; i < dataController.dataInput.listDataPickUp.Count; i++)
         {
@@ -99,13 +99,13 @@ public class LabController : AbsMainMenuController
                 if (dataInventoryPickUp.level < dataShopPickUp.quanityCoinUpgrade.Length)
                 {
                     long quantity = dataShopPickUp.quanityCoinUpgrade[dataInventoryPickUp.level];
-                    isMax = quantity <= playerMoney;
+                    isEnoughMoney = quantity <= playerMoney;
                 }
                 else
                 {
-                    isMax = false;
+                    isEnoughMoney = false;
                 }
-                labViewer.SetStateNotify(i, isMax);
+                labViewer.SetStateNotify(i, isEnoughMoney);
             }
         }
     }
