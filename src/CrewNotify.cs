@@ -25,7 +25,7 @@ public class CrewNotify : BaseNotify
 					if (dataController.UserProfile.IsThisDroneUnlocked(shopDataDrone.id))
 					{
 						DroneInventory dataDrone = dataController.UserProfile.GetDataDrone(shopDataDrone.id);
-						if (!(dataDrone.GetCurrentRank == dataDrone.rankMax))
+						if (dataDrone.GetCurrentRank != dataDrone.rankMax)
 						{
 							int level = dataDrone.level;
 							long upgradePrice = shopDataDrone.quantityCoinUpgrade[level];

@@ -11,7 +11,7 @@ public class MainMenuTutorialManager : MonoBehaviour
 		}
 		set
 		{
-			PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", (!value) ? 0 : 1);
+			PlayerPrefs.SetInt("KEY_FIRST_TIME_TUTORIAL", value ? 1 : 0);
 		}
 	}
 

@@ -69,9 +69,7 @@ public class MapViewer : MonoBehaviour
 		yield return Yielders.Get(0.9f);
 		objTut.SetActive(true);
 		AudioAssistant.Shot("Tut_BossShow");
-		int process = MainMenuTutorialManager.TutorialProcess;
-		process += 1;
-		MainMenuTutorialManager.TutorialProcess = process;
+		MainMenuTutorialManager.TutorialProcess++;
 		MainMenuTutorialManager.TutProcess = TUTORIAL_PROCESS.TUT_3;
 
 	}
