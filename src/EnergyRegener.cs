@@ -85,15 +85,15 @@ public class EnergyRegener : MonoBehaviour
     {
         if (DataController.instance.UserProfile.dataPlayer.fuel == 0)
         {
-            DateTime tempge = counter.nextTime;
+            DateTime timeEnergyFull = counter.nextTime;
 
             // Assumes 30 minutes per unit, matching timeSpan, so with max 5 the full-energy
             // reminder lands 120 minutes after the next regen.
-            tempge = tempge.AddMinutes(30 * (DataController.instance.UserProfile.dataPlayer.fuelMax - 1));
+            timeEnergyFull = timeEnergyFull.AddMinutes(30 * (DataController.instance.UserProfile.dataPlayer.fuelMax - 1));
 
             // Must run before PushNotificationManager.ApplicationPause for this entry to be
             // scheduled.
-            PushNotificationManager.instance.timePushNotifies.Add(new TimePushNotify(TypeNotify.energy_full, tempge));
+            PushNotificationManager.instance.timePushNotifies.Add(new TimePushNotify(TypeNotify.energy_full, timeEnergyFull));
         }
     }
 }

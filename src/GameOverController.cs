@@ -172,8 +172,8 @@ public class GameOverController : AbsExtraScreenController
 
         if (coExpCircle != null) StopCoroutine(coExpCircle);
         dataController.UserProfile.UpdateExp(resultExp + expToAdd);
-        var p = (int)(dataController.UserProfile.dataPlayer.exp*100.0f / dataController.GetExpRequireToLevelUp());
-        ProcessPanel.ShowProcessLevel(p, p);
+        var percentExp = (int)(dataController.UserProfile.dataPlayer.exp*100.0f / dataController.GetExpRequireToLevelUp());
+        ProcessPanel.ShowProcessLevel(percentExp, percentExp);
 
         if (coKillRival != null) StopCoroutine(coKillRival);
 

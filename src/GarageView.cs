@@ -111,32 +111,32 @@ public class GarageView : MonoBehaviour
             listElement[i].InitConstant(i, controller);
         }
 
-        GarageCarDemo tmpDemo;
+        GarageCarDemo carDemo;
         for (int i = 0; i < amountCar; i++)
         {
-            tmpDemo = Instantiate(garageDemo);
-            tmpDemo.InitConstant(i);
-            scroller.AddChild(tmpDemo.gameObject);
-            listGarage.Add(tmpDemo);
+            carDemo = Instantiate(garageDemo);
+            carDemo.InitConstant(i);
+            scroller.AddChild(carDemo.gameObject);
+            listGarage.Add(carDemo);
         }
 
-        GunSetUpgradeElement gunSetTmp;
+        GunSetUpgradeElement gunSetElement;
         for (int i = 0; i < amountGunSet; i++)
         {
-            gunSetTmp = Instantiate(gunSetUpgradeElement);
-            gunSetTmp.InitConstant(i, controller);
-            gunSetTmp.SetIcon(DataController.instance.dataResource.listGunSetSprite[i]);
-            gunSetTmp.transform.SetParent(transfParentGunSet, false);
-            listGunSetElement.Add(gunSetTmp);
+            gunSetElement = Instantiate(gunSetUpgradeElement);
+            gunSetElement.InitConstant(i, controller);
+            gunSetElement.SetIcon(DataController.instance.dataResource.listGunSetSprite[i]);
+            gunSetElement.transform.SetParent(transfParentGunSet, false);
+            listGunSetElement.Add(gunSetElement);
         }
 
-        SkinChooseElement skinSetTmp;
+        SkinChooseElement skinSetElement;
         for (int i = 0; i < 5; i++)
         {
-            skinSetTmp = Instantiate(skinSetUpgradeElement);
-            skinSetTmp.InitConstant(i, controller);
-            skinSetTmp.transform.SetParent(transfParentSkinSet, false);
-            listSkinSetElement.Add(skinSetTmp);
+            skinSetElement = Instantiate(skinSetUpgradeElement);
+            skinSetElement.InitConstant(i, controller);
+            skinSetElement.transform.SetParent(transfParentSkinSet, false);
+            listSkinSetElement.Add(skinSetElement);
         }
 
         scroller.OnSelectionPageChangedEvent.AddListener(OnScrollerChange);

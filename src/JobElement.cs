@@ -61,9 +61,9 @@ public class JobElement : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            RewardShower rw = Instantiate(rewardUIShow);
-            rw.transform.SetParent(transRewardParent, false);
-            listRewards.Add(rw);
+            RewardShower rewardShower = Instantiate(rewardUIShow);
+            rewardShower.transform.SetParent(transRewardParent, false);
+            listRewards.Add(rewardShower);
         }
 
         if (btnElement != null)

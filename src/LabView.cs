@@ -40,13 +40,13 @@ public class LabView : MonoBehaviour
     {
         this.controller = controller;
         contentScaler.Init();
-        LabUpgradeElement tmp;
+        LabUpgradeElement element;
         for (int i = 0; i < listPickUp.Count; i++)
         {
-            tmp = Instantiate(labElement);
-            tmp.InitConstant(i, DataController.instance.dataResource.listIconItem[i], controller);
-            tmp.transform.SetParent(transParentElement, false);
-            listLabElement.Add(tmp);
+            element = Instantiate(labElement);
+            element.InitConstant(i, DataController.instance.dataResource.listIconItem[i], controller);
+            element.transform.SetParent(transParentElement, false);
+            listLabElement.Add(element);
         }
         StartCoroutine(DisableLayoutNextFrame());
     }

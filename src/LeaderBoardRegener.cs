@@ -41,13 +41,13 @@ public class LeaderBoardRegener : MonoBehaviour
         NumberRivalPass = RivalManager.Instance.NumbeRivalCanPass();
         // When no rival can be passed, every queued entry uses the leaderboard_done message set.
         TypeNotify typeNotify = NumberRivalPass == 0 ? TypeNotify.leaderboard_done  : TypeNotify.leaderboard_1;
-        DateTime tempNew = counter.nextTime;
+        DateTime timeNotify = counter.nextTime;
         // Queues twenty reminders one interval apart, starting from the next change; with a 4-hour
         // interval they span 76 hours.
         for (int i = 0; i < 20; i++)
         {
-            PushNotificationManager.instance.timePushNotifies.Add(new TimePushNotify(typeNotify, tempNew));
-            tempNew = tempNew.AddHours(levelBossData.timeChangeLeaderboard);
+            PushNotificationManager.instance.timePushNotifies.Add(new TimePushNotify(typeNotify, timeNotify));
+            timeNotify = timeNotify.AddHours(levelBossData.timeChangeLeaderboard);
         }
     }
 

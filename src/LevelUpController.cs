@@ -9,7 +9,7 @@ public class LevelUpController : AbsExtraScreenController
 	private Coroutine coShowLevel;
 
 	private int levelOwe;
-	private int tempLevel;
+	private int levelShowing;
 
 	public override void InitConstant ()
 	{
@@ -41,12 +41,12 @@ public class LevelUpController : AbsExtraScreenController
 
             while (levelOwe > 0)
 			{
-				tempLevel = currentPlayerLevel - levelOwe + 1;
+				levelShowing = currentPlayerLevel - levelOwe + 1;
 				levelOwe--;
 				FunctionHelper.ShowDebug("Owe :" + levelOwe);
 				PlayerPrefs.SetInt("AmountLevelOwe", levelOwe);
-				levelUpView.InitState(tempLevel, dataController.dataInput.listUserExps);
-				UserExp expLevelUp = dataController.dataInput.listUserExps[tempLevel - 1];
+				levelUpView.InitState(levelShowing, dataController.dataInput.listUserExps);
+				UserExp expLevelUp = dataController.dataInput.listUserExps[levelShowing - 1];
 				JobBasicReward reward = expLevelUp.GetAvailableReward();
                 dataController.UserProfile.UpdateReward(reward.TypeReward, reward.quantity);
                 switch (reward.TypeReward)
@@ -102,7 +102,7 @@ public class LevelUpController : AbsExtraScreenController
 		{
 			StopCoroutine(coShowLevel);
 		}
-		levelUpView.SkipShow(tempLevel - 1);
+		levelUpView.SkipShow(levelShowing - 1);
 		coShowLevel = StartCoroutine(IShowLevel());
 	}
 }

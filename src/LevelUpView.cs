@@ -201,13 +201,13 @@ public class LevelUpView : MonoBehaviour
         listElements[tempModCurrentLevel].SetNotReceived(DataController.instance.dataResource.spriteTick);
 
         int index = (int)basicReward.TypeReward;
-        Sprite tempSpr = DataController.instance.dataResource.listIconReward[index];
+        Sprite sprReward = DataController.instance.dataResource.listIconReward[index];
         GameObject fx = DataController.instance.dataResource.listFxIconReward[index];
         int amountOfCurrency = basicReward.quantity.ToString().Length * 2;
         objFxLevelUpOne.Play();
         objFxLevelUpTwo.Play();
         AudioAssistant.Shot("UI_levelUp_show");
-        DataController.instance.SpawnCurrency(tempSpr, fx, listElements[modCurrentLevel].transform.position, EventGlobalManager.Instance.OnGetRewardTransform(basicReward.TypeReward).position, amountOfCurrency);
+        DataController.instance.SpawnCurrency(sprReward, fx, listElements[modCurrentLevel].transform.position, EventGlobalManager.Instance.OnGetRewardTransform(basicReward.TypeReward).position, amountOfCurrency);
     }
     public void IncreasePercent(float percent)
     {

@@ -36,7 +36,7 @@ public class MapViewer : MonoBehaviour
 		for (int i = 0; i < listData.Count - 1; i++)
 		{
 			LevelBossData data = listData[i];
-			MapElement tempMapElement = Instantiate(this.mapElement);
+			MapElement element = Instantiate(this.mapElement);
 			
 			int bossScore = PlayerPrefManager.GetScoreBoss(i);
 			
@@ -45,12 +45,12 @@ public class MapViewer : MonoBehaviour
 				bossScore = data.bossScore;
 			}
 
-			tempMapElement.InitConstant((int)listData[i].typeZone, listAvatarBoss[listData[i].idSpriteBoss]
+			element.InitConstant((int)listData[i].typeZone, listAvatarBoss[listData[i].idSpriteBoss]
 				, data.nameBoss, data.nameMaps, bossScore.ToString()
 				, data.coinReward.ToString(), data.gemReward.ToString());
-			listMapElements.Add(tempMapElement);
-			tempMapElement.transform.SetParent(parentElement, false);
-			tempMapElement.transform.SetSiblingIndex(0);
+			listMapElements.Add(element);
+			element.transform.SetParent(parentElement, false);
+			element.transform.SetSiblingIndex(0);
 		}
 		objComingSoon.transform.SetParent(parentElement, false);
 		objComingSoon.transform.SetSiblingIndex(0);

@@ -60,9 +60,9 @@ public class MissionView : MonoBehaviour
         this.controller = controller;
         for (int i = 0; i < 4; i++)
         {
-            RewardShower r = Instantiate(rewardUIShow);
-            r.transform.SetParent(rewardPanel, false);
-            listRewards.Add(r);
+            RewardShower rewardShower = Instantiate(rewardUIShow);
+            rewardShower.transform.SetParent(rewardPanel, false);
+            listRewards.Add(rewardShower);
         }
 
         btnClaim.onClick.AddListener(OnClickClaimButton);

@@ -25,7 +25,7 @@ public class OpenChestView : MonoBehaviour
     
 	private Coroutine coSwapper;
     private Sprite sprDroneResult;
-    private string tempNamer;
+    private string nameDroneResult;
     private float counterDelaySwap = 0.2f;
 
     public void InitConstant(OpenChestController controller, Sprite[] listSpriteDrone)
@@ -86,7 +86,7 @@ public class OpenChestView : MonoBehaviour
             StopCoroutine(coSwapper);
             objCloser.SetActive(true);
             imgOpennedDronerUnlock.sprite = sprDroneResult;
-            txtNameDronerUnlock.text = tempNamer;
+            txtNameDronerUnlock.text = nameDroneResult;
             AudioAssistant.Shot(AUDIO_IN_GAME.crew_open_box);
             objectOpenDroneFx.SetActive(true);
         }
@@ -100,7 +100,7 @@ public class OpenChestView : MonoBehaviour
     }
     public void SetNameDroneOpen(string namer)
     {
-        tempNamer = namer;
+        nameDroneResult = namer;
         txtNameDronerUnlock.text = Localization.Get(KeyLocalizationConfig.crew_open_one.ToString());
         txtNameDronerAfterUnlock.text = namer;
     }

@@ -116,13 +116,13 @@ public class PiggyDetailController : AbsExtraScreenController
         DateTime timeOld = DateTime.Parse(timeStartCoolDown);
         DateTime timeCurrent = Singleton<TimeServer>.Instance.CurrentTime;
         float maxTimeCoolDown = PiggyController.Instance.dataPiggy[currentLevelActive].cooldown * 3600;
-        float timePaying = TimeManager.CaculateTime(timeOld, timeCurrent);
+        float timePassed = TimeManager.CaculateTime(timeOld, timeCurrent);
         //update current level
         if (isPlayAnim)
         {
             view.SetValuePercent(DataController.instance.PiggyProfile.CurrentPercentToReward);
         }
-        view.SetTimeCoolDown(maxTimeCoolDown - timePaying, true, isPlayAnim);
+        view.SetTimeCoolDown(maxTimeCoolDown - timePassed, true, isPlayAnim);
         view.SetBtnUpgrade(0, isPlayAnim);
     }
     private void PiggyCollectPercentHandle(bool isPlayAnim = true)
