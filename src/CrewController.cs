@@ -32,15 +32,15 @@ public class CrewController : AbsMainMenuController
             isUnlockedThisOne = dataController.UserProfile.IsThisDroneUnlocked(data.id);
             crewViewer.SetLocked(i, isUnlockedThisOne);
             if (!isUnlockedThisOne) continue;
-            DroneInventory DroneInventory = dataController.UserProfile.GetDataDrone(data.id);
-            rank = DroneInventory.rankMax;
-            currentRank = DroneInventory.GetCurrentRank;
+            DroneInventory droneInventory = dataController.UserProfile.GetDataDrone(data.id);
+            rank = droneInventory.rankMax;
+            currentRank = droneInventory.GetCurrentRank;
             bool isReadyToOpen = currentRank == rank;
             bool isDoneUpgrade = currentRank == data.maxRank;
             priceTextResult = isDoneUpgrade ? Localization.Get(KeyLocalizationConfig.crew_maxed.ToString()) :
                 isReadyToOpen ? Localization.Get(KeyLocalizationConfig.crew_open_box.ToString()) :
-                string.Format("{0} <sprite=\"money\" index=0>", data.quantityCoinUpgrade[DroneInventory.level]);
-            crewViewer.InitProcess(i, currentRank, rank, DroneInventory.GetCurrentLevelAtRank);
+                string.Format("{0} <sprite=\"money\" index=0>", data.quantityCoinUpgrade[droneInventory.level]);
+            crewViewer.InitProcess(i, currentRank, rank, droneInventory.GetCurrentLevelAtRank);
             crewViewer.InitPrice(i, isReadyToOpen, priceTextResult);
             crewViewer.SetRank(i, dataController.dataResource.listRankDrone[rank - 1]);
         }
@@ -80,7 +80,7 @@ public class CrewController : AbsMainMenuController
     private void InitStateDrone(int index)
     {
         ShopDataDrone data = dataController.dataInput.listDataDrone[index];
-        DroneInventory DroneInventory = dataController.UserProfile.GetDataDrone(data.id);
+        DroneInventory droneInventory = dataController.UserProfile.GetDataDrone(data.id);
         bool isUnlockedThisOne;
         string priceTextResult = string.Empty;
         long priceResult = 0;
@@ -89,17 +89,17 @@ public class CrewController : AbsMainMenuController
         isUnlockedThisOne = dataController.UserProfile.IsThisDroneUnlocked(data.id);
         crewViewer.SetLocked(index, isUnlockedThisOne);
         if (!isUnlockedThisOne) return;
-        DroneInventory = dataController.UserProfile.GetDataDrone(data.id);
-        rank = DroneInventory.rankMax;
-        currentRank = DroneInventory.GetCurrentRank;
+        droneInventory = dataController.UserProfile.GetDataDrone(data.id);
+        rank = droneInventory.rankMax;
+        currentRank = droneInventory.GetCurrentRank;
         bool isReadyToOpen = currentRank == rank;
         bool isDoneUpgrade = currentRank == data.maxRank;
         if (!isDoneUpgrade)
-            priceResult = data.quantityCoinUpgrade[DroneInventory.level];
+            priceResult = data.quantityCoinUpgrade[droneInventory.level];
         priceTextResult = isDoneUpgrade ? Localization.Get(KeyLocalizationConfig.crew_maxed.ToString()) :
             isReadyToOpen ? Localization.Get(KeyLocalizationConfig.crew_open_box.ToString()) :
             string.Format("{0} <sprite=\"money\" index=0>", Utils.RoundBigNumber(priceResult));
-        crewViewer.InitProcess(index, currentRank, rank, DroneInventory.GetCurrentLevelAtRank);
+        crewViewer.InitProcess(index, currentRank, rank, droneInventory.GetCurrentLevelAtRank);
         crewViewer.InitPrice(index, isReadyToOpen, priceTextResult);
         crewViewer.SetRank(index, dataController.dataResource.listRankDrone[rank - 1]);
     }

@@ -15,13 +15,13 @@ public class OpenChestController : AbsExtraScreenController
         base.InitState();
         int idDrone = ResultCollection.Instance.idDroneOpenned;
         int idDroneConverted = DataConfig.HASH_ID_DRONE[idDrone];
-        var ShopDataDrone = dataController.dataInput.listDataDrone[idDroneConverted];
-        string name = ShopDataDrone.nameItem;
+        var shopDataDrone = dataController.dataInput.listDataDrone[idDroneConverted];
+        string name = shopDataDrone.nameItem;
         Sprite sprDrone = dataController.dataResource.listDroneBigSize[idDroneConverted];
-        DroneInventory DroneInventory = dataController.UserProfile.GetDataDrone(idDrone);
-        if (DroneInventory!=null)
+        DroneInventory droneInventory = dataController.UserProfile.GetDataDrone(idDrone);
+        if (droneInventory!=null)
         {
-            int rankMax = DroneInventory.rankMax;
+            int rankMax = droneInventory.rankMax;
             Sprite rank = dataController.dataResource.listRankDrone[rankMax - 1];
             openChestView.SetRankMaxDrone(rank);
             openChestView.SetNameDroneOpen(name);
