@@ -13,11 +13,11 @@ public class InfoPlayerViewer : MonoBehaviour {
     [SerializeField] private GameObject pnDiamond;
 
     InfoPlayerController infoPlayerControler;
-    FastString fastStringScore;
+    FastString fastStringCoin;
 
     public void InitConstant(InfoPlayerController infoPlayerControler) {
         this.infoPlayerControler = infoPlayerControler;
-        fastStringScore = new FastString(8);
+        fastStringCoin = new FastString(8);
     }
 
     public void SetScore(int score) {
@@ -25,7 +25,7 @@ public class InfoPlayerViewer : MonoBehaviour {
     }
 
     public void SetCoin(int coin) {
-        txtCoin.text = Utils.RoundBigNumber(fastStringScore, coin);
+        txtCoin.text = Utils.RoundBigNumber(fastStringCoin, coin);
     }
 
     public void SetDiamond(int diamond) {

@@ -80,7 +80,7 @@ public class LevelUpView : MonoBehaviour
 
         }
 
-        Sprite spriteTick = null;
+        Sprite spriteIcon = null;
 
         for (int i = 0; i < listElements.Length; i++)
         {
@@ -92,21 +92,21 @@ public class LevelUpView : MonoBehaviour
             int indexRewardCurrencyElement = numberStart + i + 1;
             if (indexRewardCurrencyElement <= currentLevel)
             {
-                spriteTick = DataController.instance.dataResource.spriteTick;
-                listElements[i].SetNotReceived(spriteTick);
+                spriteIcon = DataController.instance.dataResource.spriteTick;
+                listElements[i].SetNotReceived(spriteIcon);
             }
             else
             {
                 if (indexRewardCurrencyElement >= listReward.Count)
                 {
-                    spriteTick = DataController.instance.dataResource.spriteDunno;
-                    listElements[i].SetNotReceived(spriteTick);
+                    spriteIcon = DataController.instance.dataResource.spriteDunno;
+                    listElements[i].SetNotReceived(spriteIcon);
                     continue;
                 }
                 UserExp element = listReward[indexRewardCurrencyElement];
                 if (element.typeRewardBonus == LevelUpRewardType.NONE)
                 {
-                    spriteTick = DataController.instance.dataResource.listIconReward[(int)element.GetAvailableReward().TypeReward];
+                    spriteIcon = DataController.instance.dataResource.listIconReward[(int)element.GetAvailableReward().TypeReward];
                 }
                 else
                 {
@@ -114,28 +114,28 @@ public class LevelUpView : MonoBehaviour
                     {
                         case LevelUpRewardType.UNLOCK_CAR:
                             int index = DataConfig.HASH_ID_VEHICLE[element.idBonusUnlock];
-                            spriteTick = DataController.instance.dataResource.listIconCarLevelUp[index];
+                            spriteIcon = DataController.instance.dataResource.listIconCarLevelUp[index];
                             break;
                         case LevelUpRewardType.UNLOCK_FEVER:
                             switch ((IdPickUp)element.idBonusUnlock)
                             {
                                 case IdPickUp.FEVER_1:
-                                    spriteTick = DataController.instance.dataResource.sprFever;
+                                    spriteIcon = DataController.instance.dataResource.sprFever;
                                     break;
                                 case IdPickUp.FEVER_2:
-                                    spriteTick = DataController.instance.dataResource.sprFever2;
+                                    spriteIcon = DataController.instance.dataResource.sprFever2;
                                     break;
                             }
                             break;
                         case LevelUpRewardType.UNLOCK_MISSION:
-                            spriteTick = DataController.instance.dataResource.sprMission;
+                            spriteIcon = DataController.instance.dataResource.sprMission;
                             break;
                         case LevelUpRewardType.UNLOCK_PIGGY:
-                            spriteTick = DataController.instance.dataResource.sprPiggy;
+                            spriteIcon = DataController.instance.dataResource.sprPiggy;
                             break;
                     }
                 }
-                listElements[i].InitData(spriteTick, element.typeRewardBonus == LevelUpRewardType.NONE ? element.GetAvailableReward().quantity.ToString() : Localization.Get(KeyLocalizationConfig.commond_unlock.ToString()));
+                listElements[i].InitData(spriteIcon, element.typeRewardBonus == LevelUpRewardType.NONE ? element.GetAvailableReward().quantity.ToString() : Localization.Get(KeyLocalizationConfig.commond_unlock.ToString()));
             }
         }
 
