@@ -9,8 +9,8 @@ public class AbsVehicleDemoController : AbsVehicleController
     public void Init()
     {
         int idVehicleHash = DataConfig.HASH_ID_VEHICLE[id];
-        ShopDataVehicle dataFromServer = DataController.instance.dataInput.GetShopDataVehicle(idVehicleHash);
-        infoParameterShip.Init(this, dataFromServer);
+        ShopDataVehicle shopDataVehicle = DataController.instance.dataInput.GetShopDataVehicle(idVehicleHash);
+        infoParameterShip.Init(this, shopDataVehicle);
 
         //demo
         infoParameterShip.levelAdvanceGun = 15;
