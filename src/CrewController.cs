@@ -32,15 +32,15 @@ public class CrewController : AbsMainMenuController
             isUnlockedThisOne = dataController.UserProfile.IsThisDroneUnlocked(data.id);
             crewViewer.SetLocked(i, isUnlockedThisOne);
             if (!isUnlockedThisOne) continue;
-            DroneInventory DroneInventory = dataController.UserProfile.GetDataDrone(data.id);
-            rank = DroneInventory.rankMax;
-            currentRank = DroneInventory.GetCurrentRank;
+            DroneInventory droneInventory = dataController.UserProfile.GetDataDrone(data.id);
+            rank = droneInventory.rankMax;
+            currentRank = droneInventory.GetCurrentRank;
             bool isReadyToOpen = currentRank == rank;
             bool isDoneUpgrade = currentRank == data.maxRank;
             priceTextResult = isDoneUpgrade ? Localization.Get(KeyLocalizationConfig.crew_maxed.ToString()) :
                 isReadyToOpen ? Localization.Get(KeyLocalizationConfig.crew_open_box.ToString()) :
-                string.Format("{0} <sprite=\"money\" index=0>", data.quantityCoinUpgrade[DroneInventory.level]);
-            crewViewer.InitProcess(i, currentRank, rank, DroneInventory.GetCurrentLevelAtRank);
+                string.Format("{0} <sprite=\"money\" index=0>", data.quantityCoinUpgrade[droneInventory.level]);
+            crewViewer.InitProcess(i, currentRank, rank, droneInventory.GetCurrentLevelAtRank);
             crewViewer.InitPrice(i, isReadyToOpen, priceTextResult);
             crewViewer.SetRank(i, dataController.dataResource.listRankDrone[rank - 1]);
         }
@@ -51,7 +51,7 @@ public class CrewController : AbsMainMenuController
     private void UpdateNotifyOpenChest(USER_DATA_SIMPLE typeShow)
     {
         if (typeShow != USER_DATA_SIMPLE.GOLD_CASH) return;
-        crewViewer.InitStateNotiOpenChest(dataController.UserProfile.dataPlayer.goldCash >= 50);
+        crewViewer.InitStateNotiOpenChest(dataController.UserProfile.dataPlayer.goldCash >= DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
     }
     private void InitStateNotify()
     {
@@ -80,7 +80,7 @@ public class CrewController : AbsMainMenuController
     private void InitStateDrone(int index)
     {
         ShopDataDrone data = dataController.dataInput.listDataDrone[index];
-        DroneInventory DroneInventory = dataController.UserProfile.GetDataDrone(data.id);
+        DroneInventory droneInventory = dataController.UserProfile.GetDataDrone(data.id);
         bool isUnlockedThisOne;
         string priceTextResult = string.Empty;
         long priceResult = 0;
@@ -89,17 +89,17 @@ public class CrewController : AbsMainMenuController
         isUnlockedThisOne = dataController.UserProfile.IsThisDroneUnlocked(data.id);
         crewViewer.SetLocked(index, isUnlockedThisOne);
         if (!isUnlockedThisOne) return;
-        DroneInventory = dataController.UserProfile.GetDataDrone(data.id);
-        rank = DroneInventory.rankMax;
-        currentRank = DroneInventory.GetCurrentRank;
+        droneInventory = dataController.UserProfile.GetDataDrone(data.id);
+        rank = droneInventory.rankMax;
+        currentRank = droneInventory.GetCurrentRank;
         bool isReadyToOpen = currentRank == rank;
         bool isDoneUpgrade = currentRank == data.maxRank;
         if (!isDoneUpgrade)
-            priceResult = data.quantityCoinUpgrade[DroneInventory.level];
+            priceResult = data.quantityCoinUpgrade[droneInventory.level];
         priceTextResult = isDoneUpgrade ? Localization.Get(KeyLocalizationConfig.crew_maxed.ToString()) :
             isReadyToOpen ? Localization.Get(KeyLocalizationConfig.crew_open_box.ToString()) :
             string.Format("{0} <sprite=\"money\" index=0>", Utils.RoundBigNumber(priceResult));
-        crewViewer.InitProcess(index, currentRank, rank, DroneInventory.GetCurrentLevelAtRank);
+        crewViewer.InitProcess(index, currentRank, rank, droneInventory.GetCurrentLevelAtRank);
         crewViewer.InitPrice(index, isReadyToOpen, priceTextResult);
         crewViewer.SetRank(index, dataController.dataResource.listRankDrone[rank - 1]);
     }
@@ -126,7 +126,7 @@ public class CrewController : AbsMainMenuController
     public void OpenChestDrone()
     {
         int goldCash = dataController.UserProfile.dataPlayer.goldCash;
-        if (goldCash < 50)
+        if (goldCash < DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST)
         {
             AudioAssistant.Shot(AUDIO_IN_GAME.crashed_countdown);
             dataController.popUpManager.ShowAskQuestion(Localization.Get(KeyLocalizationConfig.pop_up_ask_buy_gear.ToString()), EventMainMenuManager.instance.OnGoToShop, null);
@@ -140,8 +140,8 @@ public class CrewController : AbsMainMenuController
             return;
         }
         ResultCollection.Instance.SetIdDrone(idDrone);
-        dataController.UserProfile.UpdateGoldCash(-50);
-        Analystics.LogSpentGear(ReasonSpentGear.open_box, 50);
+        dataController.UserProfile.UpdateGoldCash(-DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
+        Analystics.LogSpentGear(ReasonSpentGear.open_box, DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST);
         if (!dataController.UserProfile.IsThisDroneUnlocked(idDrone))
         {
             dataController.UserProfile.UnlockNewDrone(idDrone);

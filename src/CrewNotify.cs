@@ -5,16 +5,16 @@ public class CrewNotify : BaseNotify
 {
 	protected override void UpdateAllData()
 	{
-		int num = 0;
+		int notifyCount = 0;
 		long quantitySimpleData;
 		for (int i = 0; i < typeShows.Length; i++)
 		{
 			quantitySimpleData = dataController.UserProfile.GetQuantitySimpleData(typeShows[i]);
 			if (typeShows[i] == USER_DATA_SIMPLE.GOLD_CASH)
 			{
-				if (quantitySimpleData >= 50L)
+				if (quantitySimpleData >= DataConfig.AMOUNT_GEAR_TO_OPEN_CHEST)
 				{
-					num++;
+					notifyCount++;
 				}
 			}
 			else if (typeShows[i] == USER_DATA_SIMPLE.GOLD_COIN)
@@ -25,13 +25,13 @@ public class CrewNotify : BaseNotify
 					if (dataController.UserProfile.IsThisDroneUnlocked(shopDataDrone.id))
 					{
 						DroneInventory dataDrone = dataController.UserProfile.GetDataDrone(shopDataDrone.id);
-						if (!(dataDrone.GetCurrentRank == dataDrone.rankMax))
+						if (dataDrone.GetCurrentRank != dataDrone.rankMax)
 						{
 							int level = dataDrone.level;
-							long num2 = shopDataDrone.quantityCoinUpgrade[level];
-							if (num2 <= quantitySimpleData)
+							long upgradePrice = shopDataDrone.quantityCoinUpgrade[level];
+							if (upgradePrice <= quantitySimpleData)
 							{
-								num++;
+								notifyCount++;
 							}
 						}
 					}
@@ -40,7 +40,7 @@ public class CrewNotify : BaseNotify
 		}
 		if (OnChangeStateNotify != null)
 		{
-			OnChangeStateNotify(num);
+			OnChangeStateNotify(notifyCount);
 		}
 	}
 }

@@ -110,7 +110,7 @@ public class GameOverController : AbsExtraScreenController
         {
             Sprite avatarRival = dataController.dataResource.GetAvatarRival(listRivalPass[i].IdSprite);
             ProcessPanel.DoKillRival(avatarRival, listRivalPass[i].Name);
-            int indexReward = 3;
+            int indexReward = (int)TypeGift.EXP;
             dataController.SpawnCurrency(dataController.dataResource.listIconReward[indexReward],
                 dataController.dataResource.listFxIconReward[indexReward],
                 avatarRivalTransf.position, targetTransformCurrency.position,3);
@@ -172,8 +172,8 @@ public class GameOverController : AbsExtraScreenController
 
         if (coExpCircle != null) StopCoroutine(coExpCircle);
         dataController.UserProfile.UpdateExp(resultExp + expToAdd);
-        var p = (int)(dataController.UserProfile.dataPlayer.exp*100.0f / dataController.GetExpRequireToLevelUp());
-        ProcessPanel.ShowProcessLevel(p, p);
+        var percentExp = (int)(dataController.UserProfile.dataPlayer.exp*100.0f / dataController.GetExpRequireToLevelUp());
+        ProcessPanel.ShowProcessLevel(percentExp, percentExp);
 
         if (coKillRival != null) StopCoroutine(coKillRival);
 

@@ -61,9 +61,9 @@ public class JobElement : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            RewardShower rw = Instantiate(rewardUIShow);
-            rw.transform.SetParent(transRewardParent, false);
-            listRewards.Add(rw);
+            RewardShower rewardShower = Instantiate(rewardUIShow);
+            rewardShower.transform.SetParent(transRewardParent, false);
+            listRewards.Add(rewardShower);
         }
 
         if (btnElement != null)
@@ -115,7 +115,7 @@ public class JobElement : MonoBehaviour
     /// <summary>
     /// Mỗi giây sẽ được job call để update 
     /// </summary>
-    public void UpdateEachFrame()
+    public void UpdateEachSecond()
     {
         // nếu đã hoàn thành rồi thì không update nữa
         if (isAvailable)

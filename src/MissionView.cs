@@ -37,7 +37,7 @@ public class MissionView : MonoBehaviour
                 txtTittle.text = Localization.Get(KeyLocalizationConfig.job_lb_mission_lock.ToString());
                 txtContent.text =
                     string.Format(Localization.Get(KeyLocalizationConfig.job_lb_mission_lock_level.ToString()),
-                        22);
+                        DataConfig.LEVEL_START_MISSION);
             }
             else
             {
@@ -60,9 +60,9 @@ public class MissionView : MonoBehaviour
         this.controller = controller;
         for (int i = 0; i < 4; i++)
         {
-            RewardShower r = Instantiate(rewardUIShow);
-            r.transform.SetParent(rewardPanel, false);
-            listRewards.Add(r);
+            RewardShower rewardShower = Instantiate(rewardUIShow);
+            rewardShower.transform.SetParent(rewardPanel, false);
+            listRewards.Add(rewardShower);
         }
 
         btnClaim.onClick.AddListener(OnClickClaimButton);
